@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// This class adds no members of its own.
+/// </summary>
+public class PrestageGoldDesc : MVCBehavior
+{
+
+}
