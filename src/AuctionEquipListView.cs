@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Games.GlobeDefine;
 using UnityEngine.UI;
-using GameLoader.Config;
 
 /// <summary>
 /// Auction browse list for one category, shown one page at a time. The whole category arrives in
@@ -61,7 +59,7 @@ public class AuctionEquipListView : MVCBehavior
 	private List<ShopGoods> perPageshopGoodsList = new List<ShopGoods>();
 	
 	//处理来着良好自窗口的事件
-	public override bool HandleEvent (Games.GlobeDefine.GameEventType eventtype, object data)
+	public override bool HandleEvent (GameEventType eventtype, object data)
 	{
 		bool ret = true;
 		switch (eventtype)

@@ -1,10 +1,8 @@
 using System;
-using Games.GlobeDefine;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using GameLoader.Config;
 
 /// <summary>
 /// Sale form for one item. The player enters a unit price and a quantity, sees the total and the
@@ -401,7 +399,7 @@ public class CanSaleEquipDetailView:MVCBehavior
 	}
 		
 	//处理来着良好自窗口的事件
-	public override bool HandleEvent(Games.GlobeDefine.GameEventType eventtype, object data)
+	public override bool HandleEvent(GameEventType eventtype, object data)
 	{
 		bool ret = false;
 		switch (eventtype)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DataModel;
 
 /// <summary>
 /// Chat window with public, private and system tabs; mCType tracks the visible tab, so refresh

@@ -1,4 +1,3 @@
-using Hotfix;
 using LitJson;
 using System;
 using System.Collections.Generic;

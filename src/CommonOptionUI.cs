@@ -1,4 +1,3 @@
-using Assets._resource_BuildIn.Scripts;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

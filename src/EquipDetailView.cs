@@ -1,9 +1,7 @@
-using ClientLogic.GameSystem.GameInterface;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using ZaldaNex;
 
 /// <summary>
 /// 装备详情的View

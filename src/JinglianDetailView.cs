@@ -1,4 +1,3 @@
-using msg;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using msg;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using CG;
 
 /// <summary>
 /// Layer that shows the pickup buttons for dropped goods.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using CG;
 
 /// <summary>
 /// Name, level and health bar above a model; it follows the target in world space and turns to face

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using InfinityCode.PuppetMasterDemos;
 using UnityEngine;
 using UnityEngine.AI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaFramework;
 
 public class NPCTrigger : BasicTrigger, ITouchTarget
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using CG;
 
 /// <summary>
 /// Head or side-panel button for one NPC function; the icon is chosen by function type.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CG;
 
 /// <summary>
 /// Side panel of NPC function buttons; it is pooled once the player is more than 10 units from the

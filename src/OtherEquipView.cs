@@ -1,4 +1,3 @@
-using msg;
 using UnityEngine;
 
 /// <summary>

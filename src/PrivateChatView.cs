@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PureMVC.Patterns;
 using UnityEngine.UI;
-using DG.Tweening;
-using PureMVC.Interfaces;
-using EnumerateUtility;
 
 /// <summary>
 /// Private chat screen: name list on one side, the chosen conversation's messages on the other,

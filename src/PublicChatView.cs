@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PureMVC.Patterns;
 using UnityEngine.UI;
-using DG.Tweening;
-using PureMVC.Interfaces;
-using EnumerateUtility;
 
 /// <summary>
 /// Public chat screen: one instantiated item per message, appended while the width stays the same.

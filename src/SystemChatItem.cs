@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PureMVC.Patterns;
 using UnityEngine.UI;
-using DG.Tweening;
-using PureMVC.Interfaces;
-using EnumerateUtility;
 
 /// <summary>
 /// System message row; the text is set, and a frame later the bubble is sized from it and the

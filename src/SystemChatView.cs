@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PureMVC.Patterns;
 using UnityEngine.UI;
-using DG.Tweening;
-using PureMVC.Interfaces;
-using EnumerateUtility;
 
 /// <summary>
 /// System chat screen, with the same width check and append rule as the public chat.

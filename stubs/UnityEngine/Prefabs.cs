@@ -1,0 +1,111 @@
+// Stand-in for Unity's engine (UnityEngine): blank prefabs and scenes, read from Resources/prefabs.txt.
+// A blank prefab is a GameObject named after its path's last segment, carrying the component of that name,
+// or the components that prefabs.txt lists for the path. Its lines:
+//   PATH = Component Component ...   a prefab's components ("PATH/" covers every prefab below a folder)
+//   art PATH = Type                  the type of art that a load without a type finds there (Texture2D otherwise)
+//   array Script.field = N           how many elements a prefab's author put in an array or list field (1 otherwise)
+//   scene NAME = PATH PATH ...       a scene's root prefabs; scenes are numbered in the order of their lines
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    internal static class Prefabs
+    {
+        static readonly Dictionary<string, string[]> prefabs = new Dictionary<string, string[]>();
+        static readonly Dictionary<string, string> art = new Dictionary<string, string>();
+        static readonly Dictionary<string, int> arrays = new Dictionary<string, int>();
+        internal static readonly List<KeyValuePair<string, string[]>> scenes = new List<KeyValuePair<string, string[]>>();
+        static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        static bool loaded;
+
+        internal static void Load()
+        {
+            prefabs.Clear(); art.Clear(); arrays.Clear(); scenes.Clear();
+            loaded = true;
+            string file = Path.Combine(Resources.Root, "prefabs.txt");
+            if (!File.Exists(file)) return;
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                int eq = line.IndexOf('=');
+                if (line.Length == 0 || line.StartsWith("#") || eq < 0) continue;
+                string key = line.Substring(0, eq).Trim();
+                string[] values = line.Substring(eq + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (key.StartsWith("scene ")) scenes.Add(new KeyValuePair<string, string[]>(key.Substring(6).Trim(), values));
+                else if (key.StartsWith("art ")) art[key.Substring(4).Trim()] = values.FirstOrDefault();
+                else if (key.StartsWith("array ")) arrays[key.Substring(6).Trim()] = int.Parse(values[0]);
+                else prefabs[key] = values;
+            }
+        }
+        static void Ensure() { if (!loaded) { if (Resources.Root == null) Resources.Root = Resources.DefaultRoot(); Load(); } }
+
+        static string[] Entry(string path)
+        {
+            Ensure();
+            string[] comps;
+            if (prefabs.TryGetValue(path, out comps)) return comps;
+            foreach (var p in prefabs) if (p.Key.EndsWith("/") && path.StartsWith(p.Key)) return p.Value;
+            return null;
+        }
+
+        internal static bool IsPrefab(string path) { return Entry(path) != null || ComponentType(Path.GetFileName(path)) != null; }
+
+        internal static GameObject Build(string path)
+        {
+            string name = Path.GetFileName(path);
+            string[] comps = Entry(path);
+            IEnumerable<Type> list = comps != null ? comps.Select(ComponentType) : new[] { ComponentType(name) };
+            GameObject go = new GameObject(name, true) { blank = true };
+            foreach (Type t in list)
+            {
+                if (t != null) go.AddComponentSilently(t);
+            }
+            if (comps != null && comps.Any(c => ComponentType(c) == null)) Debug.LogWarning("prefabs.txt names an unknown component for " + path);
+            return go;
+        }
+
+        internal static Type ArtType(string path)
+        {
+            Ensure();
+            foreach (var a in art) if (path.StartsWith(a.Key)) return FindType(a.Value) ?? typeof(Texture2D);
+            return typeof(Texture2D);
+        }
+
+        internal static int ArrayCount(string script, string field)
+        {
+            Ensure();
+            int n;
+            return arrays.TryGetValue(script + "." + field, out n) ? n : 1;
+        }
+
+        internal static Type ComponentType(string name)
+        {
+            Type t = FindType(name);
+            return t != null && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? t : null;
+        }
+
+        static Type FindType(string name)
+        {
+            Type t;
+            if (types.TryGetValue(name, out t)) return t;
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] all;
+                try { all = asm.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { all = e.Types.Where(x => x != null).ToArray(); }
+                t = all.FirstOrDefault(x => x.Name == name && typeof(Object).IsAssignableFrom(x) && !x.IsGenericType);
+                if (t != null) break;
+            }
+            types[name] = t;
+            return t;
+        }
+
+        internal static string[] Scene(string name)
+        {
+            Ensure();
+            return scenes.Where(s => s.Key == name).Select(s => s.Value).FirstOrDefault();
+        }
+    }
+}
