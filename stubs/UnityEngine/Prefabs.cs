@@ -2,6 +2,7 @@
 // A blank prefab is a GameObject named after its path's last segment, carrying the component of that name,
 // or the components that prefabs.txt lists for the path. Its lines:
 //   PATH = Component Component ...   a prefab's components ("PATH/" covers every prefab below a folder)
+//   PATH/a/b = Component ...         a child a/b that the prefab at PATH holds, with its components
 //   art PATH = Type                  the type of art that a load without a type finds there (Texture2D otherwise)
 //   array Script.field = N           how many elements a prefab's author put in an array or list field (1 otherwise)
 //   scene NAME = PATH PATH ...       a scene's root prefabs; scenes are numbered in the order of their lines
@@ -62,6 +63,11 @@ namespace UnityEngine
             foreach (Type t in list)
             {
                 if (t != null) go.AddComponentSilently(t);
+            }
+            foreach (var child in prefabs.Where(p => p.Key.StartsWith(path + "/")).OrderBy(p => p.Key))
+            {
+                Transform t = go.transform.Find(child.Key.Substring(path.Length + 1));
+                foreach (string c in child.Value) if (ComponentType(c) != null) t.gameObject.AddComponentSilently(ComponentType(c));
             }
             if (comps != null && comps.Any(c => ComponentType(c) == null)) Debug.LogWarning("prefabs.txt names an unknown component for " + path);
             return go;
