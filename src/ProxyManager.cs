@@ -28,6 +28,8 @@ public class ProxyManager
     {
         Add(new WalkerProxy());
         Add(new TeamProxy());
+        Add(new SembleNotifyProxy());
+        Add(new ExitUserProxy());
     }
 
     private void Add(object proxy)
