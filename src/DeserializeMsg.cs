@@ -12,6 +12,18 @@ public class DeserializeMsg
         {
             case NetMessageType.REQ_SERVERTIP_ID:
                 return new TipMsg(content.Trim());
+            case NetMessageType.REQ_LOGIN_EXIT_ACCOUNT_ID:
+                return new ExitUserLoginMsg(cts);
+            case NetMessageType.REQ_REGISTER_ACCOUNT_ID:
+                return new RegisterMsg(cts);
+            case NetMessageType.REQ_REGISTER_ACCOUNT_CANLOGIN:
+                return new RegisterLoginMsg(cts);
+            case NetMessageType.REQ_ENTER_GAME_ID:
+                return new EnterGameMsg(cts);
+            case NetMessageType.PACKAGE_DROP_PACKAGE_GOODS_ID:
+                return new DropGoodsMsg(cts);
+            case NetMessageType.RET_FUMO_SUC_INFO_ID:
+                return new FuMoReturnMsg(cts);
             default:
                 return new CommonMsg(cts);
         }

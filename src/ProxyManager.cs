@@ -30,6 +30,7 @@ public class ProxyManager
         Add(new TeamProxy());
         Add(new SembleNotifyProxy());
         Add(new ExitUserProxy());
+        Add(new LoginProxy());
     }
 
     private void Add(object proxy)

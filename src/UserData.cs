@@ -90,6 +90,10 @@ public class UserData
 
     #region 战斗
     /// <summary>
+    /// The local player's unit; null until it is spawned.
+    /// </summary>
+    public CityPlayer myPlayer;
+    /// <summary>
     /// The short cooldown that every fight button shares, in seconds.
     /// </summary>
     public float smallCD = 1f;

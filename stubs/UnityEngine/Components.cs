@@ -26,6 +26,7 @@ namespace UnityEngine
         string state = "";
         public float speed { get; set; } = 1;
         public bool applyRootMotion { get; set; }
+        public int layerCount { get { return 1; } }
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
@@ -60,10 +61,14 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
+        public float minDistance { get; set; } = 1;
+        public float maxDistance { get; set; } = 500;
+        public float spatialBlend { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
+        public void UnPause() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
@@ -129,6 +134,8 @@ namespace UnityEngine
     {
         Material m_Material;
         public bool enabled { get; set; } = true;
+        /// <summary>Nothing is drawn; an enabled renderer of an active object counts as seen.</summary>
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Material material { get { return m_Material ?? (m_Material = new Material()); } set { m_Material = value; } }
         public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
@@ -204,6 +211,7 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public float mass { get; set; } = 1;
         public RigidbodyConstraints constraints { get; set; }
+        public bool freezeRotation { get; set; }
         public void AddForce(Vector3 force) { }
     }
 
@@ -271,6 +279,7 @@ namespace UnityEngine.AI
         public float height { get; set; } = 2;
         public float baseOffset { get; set; }
         public bool autoBraking { get; set; } = true;
+        public bool autoRepath { get; set; } = true;
         public bool updateRotation { get; set; } = true;
         public bool updatePosition { get; set; } = true;
         public int avoidancePriority { get; set; } = 50;

@@ -82,3 +82,32 @@ namespace UnityEngine
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
     }
 }
+
+namespace UnityEngine
+{
+    /// <summary>Pings an address in the background; time is the round trip in milliseconds, -1 when it failed.</summary>
+    public sealed class Ping
+    {
+        volatile bool done;
+        public Ping(string address)
+        {
+            ip = address;
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                try
+                {
+                    var reply = new System.Net.NetworkInformation.Ping().Send(address, 1000);
+                    time = reply.Status == System.Net.NetworkInformation.IPStatus.Success ? (int)reply.RoundtripTime : -1;
+                }
+                catch (Exception)
+                {
+                    time = -1;
+                }
+                done = true;
+            });
+        }
+        public string ip { get; private set; }
+        public int time { get; private set; }
+        public bool isDone { get { return done; } }
+    }
+}

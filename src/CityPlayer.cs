@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// The local player's unit in a scene. It becomes UserData.myPlayer when it wakes, and it keeps
+/// the target that the player picked and whether the joystick may move it.
+/// </summary>
+public class CityPlayer : AbstractNpc
+{
+    public AbstractNpc TargetNpc { get; set; }
+
+    /// <summary>
+    /// False while a prompt (the reconnect tip, say) holds the joystick.
+    /// </summary>
+    public bool canMoveStick { get; private set; }
+
+    protected override void Awake()
+    {
+        base.Awake();
+        gameObject.tag = ConstValue.PlayerTag;
+        canMoveStick = true;
+        UserData.Instance.myPlayer = this;
+    }
+
+    public override string NpcID
+    {
+        get { return UserData.Instance.UserUniqueID; }
+    }
+
+    public override string followId
+    {
+        get { return UserData.Instance.UserUniqueID; }
+    }
+
+    public void SetcanMoveStick(bool can)
+    {
+        canMoveStick = can;
+        if (!can)
+        {
+            Stop();
+            PlayAction(ActionParamEnum.IDLE);
+        }
+    }
+
+    /// <summary>
+    /// Digging at an NPC: the player stands and plays the dig animation.
+    /// </summary>
+    public void BeginDigAnimation()
+    {
+        Stop();
+        if (playerAnimator != null)
+        {
+            playerAnimator.SetTrigger("Dig");
+        }
+    }
+}
