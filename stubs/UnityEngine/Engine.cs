@@ -57,7 +57,8 @@ namespace UnityEngine
             Time.Reset();
         }
 
-        public static void LoadFirstScene(string name) { SceneManagement.SceneManager.LoadSceneNow(name); }
+        /// <summary>Loads a scene at once: the named one, or the first in build order.</summary>
+        public static void LoadFirstScene(string name = null) { SceneManagement.SceneManager.LoadSceneNow(name ?? Prefabs.scenes[0].Key); }
 
         /// <summary>Runs one frame of deltaTime seconds.</summary>
         public static void RunFrame(float deltaTime)

@@ -18,7 +18,8 @@ namespace UnityEngine
         internal static string DefaultRoot()
         {
             var game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp");
-            string dir = game != null && !string.IsNullOrEmpty(game.Location) ? Path.GetDirectoryName(game.Location) : AppDomain.CurrentDomain.BaseDirectory;
+            // CodeBase is where the assembly was loaded from, before any shadow copy (as a test runner makes).
+            string dir = game != null ? Path.GetDirectoryName(new Uri(game.CodeBase).LocalPath) : AppDomain.CurrentDomain.BaseDirectory;
             return Path.Combine(dir, "Resources");
         }
 
