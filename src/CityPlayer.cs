@@ -2,11 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// The local player's unit in a scene. It becomes UserData.myPlayer when it wakes, and it keeps
-/// the target that the player picked and whether the joystick may move it.
+/// the target that the player picked and whether the joystick may move it. Where it walks is
+/// reported to the walk server, each time it has gone half a unit.
 /// </summary>
 public class CityPlayer : AbstractNpc
 {
     public AbstractNpc TargetNpc { get; set; }
+
+    private Vector3 reportedPosition = new Vector3(float.MaxValue, 0, 0);
 
     /// <summary>
     /// False while a prompt (the reconnect tip, say) holds the joystick.
@@ -29,6 +32,19 @@ public class CityPlayer : AbstractNpc
     public override string followId
     {
         get { return UserData.Instance.UserUniqueID; }
+    }
+
+    void Update()
+    {
+        if (Vector3.Distance(transform.position, reportedPosition) >= 0.5f)
+        {
+            WalkerProxy walker = ProxyManager.Instance.RetrieveProxy<WalkerProxy>();
+            if (walker.mIsLogined)
+            {
+                reportedPosition = transform.position;
+                walker.ReportMove(reportedPosition);
+            }
+        }
     }
 
     public void SetcanMoveStick(bool can)

@@ -304,5 +304,6 @@ public enum GameEventType
     /// <summary>
     /// Members added at the end keep every earlier value unchanged.
     /// </summary>
-    GAME_ROLE_HIDE_ROLE_POINT
+    GAME_ROLE_HIDE_ROLE_POINT,
+    GAME_SHOW_TASKMAP_EVENT
 }

@@ -32,4 +32,6 @@ public enum NpcHeadFunc
     FISH_TYPE = 52,  //钓鱼
     GIFT_BOX_TYPE = 53, //礼包
     SPECIAL_DOOR_TYPE = 54, //特殊传送门
+    HAOHUA_IMAGE = 37, //bound of the head icons: only task states show over a head
+    SHOP_GIFT_BOX = 50, //bound of the function requests: gathering and gift boxes follow
 }

@@ -238,7 +238,7 @@ public class ViewUtil
     /// Sends a name plate request for a monster through the event centre; currenthp is stored as a
     /// percentage value.
     /// </summary>
-    public static void ShowMonsterName(Transform follow,string name, float h, string id,bool showBlood,float currenthp,int mGradeType,string monsterLv,bool showTeam = false)
+    public static void ShowMonsterName(Transform follow,string name, float h, string id,bool showBlood,float currenthp,int mGradeType,string monsterLv = null,bool showTeam = false)
     {
         MonsterHeadInfo info = new MonsterHeadInfo();
         info.ModelH = h;

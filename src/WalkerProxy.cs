@@ -1,5 +1,9 @@
+using UnityEngine;
+
 /// <summary>
-/// The client side of the walk (position sync) server: it knows whether that connection is up.
+/// The client side of the walk (position sync) server. Once connected it logs the player into the
+/// room ("wl playerID roomID"), reports where the player walks ("wm x*y*z") and turns the other
+/// players' entries, moves and exits into game events.
 /// </summary>
 public class WalkerProxy : INetEvent
 {
@@ -12,17 +16,42 @@ public class WalkerProxy : INetEvent
 
     public bool HandleEvent(IMsg msg)
     {
-        if (msg.MsgID == NetMessageType.RET_CONNECT_WALK_SERVER_RESULT_ID)
+        switch (msg.MsgID)
         {
-            mIsLogined = msg.Succeed;
-            UserData.Instance.IsCheckWalkHeart = msg.Succeed;
-            return true;
+            case NetMessageType.RET_CONNECT_WALK_SERVER_RESULT_ID:
+                mIsLogined = msg.Succeed;
+                UserData.Instance.IsCheckWalkHeart = msg.Succeed;
+                if (msg.Succeed)
+                {
+                    NetManager.Instance.SendWalkContent(string.Format("wl {0} {1}", UserData.Instance.UserUniqueID, UserData.Instance.CurrentRoomID));
+                }
+                return true;
+            case NetMessageType.RET_QUERY_WALK_OTHER_PLAYER_INFO_ID:
+                EventCenter.HandleGameEvent(GameEventType.GAME_NOTIFY_NETPLAYER_ENTER_EVENT, msg);
+                return true;
+            case NetMessageType.RET_NOTIFY_OTHER_INFO_ID:
+                EventCenter.HandleGameEvent(GameEventType.GAME_NOTIFY_NETPLAYER_MOVE_EVENT, msg);
+                return true;
+            case NetMessageType.RET_NOTIFY_OTHER_EXIT_ID:
+                EventCenter.HandleGameEvent(GameEventType.GAME_NOTIFY_NETPLAYER_EXIT_EVENT, msg);
+                return true;
         }
         return false;
     }
 
     /// <summary>
-    /// The walk server went silent: connect to it again, quietly.
+    /// The player walked to the position.
+    /// </summary>
+    public void ReportMove(Vector3 position)
+    {
+        if (mIsLogined)
+        {
+            NetManager.Instance.SendWalkContent(string.Format("wm {0}*{1}*{2}", position.x, position.y, position.z), false);
+        }
+    }
+
+    /// <summary>
+    /// The walk server went silent: connect to it again, quietly; the login follows the connection.
     /// </summary>
     public void ReportTbMove()
     {

@@ -168,6 +168,7 @@ namespace UnityEngine
         public bool isStopped { get { return !isPlaying; } }
         public float duration { get; set; } = 1;
         public bool loop { get; set; }
+        public float startSize { get; set; } = 1;
         public void Play() { isPlaying = true; }
         public void Play(bool withChildren) { isPlaying = true; }
         public void Stop() { isPlaying = false; }
