@@ -32,6 +32,7 @@ public class LoginOptionView : MVCBehavior
         {
             case GameEventType.GAME_REQUEST_SERVERTIP_FINISH_EVENT:
                 ret = true;
+                ShowTips(data as TipMsg);
                 break;
             case GameEventType.GAME_REQUEST_SERVERTIP_EVENT:
                 ret = true;
@@ -222,6 +223,7 @@ public class LoginOptionView : MVCBehavior
         if (msg.Succeed)
         {
             ViewUtil.HiddenHttpWaitingView();
+            QueryServerVersionCallBack(content);
         }
         else
         {

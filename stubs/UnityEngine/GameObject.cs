@@ -136,7 +136,24 @@ namespace UnityEngine
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy) return;
             foreach (MonoBehaviour mb in Live.OfType<MonoBehaviour>().ToArray()) Engine.Call(mb, methodName, value);
+        }
+        /// <summary>Calls the method on every script of this object and of each of its parents.</summary>
+        public void SendMessageUpwards(string methodName, object value = null)
+        {
+            bool received = false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                if (!t.gameObject.activeInHierarchy) continue;
+                foreach (MonoBehaviour mb in t.gameObject.Live.OfType<MonoBehaviour>().ToArray())
+                {
+                    if (Engine.FindMethod(mb.GetType(), methodName) == null) continue;
+                    received = true;
+                    Engine.Call(mb, methodName, value);
+                }
+            }
+            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         /// <summary>Finds an active GameObject by name, or by a "a/b" path from a root.</summary>
@@ -187,6 +204,7 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>() { return gameObject.GetComponentsInParent<T>(); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+        public void SendMessageUpwards(string methodName, object value = null) { gameObject.SendMessageUpwards(methodName, value); }
     }
 
     public class Behaviour : Component
