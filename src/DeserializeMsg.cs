@@ -24,6 +24,26 @@ public class DeserializeMsg
                 return new DropGoodsMsg(cts);
             case NetMessageType.RET_FUMO_SUC_INFO_ID:
                 return new FuMoReturnMsg(cts);
+            case NetMessageType.NOTIFY_PUBLIC_CHAT_MESSAGE_ID:
+            case NetMessageType.NOTIFY_IMAGE_CHAT_MESSAGE_ID:
+            case NetMessageType.NOTIFY_TEXT_CHAT_MESSAGE_ID:
+            case NetMessageType.NOTIFY_SOUND_CHAT_MESSAGE_ID:
+                return new SingleChatInfo(cts);
+            case NetMessageType.NOTIFY_PRIVATE_CHAT_MESSAGE_ID:
+                return new PrivateChatInfo(cts);
+            case NetMessageType.NOTIFY_CHAT_CONTENT_ID:
+                return new NotifyChatContentMsg(cts);
+            case NetMessageType.RET_MY_FRIEND_LIST_INFO_ID:
+                return new FriendListMsg(cts);
+            case NetMessageType.RET_ADD_FRIEND_INFO_ID:
+            case NetMessageType.RET_DELETE_FRIEND_INFO_ID:
+                return new RetAddOrDeleteFriendMsg(cts);
+            case NetMessageType.RET_INVITEVIEW_INFO_ID:
+                return new InviteViewMsg(cts);
+            case NetMessageType.RET_REFRESH_TEAMLIST_ID:
+                return new TeamListMsg(cts);
+            case NetMessageType.RET_TEAM_MANAGER_ID:
+                return new TeamManagerViewMsg(cts);
             default:
                 return new CommonMsg(cts);
         }

@@ -28,6 +28,8 @@ public class ProxyManager
     {
         Add(new WalkerProxy());
         Add(new TeamProxy());
+        Add(new ChatProxy());
+        Add(new CommunicationProxy());
         Add(new SembleNotifyProxy());
         Add(new ExitUserProxy());
         Add(new LoginProxy());

@@ -187,6 +187,10 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>() { return gameObject.GetComponentsInParent<T>(); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+        public void SendMessageUpwards(string methodName, object value)
+        {
+            for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value);
+        }
     }
 
     public class Behaviour : Component
