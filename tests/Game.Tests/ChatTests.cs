@@ -43,8 +43,9 @@ public class ChatTests
     {
         GameServerProcess server = new GameServerProcess(rules);
         Play.Until(() => server.Printed("[tcp " + server.TcpPorts[0] + "] listening"));
+        UserData.Instance.IsCheckHeart = false;
         NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
-        Play.Until(() => server.Printed("connected"));
+        Play.Until(() => UserData.Instance.IsCheckHeart);
         return server;
     }
 
@@ -137,6 +138,22 @@ public class ChatTests
             Assert.Equal(2, Chat.wholePrivateChatList[1].stateNum);
             Play.Frames(2);
             Assert.Equal("Carl", view.privateChatView.currentFriendName.text);
+        }
+    }
+
+    [Fact]
+    public void FriendListButtonOpensTheFriendListNotThePrivateChat()
+    {
+        OpenChat();
+        Chat.isPrivateChatnotFriendList = true;
+        Waiter waiter = new Waiter(GameEventType.GAME_SHOW_FRIEND_LIST_VIEW_EVENT);
+        using (GameServerProcess server = Connect("tcp {tcp0} qqs => 265|1||f1~Carl~1~1"))
+        {
+            ProxyManager.Instance.RetrieveProxy<CommunicationProxy>().RequestFriendList();
+
+            Play.Until(() => waiter.Data != null);
+            Assert.Equal(new[] { "Carl" }, ((FriendListMsg)waiter.Data).friendList.Select(f => f.friendName));
+            Assert.Empty(Chat.wholePrivateChatList);
         }
     }
 
