@@ -24,6 +24,44 @@ public class DeserializeMsg
                 return new DropGoodsMsg(cts);
             case NetMessageType.RET_FUMO_SUC_INFO_ID:
                 return new FuMoReturnMsg(cts);
+            case NetMessageType.RET_LIFE_SKILL_FUNC_ID:
+                return new ForgeMsg(cts);
+            case NetMessageType.RET_LIFE_SKILL_DETAIL_ID:
+            case NetMessageType.RET_LIFE_MAKE_GOODS_ID:
+            case NetMessageType.RET_LIFE_LEARN_SKILL_ID:
+                return new ForgeSkillDetailMsg(cts);
+            case NetMessageType.RET_LIFE_SKILL_UPDATALEVEL_ID:
+            case NetMessageType.RET_EQUIP_GEM_SECOND_CONFIRM_INFO_ID:
+                return new SecondConfirmMsg(cts);
+            case NetMessageType.RET_LIFE_SKILL_ORIGIN_LIST_ID:
+                return new LifeSkillListMsg(cts);
+            case NetMessageType.RET_LIFE_SKILL_ORIGIN_DETAIL_ID:
+                return new LifeSkillDetailMsg(cts);
+            case NetMessageType.RET_INTRO_LIFE_SKILL_INTRO_MSG:
+                return new LifeSkillGatherMadeMsg(cts);
+            case NetMessageType.RET_INTRO_SKILL_DETAIL_INFO_MSG:
+                return new IntroSkillDetailMsg(cts);
+            case NetMessageType.RET_JINGLIAN_EQUIP_RIGHT_ID:
+                return new JinglianMsg(cts);
+            case NetMessageType.RET_JINGLIAN_EQUIP_LEFT_ID:
+                return new JinglianDetailMsg(cts);
+            case NetMessageType.RET_JINGLIAN_RESULT_ID:
+                return new JinglianResult(cts);
+            case NetMessageType.RET_FORGE_GEM_LIST_INFO_ID:
+            case NetMessageType.RET_FORGE_GEM_RETURN_INFO_ID:
+                return new ForgeGemListMsg(cts);
+            case NetMessageType.RET_EQUIP_GEM_LIST_RETURN_INFO_ID:
+                return new EquipGemViewMsg(cts);
+            case NetMessageType.RET_FUMO_WEAPON_LIST_INFO_ID:
+                return new FuMoWeaponListMsg(cts);
+            case NetMessageType.RET_INTRO_PRESTAGE_INFO_ID:
+                return new PrestageIntroMsg(cts);
+            case NetMessageType.RET_PRESTAGE_SHOP_ID:
+                return new PrestageShopMsg(cts);
+            case NetMessageType.RET_PRESTAGE_GOLD_INFO_ID:
+                return new PrestageGoldInfoMsg(cts);
+            case NetMessageType.RET_EXCHANGE_GOODS_ID:
+                return new ExchangeGoodsMsg(cts);
             default:
                 return new CommonMsg(cts);
         }

@@ -31,6 +31,8 @@ public class ProxyManager
         Add(new SembleNotifyProxy());
         Add(new ExitUserProxy());
         Add(new LoginProxy());
+        Add(new ForgeProxy());
+        Add(new PrestageProxy());
     }
 
     private void Add(object proxy)
