@@ -1,7 +1,8 @@
 // Stand-in for Unity's engine (UnityEngine): Instantiate. A hierarchy is cloned with its serialized fields
 // (public, or [SerializeField]) copied and the references inside it remapped to the clone. In a blank prefab,
 // each serialized field of a Component or GameObject type (or an array or list of them) that is still empty
-// gets a child named after the field carrying that component, as the prefab's author would have wired it.
+// gets a child named after the field carrying that component, as the prefab's author would have wired it;
+// a field of a script type that the object or one above it carries is wired to that one.
 // The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
 using System;
 using System.Collections;
@@ -167,9 +168,9 @@ namespace UnityEngine
                     else if (ft.IsArray && IsWirable(ft.GetElementType()))
                     {
                         Array a = (Array)f.GetValue(c);
-                        if (a != null && a.Length > 0) continue;
+                        if (a != null && a.Cast<Object>().Any(x => x != null)) continue;
                         Type et = ft.GetElementType();
-                        int n = Prefabs.ArrayCount(t.Name, f.Name);
+                        int n = a != null && a.Length > 0 ? a.Length : Prefabs.ArrayCount(t.Name, f.Name);
                         a = Array.CreateInstance(et, n);
                         GameObject holder = Child(c.gameObject, f.Name, tree);
                         for (int i = 0; i < n; i++) a.SetValue(Part(holder, i.ToString(), et, tree, depth), i);
@@ -197,6 +198,15 @@ namespace UnityEngine
 
         static Object Part(GameObject parent, string name, Type type, List<GameObject> tree, int depth)
         {
+            // A script that refers to a script of the view holding it (a panel's window, a cell's list) is wired to that one.
+            if (type != typeof(GameObject) && !Engine.IsEngineType(type))
+            {
+                for (Transform t = parent.transform; t != null; t = t.m_Parent)
+                {
+                    Component up = t.gameObject.Live.FirstOrDefault(type.IsInstanceOfType);
+                    if (up != null) return up;
+                }
+            }
             GameObject child = Child(parent, name, tree);
             if (type == typeof(GameObject)) return child;
             Component comp = child.Live.FirstOrDefault(type.IsInstanceOfType);

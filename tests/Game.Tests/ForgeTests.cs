@@ -1,0 +1,103 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class ForgeTests
+{
+    /// <summary>
+    /// Opens a screen as the city does, then connects to the stand-in. The screen's texts are read
+    /// first, which loads the localization, as the login screen has done before any reply comes.
+    /// </summary>
+    static T Open<T>(string prefab, GameServerProcess server) where T : Component
+    {
+        Play.Start();
+        T view = null;
+        UIManager.Instance.LoadUI(prefab, ui => view = ui.GetComponent<T>());
+        Play.Until(() => view != null);
+        Play.Frames(2);
+        // Waits for the game's own connect reply (LoginProxy takes it), not the stand-in's
+        // printout: a line sent before the socket knows it is connected is dropped.
+        UserData.Instance.IsCheckHeart = false;
+        ProxyManager.Instance.RetrieveProxy<LoginProxy>();
+        NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
+        Play.Until(() => UserData.Instance.IsCheckHeart);
+        return view;
+    }
+
+    [Fact]
+    public void ForgeShowsTheSkillsMaterialsAndMakingRaisesTheLevelThatUnlocksSkills()
+    {
+        using (GameServerProcess server = new GameServerProcess(
+            "tcp {tcp0} lfs sword => 3004|1||500^20|Sword^3^30^120|mk sword^Make|4~sword~~~lg sword|1~iron~3~5~lg iron^2~coal~1~2~lg coal",
+            "tcp {tcp0} mk sword => 3005|1||480^20|Sword^5^60^120|mk sword^Make|4~sword~~~lg sword|1~iron~0~5~lg iron^2~coal~0~2~lg coal"))
+        {
+            ForgeView view = Open<ForgeView>(ForgeView.PrefabPath, server);
+            view.Init((ForgeMsg)DeserializeMsg.Deserialize("3003|1||500^20|2^3^100 gold^lv2|Sword~3~1~4~sword~lfs sword~20 gold~^Axe~5~2~0~axe~lfs axe~~10s"));
+
+            ForgeSkillDetailView detail = view.skillDetailView;
+            Play.Until(() => detail.buttonTitle.text == "Make");
+            MaterialItem[] materials = detail.GetComponentsInChildren<MaterialItem>().Where(m => m != detail.resultMaterial).ToArray();
+            Assert.Equal(new[] { "3/5", "1/2" }, materials.Select(m => m.countText.text));
+            Assert.False(detail.resultMaterial.numberGm.activeSelf);
+            Assert.Equal("25%", detail.percent.text);
+            Assert.Equal("Level:3", detail.levelText.text);
+
+            ForgeSkillItem axe = view.GetComponentsInChildren<ForgeSkillItem>().Single(i => i.nameText.text == "Axe");
+            Assert.Contains("Level too low", axe.stateText.text);
+
+            ExecuteEvents.Click(detail.operateButton.gameObject);
+            Play.Until(() => materials[0].countText.text == "0/5");
+            Assert.True(server.Printed("< mk sword"));
+            Assert.Equal("480", detail.glodText.text);
+            axe = view.GetComponentsInChildren<ForgeSkillItem>().Single(i => i.nameText.text == "Axe");
+            Assert.Contains("Can learn", axe.stateText.text);
+        }
+    }
+
+    [Fact]
+    public void ARefiningResultShowsItsTextAndAsksForTheRefinedItemAgain()
+    {
+        using (GameServerProcess server = new GameServerProcess(
+            "tcp {tcp0} ljd ring_1 => 4004|1||jl ring_1|3~ring~~~lg ring~12~8~6~10~80%~200|1~stone~2~1~lg stone",
+            "tcp {tcp0} jl ring_1 => 4005|1|Refined|ljn ring_1",
+            "tcp {tcp0} ljn ring_1 => 4004|1||jl ring_1|3~ring~~~lg ring~15~8~6~10~60%~300|1~stone~1~1~lg stone"))
+        {
+            JinglianView view = Open<JinglianView>(JinglianView.PrefabPath, server);
+            view.Init((JinglianMsg)DeserializeMsg.Deserialize("4003|1||900^30|ring_1~3~~ring~~1~~~~~~ljd"));
+
+            JinglianDetailView detail = view.skillDetailView;
+            Play.Until(() => detail.successratevalue.text == "80%");
+            Assert.Equal("12", detail.liliangvalue.text);
+            Assert.Equal("Gold needed: 200", detail.needgold.text);
+
+            ExecuteEvents.Click(detail.operateButton.gameObject);
+            Play.Until(() => detail.successratevalue.text == "60%");
+            Assert.True(server.Printed("< jl ring_1"));
+            Assert.Equal("15", detail.liliangvalue.text);
+            Assert.Equal("Gold needed: 300", detail.needgold.text);
+        }
+    }
+
+    [Fact]
+    public void APrestigeExchangeRefreshesTheShopsGoldAndMedals()
+    {
+        using (GameServerProcess server = new GameServerProcess(
+            "tcp {tcp0} ex 1 => 263|1|exOk^medal|900^50|1~2~gd 1^2~1~gd 2^3~0~^4~0~"))
+        {
+            PrestageShopView view = Open<PrestageShopView>(PrestageShopView.PrefabPath, server);
+            view.Init((PrestageShopMsg)DeserializeMsg.Deserialize("255|1||1000^50|1^Knight^42.6|1~3~gd 1^2~0~gd 2^3~0~^4~0~|ex 1~Trade~Three bronze for one silver|sword_1~3~10~sword~~~lk"));
+            Play.Frames(2);
+            Assert.Equal("1000", view.goldText.text);
+            Assert.Equal("43%", view.prestageMax.text);
+            Assert.Equal("Bronze Medal", view.medalTitle.text);
+            Assert.Equal("3", view.goldItems[0].countText.text);
+
+            ExecuteEvents.Click(view.exchangeButton.gameObject);
+            Play.Until(() => view.goldText.text == "900");
+            Assert.True(server.Printed("< ex 1"));
+            Assert.Equal("2", view.goldItems[0].countText.text);
+            Assert.Equal("1", view.goldItems[1].countText.text);
+        }
+    }
+}
