@@ -272,6 +272,7 @@ public class NetManager : MonoBehaviour
         }
         StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8);
         string content = sr.ReadToEnd();
+        sr.Close();
 
         Debug.LogError(content);
         ViewUtil.HiddenHttpWaitingView();
@@ -326,6 +327,7 @@ public class NetManager : MonoBehaviour
         }
         StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8);
         string content = sr.ReadToEnd();
+        sr.Close();
         ViewUtil.HiddenHttpWaitingView();
         Debug.Log(content);
         HttpNet.HandleContent(content, callback);
@@ -356,6 +358,7 @@ public class NetManager : MonoBehaviour
         }
         StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8);
         string content = sr.ReadToEnd();
+        sr.Close();
         ViewUtil.HiddenHttpWaitingView();
         HttpNet.HandleContent(content, callback);
     }
