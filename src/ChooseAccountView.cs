@@ -78,6 +78,8 @@ public class ChooseAccountView : MonoBehaviour
         Desc.text = Localization.Instance["enterTypeDesc"];
         this.AccountLoginBtn.onClick.AddListener(this.AccountLogin);
         this.RegisterAccountBtn.onClick.AddListener(this.RegisterAccount);
+        this.WeChatLoginBtn.onClick.AddListener(this.WeChatLogin);
+        this.QQLoginBtn.onClick.AddListener(this.QQLogin);
         this.FacebookLoginBtn.onClick.AddListener(this.FacebookLogin);
         this.GoogleLoginBtn.onClick.AddListener(this.GooglePlusLogin);
         //ShareSDK Data
