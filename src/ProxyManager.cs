@@ -28,11 +28,15 @@ public class ProxyManager
     {
         Add(new WalkerProxy());
         Add(new TeamProxy());
+        Add(new ChatProxy());
+        Add(new CommunicationProxy());
         Add(new SembleNotifyProxy());
         Add(new ExitUserProxy());
         Add(new LoginProxy());
         Add(new FightProxy());
         Add(new SceneInfoProxy());
+        Add(new ForgeProxy());
+        Add(new PrestageProxy());
     }
 
     private void Add(object proxy)
