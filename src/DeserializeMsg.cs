@@ -24,6 +24,58 @@ public class DeserializeMsg
                 return new DropGoodsMsg(cts);
             case NetMessageType.RET_FUMO_SUC_INFO_ID:
                 return new FuMoReturnMsg(cts);
+            case NetMessageType.NOTIFY_LAN_CHANGE_ID:
+                return new NotifyLanChangeMsg(cts);
+            case NetMessageType.NOTIFY_EXP_CHANGE_ID:
+                return new NotifyExpChangeMsg(cts);
+            case NetMessageType.RET_FIGHT_OPERATES_INFO_ID:
+                return new QueryFightOperateMsg(cts);
+            case NetMessageType.RET_NOTIFY_RED_POINT:
+                return new UIRedPointMsg(cts);
+            case NetMessageType.RET_PLAYER_REVIEW_ATTRI_INFO_ID:
+                return new PlayerStateMsg(cts);
+            case NetMessageType.RET_PLAYER_POINT_ATTRI_INFO_ID:
+            case NetMessageType.RET_PLAYER_SET_ATT_POINT_ID:
+            case NetMessageType.RET_PLAYER_RESET_POINT_ID:
+                return new AttriPointMsg(cts);
+            case NetMessageType.RET_SKILL_SHOW_LEARN_ID:
+                return new SkillShowLearnMsg(cts);
+            case NetMessageType.RET_LEARN_SKILL_ID:
+                return new LearnSkillMsg(cts);
+            case NetMessageType.RET_QUICK_OPTIONS_ID:
+                return new QuickOptionsMsg(cts);
+            case NetMessageType.RET_INTRO_USER_SET_INFO_ID:
+                return new UserSetMsg(cts);
+            case NetMessageType.RET_INTFO_SET_CHANGE_INFO_ID:
+                return new UserSetLevelMsg(cts);
+            case NetMessageType.RET_INTFO_SET_RESET_INFO_ID:
+                return new UserResetMsg(cts);
+            case NetMessageType.RET_OPEN_EMAILVIEW_ID:
+                return new EmailListMsg(cts);
+            case NetMessageType.RET_READ_EMAIL_ID:
+                return new EmailDetailMsg(cts);
+            case NetMessageType.RET_GET_EMAIL_REWARD_ID:
+                return new HaveReadMsg(cts);
+            case NetMessageType.RET_LOOK_RANKLISTVIEW_ID:
+                return new RankListMsg(cts);
+            case NetMessageType.RET_LOOK_ACHIEVEMENT_ID:
+                return new AchievementMsg(cts);
+            case NetMessageType.RET_LOOK_REWARD_ID:
+                return new RewarsViewMsg(cts);
+            case NetMessageType.RET_LOOK_REWARD_BOX_ID:
+                return new RewardBoxDetailMsg(cts);
+            case NetMessageType.RET_REWARD_SECOND_CONFORM_BACK:
+                return new RewardConformBackMsg(cts);
+            case NetMessageType.RET_REWARD_SECOND_CONFORM:
+                return new RewardConformMsg(cts);
+            case NetMessageType.RET_TRIGGER_HOT_POINT_ID:
+                return new TriggerHotPointMsg(cts);
+            case NetMessageType.RET_TASK_DROP_TASK_ID:
+                return new TaskDropMsg(cts);
+            case NetMessageType.RET_TASK_LIST_ID:
+                return new TaskListMsg(cts);
+            case NetMessageType.RET_TASK_DETAIL_INFO_ID:
+                return new TaskDetailMsg(cts);
             default:
                 return new CommonMsg(cts);
         }

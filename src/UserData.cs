@@ -101,6 +101,10 @@ public class UserData
     /// The joystick's move speed, restored after a reconnect.
     /// </summary>
     public float stickMoveSpeed = 10f;
+    /// <summary>
+    /// The quick-bar slot used last; null until one is touched.
+    /// </summary>
+    public OperateInfo currentQuickKey { get; set; }
     #endregion
 
     #region 网络

@@ -1,7 +1,9 @@
 // Stand-in for Unity's engine (UnityEngine): Instantiate. A hierarchy is cloned with its serialized fields
 // (public, or [SerializeField]) copied and the references inside it remapped to the clone. In a blank prefab,
 // each serialized field of a Component or GameObject type (or an array or list of them) that is still empty
-// gets a child named after the field carrying that component, as the prefab's author would have wired it.
+// gets a child named after the field carrying that component, as the prefab's author would have wired it;
+// a reference to a script of the prefab that holds it (a cell's panel) is wired to that script, and a
+// [Serializable] class field gets an instance whose references are children of a child named after the field.
 // The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
 using System;
 using System.Collections;
@@ -136,7 +138,7 @@ namespace UnityEngine
             }
             if (t.IsClass && t != typeof(string) && t.IsSerializable && depth < 8 && !Engine.IsEngineType(t))
             {
-                object copy = Activator.CreateInstance(t, true);
+                object copy = New(t);
                 for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 {
                     foreach (FieldInfo f in bt.GetFields(Fields))
@@ -162,7 +164,18 @@ namespace UnityEngine
                     if (IsWirable(ft))
                     {
                         if ((Object)f.GetValue(c) != null) continue;
-                        f.SetValue(c, Part(c.gameObject, f.Name, ft, tree, depth));
+                        f.SetValue(c, Ancestor(c, ft) ?? Part(c.gameObject, f.Name, ft, tree, depth));
+                    }
+                    else if (ft.IsClass && ft.IsSerializable && ft != typeof(string) && !ft.IsArray && !ft.IsGenericType && !Engine.IsEngineType(ft))
+                    {
+                        // A [Serializable] class is always there, as the Inspector shows it; its references are its children.
+                        if (f.GetValue(c) != null) continue;
+                        object v = New(ft);
+                        foreach (FieldInfo g in ft.GetFields(Fields))
+                        {
+                            if (IsSerialized(g) && IsWirable(g.FieldType)) g.SetValue(v, Part(Child(c.gameObject, f.Name, tree), g.Name, g.FieldType, tree, depth));
+                        }
+                        f.SetValue(c, v);
                     }
                     else if (ft.IsArray && IsWirable(ft.GetElementType()))
                     {
@@ -188,6 +201,24 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        /// <summary>A script of the prefab that holds this one, for a reference back to it (a cell to its panel).</summary>
+        static Object Ancestor(Component c, Type type)
+        {
+            if (type == typeof(GameObject) || Engine.IsEngineType(type)) return null;
+            for (Transform t = c.transform.parent; t != null; t = t.parent)
+            {
+                Component found = t.gameObject.Live.FirstOrDefault(type.IsInstanceOfType);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        static object New(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
         }
 
         static bool IsWirable(Type t)
