@@ -13,6 +13,7 @@ public class ChangeLanguageView : MonoBehaviour
     public Text titleText;
     public Button closeButton;
     public Button[] languageButtons;
+    public Text[] languageNames;
     public Image[] chooseImages;
 
     void Awake()
@@ -35,13 +36,16 @@ public class ChangeLanguageView : MonoBehaviour
     }
 
     /// <summary>
-    /// Names the languages in the language in use, and marks that one.
+    /// Names the languages in the language in use and marks that one; a language whose texts the
+    /// game does not hold can't be chosen.
     /// </summary>
     private void ShowLanguages()
     {
         for (int i = 0; i < languageButtons.Length; i++)
         {
-            languageButtons[i].GetComponentInChildren<Text>().text = Localization.Instance[((CurrentLanguageType)i).ToString()];
+            string language = ((CurrentLanguageType)i).ToString();
+            languageButtons[i].interactable = Resources.Load<TextAsset>("Localization/" + language) != null;
+            languageNames[i].text = Localization.Instance[language];
             chooseImages[i].enabled = i == Localization.currentLanguage;
         }
     }

@@ -1,10 +1,10 @@
 // Stand-in for Unity's engine (UnityEngine): Instantiate. A hierarchy is cloned with its serialized fields
 // (public, or [SerializeField]) copied and the references inside it remapped to the clone. In a blank prefab,
 // each serialized field of a Component or GameObject type (or an array or list of them) that is still empty
-// gets a child named after the field carrying that component, as the prefab's author would have wired it;
-// a reference to a script of the prefab that holds it (a cell's panel) is wired to that script, and a
-// [Serializable] class field gets an instance whose references are children of a child named after the field.
-// The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
+// and not [HideInInspector] gets a child named after the field carrying that component, as the prefab's
+// author would have wired it; a reference to a script of the prefab that holds it (a cell's panel) is wired
+// to that script, and a [Serializable] class field gets an instance whose references are children of a
+// child named after the field. The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -159,7 +159,8 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsSerialized(f)) continue;
+                    // A field hidden from the Inspector is one that the prefab's author could not wire.
+                    if (!IsSerialized(f) || f.IsDefined(typeof(HideInInspector), true)) continue;
                     Type ft = f.FieldType;
                     if (IsWirable(ft))
                     {
@@ -180,9 +181,10 @@ namespace UnityEngine
                     else if (ft.IsArray && IsWirable(ft.GetElementType()))
                     {
                         Array a = (Array)f.GetValue(c);
-                        if (a != null && a.Length > 0) continue;
+                        // An array that the script only sized ("new Button[4]") is filled by the prefab, to that size.
+                        if (a != null && a.Cast<Object>().Any(e => e != null)) continue;
                         Type et = ft.GetElementType();
-                        int n = Prefabs.ArrayCount(t.Name, f.Name);
+                        int n = Math.Max(a == null ? 0 : a.Length, Prefabs.ArrayCount(t.Name, f.Name));
                         a = Array.CreateInstance(et, n);
                         GameObject holder = Child(c.gameObject, f.Name, tree);
                         for (int i = 0; i < n; i++) a.SetValue(Part(holder, i.ToString(), et, tree, depth), i);
