@@ -32,6 +32,8 @@ public class ProxyManager
         Add(new ExitUserProxy());
         Add(new LoginProxy());
         Add(new PlayerStateAttriProxy());
+        Add(new ForgeProxy());
+        Add(new PrestageProxy());
     }
 
     private void Add(object proxy)

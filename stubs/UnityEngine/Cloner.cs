@@ -2,9 +2,9 @@
 // (public, or [SerializeField]) copied and the references inside it remapped to the clone. In a blank prefab,
 // each serialized field of a Component or GameObject type (or an array or list of them) that is still empty
 // and not [HideInInspector] gets a child named after the field carrying that component, as the prefab's
-// author would have wired it; a reference to a script of the prefab that holds it (a cell's panel) is wired
-// to that script, and a [Serializable] class field gets an instance whose references are children of a
-// child named after the field. The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
+// author would have wired it; a field of a script type that the object or one above it carries is wired to
+// that one, and a [Serializable] class field gets an instance whose references are children of a child
+// named after the field. The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -165,7 +165,7 @@ namespace UnityEngine
                     if (IsWirable(ft))
                     {
                         if ((Object)f.GetValue(c) != null) continue;
-                        f.SetValue(c, Ancestor(c, ft) ?? Part(c.gameObject, f.Name, ft, tree, depth));
+                        f.SetValue(c, Part(c.gameObject, f.Name, ft, tree, depth));
                     }
                     else if (ft.IsClass && ft.IsSerializable && ft != typeof(string) && !ft.IsArray && !ft.IsGenericType && !Engine.IsEngineType(ft))
                     {
@@ -181,10 +181,9 @@ namespace UnityEngine
                     else if (ft.IsArray && IsWirable(ft.GetElementType()))
                     {
                         Array a = (Array)f.GetValue(c);
-                        // An array that the script only sized ("new Button[4]") is filled by the prefab, to that size.
-                        if (a != null && a.Cast<Object>().Any(e => e != null)) continue;
+                        if (a != null && a.Cast<Object>().Any(x => x != null)) continue;
                         Type et = ft.GetElementType();
-                        int n = Math.Max(a == null ? 0 : a.Length, Prefabs.ArrayCount(t.Name, f.Name));
+                        int n = a != null && a.Length > 0 ? a.Length : Prefabs.ArrayCount(t.Name, f.Name);
                         a = Array.CreateInstance(et, n);
                         GameObject holder = Child(c.gameObject, f.Name, tree);
                         for (int i = 0; i < n; i++) a.SetValue(Part(holder, i.ToString(), et, tree, depth), i);
@@ -205,18 +204,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A script of the prefab that holds this one, for a reference back to it (a cell to its panel).</summary>
-        static Object Ancestor(Component c, Type type)
-        {
-            if (type == typeof(GameObject) || Engine.IsEngineType(type)) return null;
-            for (Transform t = c.transform.parent; t != null; t = t.parent)
-            {
-                Component found = t.gameObject.Live.FirstOrDefault(type.IsInstanceOfType);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
         static object New(Type t)
         {
             return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
@@ -230,6 +217,15 @@ namespace UnityEngine
 
         static Object Part(GameObject parent, string name, Type type, List<GameObject> tree, int depth)
         {
+            // A script that refers to a script of the view holding it (a panel's window, a cell's list) is wired to that one.
+            if (type != typeof(GameObject) && !Engine.IsEngineType(type))
+            {
+                for (Transform t = parent.transform; t != null; t = t.m_Parent)
+                {
+                    Component up = t.gameObject.Live.FirstOrDefault(type.IsInstanceOfType);
+                    if (up != null) return up;
+                }
+            }
             GameObject child = Child(parent, name, tree);
             if (type == typeof(GameObject)) return child;
             Component comp = child.Live.FirstOrDefault(type.IsInstanceOfType);
