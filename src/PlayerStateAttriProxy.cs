@@ -20,11 +20,11 @@ public class PlayerStateAttriProxy : INetEvent
     }
 
     /// <summary>
-    /// "sxck id": a player's status panel (210).
+    /// "cksx id": a player's status panel (210).
     /// </summary>
     public void RequestPlayerReviewAttri(string playerUniqueID)
     {
-        NetManager.Instance.SendBusinessContent(string.Format("sxck {0}", playerUniqueID));
+        NetManager.Instance.SendBusinessContent(string.Format("cksx {0}", playerUniqueID));
     }
 
     /// <summary>

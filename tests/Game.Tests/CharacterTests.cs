@@ -57,19 +57,14 @@ public class CharacterTests
         catch (Exception) { throw new Exception(string.Join("\n", server.Output) + "\n" + string.Join("\n", Engine.Exceptions)); }
     }
 
+    /// <summary>Opens a screen as its host does, through the UI pool.</summary>
     private static T Open<T>(string path) where T : Component
     {
         T view = null;
         UIManager.Instance.LoadUI(path, ui => view = ui.GetComponent<T>());
-        try { Play.Until(() => view != null); }
-        catch (Exception) { throw new Exception("open " + string.Join("\n", Engine.Exceptions)); }
+        Play.Until(() => view != null);
         Play.Frames(1);
         return view;
-    }
-
-    private static string Text(Component view, string path)
-    {
-        return view.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
     [Fact]
@@ -122,7 +117,7 @@ public class CharacterTests
     {
         using (Listener events = new Listener())
         using (GameServerProcess server = Connect(
-            "tcp {tcp0} sxck 42 => 210|1||0^Arthur^12^Knights^2^456^1000|900^300^50^7^3^1^35^20^1^2^3^4^5^6^7^8^9^10^11^12^13^14^15^16^17^18^19^20^21^22^23^24^25^26^27^28|Gold~65^^Gold~0"))
+            "tcp {tcp0} cksx 42 => 210|1||0^Arthur^12^Knights^2^456^1000|900^300^50^7^3^1^35^20^1^2^3^4^5^6^7^8^9^10^11^12^13^14^15^16^17^18^19^20^21^22^23^24^25^26^27^28|Gold~65^^Gold~0"))
         {
             ProxyManager.Instance.RetrieveProxy<PlayerStateAttriProxy>().RequestPlayerReviewAttri("42");
             Wait(server, () => events.Last<PlayerStateMsg>(GameEventType.GAME_PLAYER_REVIEW_ATTRI_INFO_EVENT) != null);
