@@ -242,6 +242,8 @@ public class CharacterTests
         File.WriteAllText(Path.Combine(root, "Localization/CN.txt"), "language=\u8bed\u8a00\nCN=\u7b80\u4f53\u4e2d\u6587\nEN=English\n");
         Engine.Init(root);
         Play.Frames(1);
+        // The texts as the game's first start reads them, which also keeps the device's language.
+        Localization.Instance.contentKeyValueDic = null;
         Assert.Equal("English", Localization.Instance["EN"]);
         ChangeLanguageView view = Open<ChangeLanguageView>(ChangeLanguageView.PrefabPath);
         view.Init(null);
