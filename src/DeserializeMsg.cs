@@ -24,6 +24,91 @@ public class DeserializeMsg
                 return new DropGoodsMsg(cts);
             case NetMessageType.RET_FUMO_SUC_INFO_ID:
                 return new FuMoReturnMsg(cts);
+            case NetMessageType.RET_PLAYER_ATTRIBUTION_INFO_ID:
+                return new PlayerAttriMsg(cts);
+            case NetMessageType.RET_PACKAGE_GOODS_INFO_ID:
+            case NetMessageType.RET_CANSHOW_GOODS_INFO_ID:
+                return new PackageMsg(cts);
+            case NetMessageType.NOTIFY_MONEY_CHANGE_ID:
+                return new NotifyMoneyChangeMsg(cts);
+            case NetMessageType.RET_WEAR_OTHER_EQUIP_ID:
+            case NetMessageType.RET_WEAR_WEAPON_ID:
+                return new WearEquipmentMsg(cts);
+            case NetMessageType.RET_UNWEAR_EQUIPMENT_ID:
+                return new UnWearEquipMsg(cts);
+            case NetMessageType.RET_EAT_PROP_ID:
+            case NetMessageType.RET_DRINK_PROP_ID:
+                return new UsePropMsg(cts);
+            case NetMessageType.RET_OPEN_GIFT_BOX_ID:
+                return new OpenGiftBoxMsg(cts);
+            case NetMessageType.PACKAGE_DECOMPOSE_EQUIP_ID:
+                return new DecomposeEquipMsg(cts);
+            case NetMessageType.PACKAGE_SELL_PROP_GOODS_ID:
+                return new SellGoodsMsg(cts);
+            case NetMessageType.VULCAN_SHOP_BUY_GOODS_ID:
+                return new BuyGoodsMsg(cts);
+            case NetMessageType.RET_BUY_HANGSALE:
+                return new BuyOnSaleGoodsMsg(cts);
+            case NetMessageType.RET_Cancel_HANGSALE:
+            case NetMessageType.RET_EQUIP_OUTPUT_WAREHOUSE_ID:
+                return new CancelOnSaleGoodsMsg(cts);
+            case NetMessageType.RET_EQUIP_INPUT_WAREHOUSE_ID:
+                return new OnSaleGoodsMsg(cts);
+            case NetMessageType.PACKAGE_AUTHOR_EQUIPEMT_ID:
+            case NetMessageType.PACKAGE_LOOK_EQUIP_DETAIL_ID:
+            case NetMessageType.LOOK_SHOP_EQUIP_DETAIL_ID:
+            case NetMessageType.LOOK_SHOP_PACKAGE_EQUIP_DETAIL_ID:
+            case NetMessageType.LOOK_OTHER_ONSALE_EQUIP_GOODS_ID:
+            case NetMessageType.LOOK_CANSALE_EQUIP_DETAIL_ID:
+            case NetMessageType.LOOK_CANAUCTION_EQUIP_DETAIL_ID:
+            case NetMessageType.RET_OPEN_WAREHOUSE_PACKAGEEQUIP_ID:
+            case NetMessageType.RET_OPEN_WAREHOUSE_EQUIP_ID:
+                return new EquipmentDetailMsg(cts);
+            case NetMessageType.PACKAGE_PROP_GOODS_DETAIL_ID:
+            case NetMessageType.LOOK_SHOP_PACKAGE_PROP_DETAIL_GOODS_ID:
+            case NetMessageType.LOOK_OTHER_ONSALE_PROP_GOODS_ID:
+            case NetMessageType.LOOK_CANSALE_PROP_DETAIL_GOODS_ID:
+            case NetMessageType.LOOK_CANAUCTION_PROP_DETAIL_GOODS_ID:
+            case NetMessageType.RET_OPEN_WAREHOUSE_PACKAGEGOODS_ID:
+            case NetMessageType.RET_OPEN_WAREHOUSE_GOODS_ID:
+                return new PropDetailMsg(cts);
+            case NetMessageType.LOOK_SHOP_PROP_DETAIL_ID:
+            case NetMessageType.RET_LOOK_RMB_GOODS_INFO_ID:
+                return new ShopGoodsDetailMsg(cts);
+            case NetMessageType.RET_LOOK_PRESTAGE_EQUIP_ID:
+                return new PrestageGoodsDetailMsg(cts);
+            case NetMessageType.RET_BIND_EQUIP_SECOND_CONFIRM_ID:
+            case NetMessageType.RET_WEAR_EQUIP_SECOND_CONFIRM_ID:
+            case NetMessageType.PACKAGE_SELL_OR_DROP_GOODS_SECOND_CONFIRM_ID:
+            case NetMessageType.PACKAGE_DECOMPOSE_SECOND_CONFIRM_ID:
+            case NetMessageType.RET_COMMONSHOP_SELL_SECOND_CONFIRM_ID:
+                return new SecondConfirmMsg(cts);
+            case NetMessageType.HANGSALE_SECOND_CONFIRM_ID:
+            case NetMessageType.AUCTION_SECOND_CONFIRM_ID:
+                return new HangSaleSecondConfirmMsg(cts);
+            case NetMessageType.RET_EXTEND_WAREHOUSE_ID:
+            case NetMessageType.RET_EXTEND_AFTER_WAREHOUSE_NUM_ID:
+                return new ExpendWareMsg(cts);
+            case NetMessageType.RET_HANGSALE_GOOD_ID:
+            case NetMessageType.RET_VULCAN_SHOP_ID:
+            case NetMessageType.RET_GAMBKE_SHOP_ID:
+            case NetMessageType.RET_SUNDRY_SHOP_ID:
+            case NetMessageType.RET_AUCTIONSALE_GOOD_ID:
+            case NetMessageType.RET_OPEN_WAREHOUSE_ID:
+                return new CommonShopMsg(cts);
+            case NetMessageType.RET_LOOK_AUCTION_VIEW_ID:
+                return new AuctionViewMsg(cts);
+            case NetMessageType.RER_LOOK_AUCTION_EQUIP_ID:
+                return new AuctionShopMsg(cts);
+            case NetMessageType.RET_VULCAN_ALLFIX_ID:
+                return new VulcanFixMsg(cts);
+            case NetMessageType.RET_VULCAN_FIX_ID:
+            case NetMessageType.RET_VULCAN_QUIPFIX_ID:
+                return new FixEquipmentMsg(cts);
+            case NetMessageType.RET_RMB_SHOP_INFO_ID:
+                return new ShopCityMsg(cts);
+            case NetMessageType.RET_GOODS_OPEN_BOX_ID:
+                return new GoodsOpenBoxMsg(cts);
             default:
                 return new CommonMsg(cts);
         }

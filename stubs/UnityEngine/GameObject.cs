@@ -138,6 +138,11 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in Live.OfType<MonoBehaviour>().ToArray()) Engine.Call(mb, methodName, value);
         }
+        /// <summary>Calls the method on this object's scripts, then on each parent's, up to the root.</summary>
+        public void SendMessageUpwards(string methodName, object value = null)
+        {
+            for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value);
+        }
 
         /// <summary>Finds an active GameObject by name, or by a "a/b" path from a root.</summary>
         public static GameObject Find(string name)
@@ -187,6 +192,7 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>() { return gameObject.GetComponentsInParent<T>(); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+        public void SendMessageUpwards(string methodName, object value = null) { gameObject.SendMessageUpwards(methodName, value); }
     }
 
     public class Behaviour : Component
