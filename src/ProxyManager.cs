@@ -31,6 +31,7 @@ public class ProxyManager
         Add(new SembleNotifyProxy());
         Add(new ExitUserProxy());
         Add(new LoginProxy());
+        Add(new EquipPackageProxy());
     }
 
     private void Add(object proxy)

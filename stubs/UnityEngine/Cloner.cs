@@ -153,7 +153,16 @@ namespace UnityEngine
         static void Wire(Component c, List<GameObject> tree, int depth)
         {
             if (depth > 6 || Engine.IsEngineType(c.GetType())) return;
-            for (Type t = c.GetType(); t != null && !Engine.IsEngineType(t); t = t.BaseType)
+            Wire(c, c.gameObject, tree, depth);
+        }
+
+        /// <summary>
+        /// Wires the fields of a script, or of a [Serializable] class that a script holds (which Unity
+        /// always creates, its references under a child named after the field).
+        /// </summary>
+        static void Wire(object c, GameObject owner, List<GameObject> tree, int depth)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(object) && !Engine.IsEngineType(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
@@ -162,7 +171,13 @@ namespace UnityEngine
                     if (IsWirable(ft))
                     {
                         if ((Object)f.GetValue(c) != null) continue;
-                        f.SetValue(c, Part(c.gameObject, f.Name, ft, tree, depth));
+                        f.SetValue(c, Part(owner, f.Name, ft, tree, depth));
+                    }
+                    else if (ft.IsClass && ft != typeof(string) && !ft.IsArray && !ft.IsGenericType && !typeof(Object).IsAssignableFrom(ft) && !Engine.IsEngineType(ft) && depth < 6)
+                    {
+                        object inner = f.GetValue(c) ?? Activator.CreateInstance(ft, true);
+                        f.SetValue(c, inner);
+                        Wire(inner, Child(owner, f.Name, tree), tree, depth + 1);
                     }
                     else if (ft.IsArray && IsWirable(ft.GetElementType()))
                     {
@@ -171,7 +186,7 @@ namespace UnityEngine
                         Type et = ft.GetElementType();
                         int n = Prefabs.ArrayCount(t.Name, f.Name);
                         a = Array.CreateInstance(et, n);
-                        GameObject holder = Child(c.gameObject, f.Name, tree);
+                        GameObject holder = Child(owner, f.Name, tree);
                         for (int i = 0; i < n; i++) a.SetValue(Part(holder, i.ToString(), et, tree, depth), i);
                         f.SetValue(c, a);
                     }
@@ -182,7 +197,7 @@ namespace UnityEngine
                         Type et = ft.GetGenericArguments()[0];
                         int n = Prefabs.ArrayCount(t.Name, f.Name);
                         l = (IList)Activator.CreateInstance(ft);
-                        GameObject holder = Child(c.gameObject, f.Name, tree);
+                        GameObject holder = Child(owner, f.Name, tree);
                         for (int i = 0; i < n; i++) l.Add(Part(holder, i.ToString(), et, tree, depth));
                         f.SetValue(c, l);
                     }
