@@ -166,7 +166,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsSerialized(f)) continue;
+                    if (!IsSerialized(f) || Prefabs.LeftEmpty(t.Name, f.Name)) continue;
                     Type ft = f.FieldType;
                     if (IsWirable(ft))
                     {
@@ -225,7 +225,7 @@ namespace UnityEngine
 
         static GameObject Child(GameObject parent, string name, List<GameObject> tree)
         {
-            Transform existing = parent.transform.FindExisting(name);
+            Transform existing = parent.transform.FindExisting(name) ?? Below(parent.transform, name);
             if (existing != null) return existing.gameObject;
             GameObject go = new GameObject(name, true);
             go.blank = true;
@@ -233,6 +233,24 @@ namespace UnityEngine
             parent.transform.children.Add(go.transform);
             tree.Add(go);
             return go;
+        }
+
+        /// <summary>
+        /// A child that prefabs.txt placed deeper (a label inside its frame, "cell/frame/label"), found by
+        /// name within the script's own layout: not inside an object that carries a script of its own.
+        /// </summary>
+        static Transform Below(Transform parent, string name)
+        {
+            var queue = new Queue<Transform>(parent.children);
+            while (queue.Count > 0)
+            {
+                Transform t = queue.Dequeue();
+                if (t.m_Destroyed) continue;
+                if (t.name == name) return t;
+                if (t.gameObject.Live.Any(c => !Engine.IsEngineType(c.GetType()))) continue;
+                foreach (Transform c in t.children) queue.Enqueue(c);
+            }
+            return null;
         }
     }
 }

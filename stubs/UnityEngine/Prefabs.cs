@@ -5,6 +5,7 @@
 //   PATH/a/b = Component ...         a child a/b that the prefab at PATH holds, with its components
 //   art PATH = Type                  the type of art that a load without a type finds there (Texture2D otherwise)
 //   array Script.field = N           how many elements a prefab's author put in an array or list field (1 otherwise)
+//   empty Script.field =             a reference field that the prefab's author left empty (the script fills it)
 //   scene NAME = PATH PATH ...       a scene's root prefabs; scenes are numbered in the order of their lines
 using System;
 using System.Collections.Generic;
@@ -18,13 +19,14 @@ namespace UnityEngine
         static readonly Dictionary<string, string[]> prefabs = new Dictionary<string, string[]>();
         static readonly Dictionary<string, string> art = new Dictionary<string, string>();
         static readonly Dictionary<string, int> arrays = new Dictionary<string, int>();
+        static readonly HashSet<string> empty = new HashSet<string>();
         internal static readonly List<KeyValuePair<string, string[]>> scenes = new List<KeyValuePair<string, string[]>>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         static bool loaded;
 
         internal static void Load()
         {
-            prefabs.Clear(); art.Clear(); arrays.Clear(); scenes.Clear();
+            prefabs.Clear(); art.Clear(); arrays.Clear(); empty.Clear(); scenes.Clear();
             loaded = true;
             string file = Path.Combine(Resources.Root, "prefabs.txt");
             if (!File.Exists(file)) return;
@@ -38,6 +40,7 @@ namespace UnityEngine
                 if (key.StartsWith("scene ")) scenes.Add(new KeyValuePair<string, string[]>(key.Substring(6).Trim(), values));
                 else if (key.StartsWith("art ")) art[key.Substring(4).Trim()] = values.FirstOrDefault();
                 else if (key.StartsWith("array ")) arrays[key.Substring(6).Trim()] = int.Parse(values[0]);
+                else if (key.StartsWith("empty ")) empty.Add(key.Substring(6).Trim());
                 else prefabs[key] = values;
             }
         }
@@ -85,6 +88,12 @@ namespace UnityEngine
             Ensure();
             int n;
             return arrays.TryGetValue(script + "." + field, out n) ? n : 1;
+        }
+
+        internal static bool LeftEmpty(string script, string field)
+        {
+            Ensure();
+            return empty.Contains(script + "." + field);
         }
 
         internal static Type ComponentType(string name)
