@@ -208,6 +208,9 @@ public class EquipPackageProxy : INetEvent
                 EventCenter.HandleGameEvent(GameEventType.GAME_REFRESH_CANSALEPACKAGE_GOODS_EVENT, msg);
                 EventCenter.HandleGameEvent(GameEventType.GAME_HANGSALE_PACKAGE_GOODS_EVENT, msg);
                 return true;
+            case NetMessageType.RET_OTHER_ONSALE_LIST_ID:
+                EventCenter.HandleGameEvent(GameEventType.GAME_SHOW_ONSALELIST_SHOP_VIEW, msg);
+                return true;
             case NetMessageType.RET_AUCTIONSALE_GOOD_ID:
                 EventCenter.HandleGameEvent(GameEventType.GAME_SHOW_MYAUCTION_SHOP_VIEW, msg);
                 return true;

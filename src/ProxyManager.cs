@@ -28,10 +28,14 @@ public class ProxyManager
     {
         Add(new WalkerProxy());
         Add(new TeamProxy());
+        Add(new ChatProxy());
+        Add(new CommunicationProxy());
         Add(new SembleNotifyProxy());
         Add(new ExitUserProxy());
         Add(new LoginProxy());
         Add(new EquipPackageProxy());
+        Add(new ForgeProxy());
+        Add(new PrestageProxy());
     }
 
     private void Add(object proxy)

@@ -136,12 +136,24 @@ namespace UnityEngine
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy) return;
             foreach (MonoBehaviour mb in Live.OfType<MonoBehaviour>().ToArray()) Engine.Call(mb, methodName, value);
         }
-        /// <summary>Calls the method on this object's scripts, then on each parent's, up to the root.</summary>
+        /// <summary>Calls the method on every script of this object and of each of its parents.</summary>
         public void SendMessageUpwards(string methodName, object value = null)
         {
-            for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value);
+            bool received = false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                if (!t.gameObject.activeInHierarchy) continue;
+                foreach (MonoBehaviour mb in t.gameObject.Live.OfType<MonoBehaviour>().ToArray())
+                {
+                    if (Engine.FindMethod(mb.GetType(), methodName) == null) continue;
+                    received = true;
+                    Engine.Call(mb, methodName, value);
+                }
+            }
+            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         /// <summary>Finds an active GameObject by name, or by a "a/b" path from a root.</summary>
