@@ -34,6 +34,7 @@ public class ProxyManager
         Add(new ExitUserProxy());
         Add(new LoginProxy());
         Add(new PlayerStateAttriProxy());
+        Add(new EquipPackageProxy());
         Add(new ForgeProxy());
         Add(new PrestageProxy());
     }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's engine (UnityEngine): Instantiate. A hierarchy is cloned with its serialized fields
 // (public, or [SerializeField]) copied and the references inside it remapped to the clone. In a blank prefab,
 // each serialized field of a Component or GameObject type (or an array or list of them) that is still empty
-// and not [HideInInspector] gets a child named after the field carrying that component, as the prefab's
-// author would have wired it; a field of a script type that the object or one above it carries is wired to
-// that one, and a [Serializable] class field gets an instance whose references are children of a child
-// named after the field. The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
+// gets a child named after the field carrying that component, as the prefab's author would have wired it;
+// a field of a script type that the object or one above it carries is wired to that one.
+// The clone's scripts wake (Awake, OnEnable) before Instantiate returns.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -155,28 +154,31 @@ namespace UnityEngine
         static void Wire(Component c, List<GameObject> tree, int depth)
         {
             if (depth > 6 || Engine.IsEngineType(c.GetType())) return;
-            for (Type t = c.GetType(); t != null && !Engine.IsEngineType(t); t = t.BaseType)
+            Wire(c, c.gameObject, tree, depth);
+        }
+
+        /// <summary>
+        /// Wires the fields of a script, or of a [Serializable] class that a script holds (which Unity
+        /// always creates, its references under a child named after the field).
+        /// </summary>
+        static void Wire(object c, GameObject owner, List<GameObject> tree, int depth)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(object) && !Engine.IsEngineType(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    // A field hidden from the Inspector is one that the prefab's author could not wire.
-                    if (!IsSerialized(f) || f.IsDefined(typeof(HideInInspector), true)) continue;
+                    if (!IsSerialized(f) || Prefabs.LeftEmpty(t.Name, f.Name)) continue;
                     Type ft = f.FieldType;
                     if (IsWirable(ft))
                     {
                         if ((Object)f.GetValue(c) != null) continue;
-                        f.SetValue(c, Part(c.gameObject, f.Name, ft, tree, depth));
+                        f.SetValue(c, Part(owner, f.Name, ft, tree, depth));
                     }
-                    else if (ft.IsClass && ft.IsSerializable && ft != typeof(string) && !ft.IsArray && !ft.IsGenericType && !Engine.IsEngineType(ft))
+                    else if (ft.IsClass && ft != typeof(string) && !ft.IsArray && !ft.IsGenericType && !typeof(Object).IsAssignableFrom(ft) && !Engine.IsEngineType(ft) && depth < 6)
                     {
-                        // A [Serializable] class is always there, as the Inspector shows it; its references are its children.
-                        if (f.GetValue(c) != null) continue;
-                        object v = New(ft);
-                        foreach (FieldInfo g in ft.GetFields(Fields))
-                        {
-                            if (IsSerialized(g) && IsWirable(g.FieldType)) g.SetValue(v, Part(Child(c.gameObject, f.Name, tree), g.Name, g.FieldType, tree, depth));
-                        }
-                        f.SetValue(c, v);
+                        object inner = f.GetValue(c) ?? New(ft);
+                        f.SetValue(c, inner);
+                        Wire(inner, Child(owner, f.Name, tree), tree, depth + 1);
                     }
                     else if (ft.IsArray && IsWirable(ft.GetElementType()))
                     {
@@ -185,7 +187,7 @@ namespace UnityEngine
                         Type et = ft.GetElementType();
                         int n = a != null && a.Length > 0 ? a.Length : Prefabs.ArrayCount(t.Name, f.Name);
                         a = Array.CreateInstance(et, n);
-                        GameObject holder = Child(c.gameObject, f.Name, tree);
+                        GameObject holder = Child(owner, f.Name, tree);
                         for (int i = 0; i < n; i++) a.SetValue(Part(holder, i.ToString(), et, tree, depth), i);
                         f.SetValue(c, a);
                     }
@@ -196,7 +198,7 @@ namespace UnityEngine
                         Type et = ft.GetGenericArguments()[0];
                         int n = Prefabs.ArrayCount(t.Name, f.Name);
                         l = (IList)Activator.CreateInstance(ft);
-                        GameObject holder = Child(c.gameObject, f.Name, tree);
+                        GameObject holder = Child(owner, f.Name, tree);
                         for (int i = 0; i < n; i++) l.Add(Part(holder, i.ToString(), et, tree, depth));
                         f.SetValue(c, l);
                     }
@@ -204,6 +206,7 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>An instance as Unity's serializer makes it: by its parameterless constructor, or without one.</summary>
         static object New(Type t)
         {
             return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
@@ -239,7 +242,7 @@ namespace UnityEngine
 
         static GameObject Child(GameObject parent, string name, List<GameObject> tree)
         {
-            Transform existing = parent.transform.FindExisting(name);
+            Transform existing = parent.transform.FindExisting(name) ?? Below(parent.transform, name);
             if (existing != null) return existing.gameObject;
             GameObject go = new GameObject(name, true);
             go.blank = true;
@@ -247,6 +250,24 @@ namespace UnityEngine
             parent.transform.children.Add(go.transform);
             tree.Add(go);
             return go;
+        }
+
+        /// <summary>
+        /// A child that prefabs.txt placed deeper (a label inside its frame, "cell/frame/label"), found by
+        /// name within the script's own layout: not inside an object that carries a script of its own.
+        /// </summary>
+        static Transform Below(Transform parent, string name)
+        {
+            var queue = new Queue<Transform>(parent.children);
+            while (queue.Count > 0)
+            {
+                Transform t = queue.Dequeue();
+                if (t.m_Destroyed) continue;
+                if (t.name == name) return t;
+                if (t.gameObject.Live.Any(c => !Engine.IsEngineType(c.GetType()))) continue;
+                foreach (Transform c in t.children) queue.Enqueue(c);
+            }
+            return null;
         }
     }
 }

@@ -234,6 +234,38 @@ public class CharacterTests
     }
 
     [Fact]
+    public void QuickKeyPickerMarksTheSlotsChoiceAndSendsANewOne()
+    {
+        using (Listener events = new Listener())
+        using (GameServerProcess server = Connect("tcp {tcp0} kjo yao => 226|1||y1~hp~hp~hpd~1^y2~mp~mp~mpd~1"))
+        {
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("70|1||2~5201~1~s1~3~0~sk^3~y1~2~hp~5~4~yao^"));
+            OperateInfo[] slots = events.Last<QueryFightOperateMsg>(GameEventType.GAME_SHOW_OPERATE_BUTTONS_EVENT).operates;
+            Assert.Equal(3, slots.Length);
+            Assert.Equal(OperateInfo.QuickKeyType.YAO_KEY, slots[1].keyType);
+            Assert.Equal(4, slots[1].Number);
+            Assert.Null(slots[2].keyID);
+
+            // The picker, as the city screen opens it when the potion slot is held down.
+            SetQuickKeyView picker = Open<SetQuickKeyView>(SetQuickKeyView.PrefabPath);
+            picker.CurrentIndex(slots[1]);
+            Wait(server, () => events.Last<QuickOptionsMsg>(GameEventType.GAME_REFRESH_QUICK_VIEW_OPTIONS_EVENT) != null);
+            picker.InitOptionsInfo(events.Last<QuickOptionsMsg>(GameEventType.GAME_REFRESH_QUICK_VIEW_OPTIONS_EVENT));
+            Play.Frames(1);
+            OptionGoodsItem[] options = picker.GetComponentsInChildren<OptionGoodsItem>();
+            Assert.True(options[0].hightImage.enabled);
+            Assert.False(options[1].hightImage.enabled);
+
+            Play.Click(PathOf(options[1].iconButton));
+            Assert.False(options[0].hightImage.enabled);
+            Assert.True(options[1].hightImage.enabled);
+            Play.Click(PathOf(picker.sureButton));
+            Wait(server, () => server.Printed("< kjs 2 y2 1") && server.Printed("< fm"));
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
     public void ChosenLanguageIsKeptAndItsTextsAreRead()
     {
         // The game's Resources with a second language's texts beside the English ones.
