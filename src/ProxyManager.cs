@@ -35,6 +35,8 @@ public class ProxyManager
         Add(new LoginProxy());
         Add(new FightProxy());
         Add(new SceneInfoProxy());
+        Add(new PlayerStateAttriProxy());
+        Add(new EquipPackageProxy());
         Add(new ForgeProxy());
         Add(new PrestageProxy());
     }

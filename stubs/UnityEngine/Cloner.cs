@@ -137,7 +137,7 @@ namespace UnityEngine
             }
             if (t.IsClass && t != typeof(string) && t.IsSerializable && depth < 8 && !Engine.IsEngineType(t))
             {
-                object copy = Activator.CreateInstance(t, true);
+                object copy = New(t);
                 for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 {
                     foreach (FieldInfo f in bt.GetFields(Fields))
@@ -154,16 +154,31 @@ namespace UnityEngine
         static void Wire(Component c, List<GameObject> tree, int depth)
         {
             if (depth > 6 || Engine.IsEngineType(c.GetType())) return;
-            for (Type t = c.GetType(); t != null && !Engine.IsEngineType(t); t = t.BaseType)
+            Wire(c, c.gameObject, tree, depth);
+        }
+
+        /// <summary>
+        /// Wires the fields of a script, or of a [Serializable] class that a script holds (which Unity
+        /// always creates, its references under a child named after the field).
+        /// </summary>
+        static void Wire(object c, GameObject owner, List<GameObject> tree, int depth)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(object) && !Engine.IsEngineType(t); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsSerialized(f)) continue;
+                    if (!IsSerialized(f) || Prefabs.LeftEmpty(t.Name, f.Name)) continue;
                     Type ft = f.FieldType;
                     if (IsWirable(ft))
                     {
                         if ((Object)f.GetValue(c) != null) continue;
-                        f.SetValue(c, Part(c.gameObject, f.Name, ft, tree, depth));
+                        f.SetValue(c, Part(owner, f.Name, ft, tree, depth));
+                    }
+                    else if (ft.IsClass && ft != typeof(string) && !ft.IsArray && !ft.IsGenericType && !typeof(Object).IsAssignableFrom(ft) && !Engine.IsEngineType(ft) && depth < 6)
+                    {
+                        object inner = f.GetValue(c) ?? New(ft);
+                        f.SetValue(c, inner);
+                        Wire(inner, Child(owner, f.Name, tree), tree, depth + 1);
                     }
                     else if (ft.IsArray && IsWirable(ft.GetElementType()))
                     {
@@ -172,7 +187,7 @@ namespace UnityEngine
                         Type et = ft.GetElementType();
                         int n = a != null && a.Length > 0 ? a.Length : Prefabs.ArrayCount(t.Name, f.Name);
                         a = Array.CreateInstance(et, n);
-                        GameObject holder = Child(c.gameObject, f.Name, tree);
+                        GameObject holder = Child(owner, f.Name, tree);
                         for (int i = 0; i < n; i++) a.SetValue(Part(holder, i.ToString(), et, tree, depth), i);
                         f.SetValue(c, a);
                     }
@@ -183,12 +198,19 @@ namespace UnityEngine
                         Type et = ft.GetGenericArguments()[0];
                         int n = Prefabs.ArrayCount(t.Name, f.Name);
                         l = (IList)Activator.CreateInstance(ft);
-                        GameObject holder = Child(c.gameObject, f.Name, tree);
+                        GameObject holder = Child(owner, f.Name, tree);
                         for (int i = 0; i < n; i++) l.Add(Part(holder, i.ToString(), et, tree, depth));
                         f.SetValue(c, l);
                     }
                 }
             }
+        }
+
+        /// <summary>An instance as Unity's serializer makes it: by its parameterless constructor, or without one.</summary>
+        static object New(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
         }
 
         static bool IsWirable(Type t)
@@ -220,7 +242,7 @@ namespace UnityEngine
 
         static GameObject Child(GameObject parent, string name, List<GameObject> tree)
         {
-            Transform existing = parent.transform.FindExisting(name);
+            Transform existing = parent.transform.FindExisting(name) ?? Below(parent.transform, name);
             if (existing != null) return existing.gameObject;
             GameObject go = new GameObject(name, true);
             go.blank = true;
@@ -228,6 +250,24 @@ namespace UnityEngine
             parent.transform.children.Add(go.transform);
             tree.Add(go);
             return go;
+        }
+
+        /// <summary>
+        /// A child that prefabs.txt placed deeper (a label inside its frame, "cell/frame/label"), found by
+        /// name within the script's own layout: not inside an object that carries a script of its own.
+        /// </summary>
+        static Transform Below(Transform parent, string name)
+        {
+            var queue = new Queue<Transform>(parent.children);
+            while (queue.Count > 0)
+            {
+                Transform t = queue.Dequeue();
+                if (t.m_Destroyed) continue;
+                if (t.name == name) return t;
+                if (t.gameObject.Live.Any(c => !Engine.IsEngineType(c.GetType()))) continue;
+                foreach (Transform c in t.children) queue.Enqueue(c);
+            }
+            return null;
         }
     }
 }

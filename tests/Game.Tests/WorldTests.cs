@@ -1,8 +1,30 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class WorldTests
 {
+
+    /// <summary>
+    /// The city's world as its scene holds it: the camera, the player, the units and their head
+    /// bars.
+    /// </summary>
+    private static OtherNpcController StartCity()
+    {
+        Play.Start("login");
+        UserData.Instance.SetUserUniqueID("p1");
+        UserData.Instance.CurrentRoomID = "r7";
+        UserData.Instance.Level = 10;
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        new GameObject("player").AddComponent<CityPlayer>();
+        new GameObject("HeroTopViews").AddComponent<HeroTopViews>();
+        OtherNpcController controller = new GameObject("OtherNpcController").AddComponent<OtherNpcController>();
+        Play.Frames(1);
+        return controller;
+    }
+
     [Fact]
     public void PlayerLogsIntoTheWalkServerAndReportsWhereItWalks()
     {
@@ -18,5 +40,93 @@ public class WorldTests
             player.transform.position = new Vector3(3, 0, 4);
             Play.Until(() => server.Printed("< wm 3*0*4"));
         }
+    }
+
+    [Fact]
+    public void OtherPlayerEntersWalksAndLeaves()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0} wl => 51|1||a1~p2~Bob~2~0~2~0~100~7~2~2"))
+        {
+            OtherNpcController controller = StartCity();
+            NetManager.Instance.ConnectWalkServer("127.0.0.1", server.TcpPorts[0]);
+            Play.Until(() => controller.netPlayerDic.ContainsKey("p2") && controller.netPlayerDic["p2"] != null);
+            NetPlayer bob = controller.netPlayerDic["p2"];
+            Assert.Equal("Bob", bob.otherData.userName);
+
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("53|1||a1~p2~Bob~6~0~2~0~100~7~2~2"));
+            Play.Until(() => Vector3.Distance(bob.transform.position, new Vector3(6, 0, 2)) < 0.1f);
+
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("54|1||p2"));
+            Play.Frames(1);
+            Assert.False(controller.netPlayerDic.ContainsKey("p2"));
+            Assert.True(bob == null);
+        }
+    }
+
+    [Fact]
+    public void HurtMessageCutsTheMonstersHitPoints()
+    {
+        OtherNpcController controller = StartCity();
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2003|1||m1~Wolf~Wolf~1~31~3~1*0*1~~~0"));
+        Play.Until(() => Object.FindObjectsOfType<ModelNameView>().Any(v => v.followTransform != null && v.followTransform.name == "怪:m1"));
+        ModelNameView bar = Object.FindObjectsOfType<ModelNameView>().First(v => v.followTransform.name == "怪:m1");
+        Assert.Equal(1f, bar.bloodImage.material.GetFloat("_Fill"));
+
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("80|1||m1~3~~25~0.4|p1~~0.9"));
+        Play.Frames(2);
+        Assert.Equal(0.4f, bar.bloodImage.material.GetFloat("_Fill"));
+    }
+
+    [Fact]
+    public void CityPlacesTheNpcsAndDoorsThatTheEnterGameCommandsBring()
+    {
+        using (var server = new GameServerProcess(
+            "tcp {tcp0} qnpc => 2002|1||n1~Elder~VillageGuard~34~0~4*0*4~talk n1",
+            "tcp {tcp0} qdoor => 2005|1||go w2/Gate~0"))
+        {
+            Play.Start("login");
+            UserData.Instance.IsCheckHeart = false;
+            NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
+            Play.Until(() => UserData.Instance.IsCheckHeart);
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2000|1||p1|100|1|Village^w1^^w1~r7~0~m/1^a1|^qnpc^^^qdoor^^"));
+            Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "w1");
+
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            GameObject city = Object.Instantiate(Resources.Load<GameObject>("Prefabs/City/CityGame"));
+            CityGame game = city.GetComponent<CityGame>();
+            game.doorPoints[0].position = new Vector3(10, 0, 3);
+            Play.Until(() => game.SearchModel("n1") != null && game.SearchModel("Gate") != null);
+
+            Assert.Equal(new Vector3(4, 0, 4), game.SearchModel("n1").position);
+            Assert.Equal("n1", game.SearchModel("n1").GetComponent<NPCTrigger>().NpcID);
+            Assert.Equal(ModelInfo.ModelType.DOOR_TYPE, CityGame.doormap["Gate"].type);
+            Assert.Equal(new Vector3(10, 0, 3), CityGame.doormap["Gate"].v2pos);
+            Assert.Equal(new Vector3(10, 0, 3), game.SearchModel("Gate").position);
+
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2017|1||n1"));
+            Assert.Null(game.SearchModel("n1"));
+        }
+    }
+
+    [Fact]
+    public void UsedSkillCoolsDownOnItsOwnAndTheOthersWaitTheCommonCooldown()
+    {
+        Play.Start("login");
+        FightOperatesView view = Object.Instantiate(Resources.Load<GameObject>(FightOperatesView.PrefabPath)).GetComponent<FightOperatesView>();
+        QueryFightOperateMsg bar = (QueryFightOperateMsg)DeserializeMsg.Deserialize("70|1||2~shengdianzhanshi1~1~s1~0~0~jn^2~mofashi1~2~s2~0~0~jn^^");
+        view.RefreshOperates(bar);
+        UserData.Instance.currentQuickKey = bar.operates[0];
+        Play.Frames(1);
+
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("93|1||shengdianzhanshi1|0.5"));
+        Play.Frames(1);
+        Assert.True(view.skillOperateIcon[0].cdImage.fillAmount > 0.9f);
+        Assert.False(view.jumpBtn.interactable);
+
+        Play.Frames(30);
+        Assert.True(view.skillOperateIcon[0].cdImage.fillAmount <= 0);
+        Assert.True(view.skillOperateIcon[1].cdImage.fillAmount > 0);
     }
 }
