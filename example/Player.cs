@@ -92,7 +92,8 @@ static class Player
         return go;
     }
 
-    /// <summary>Prints the active hierarchy: each Text's and InputField's text, buttons marked.</summary>
+    /// <summary>Prints the active hierarchy: each Text's and InputField's text, buttons and toggles marked, and how full a
+    /// partly filled Image (a health bar, say) is.</summary>
     static void Show(Transform t, int depth)
     {
         StringBuilder line = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
@@ -101,10 +102,12 @@ static class Player
         Text text = t.GetComponents<Text>().FirstOrDefault();
         Button button = t.GetComponents<Button>().FirstOrDefault();
         Toggle toggle = t.GetComponents<Toggle>().FirstOrDefault();
+        Image image = t.GetComponents<Image>().FirstOrDefault();
         if (input != null) line.Append(" [input] \"").Append(input.text).Append('"');
         else if (text != null && text.enabled) line.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
         if (button != null) line.Append(button.interactable ? " [button]" : " [button, disabled]");
         if (toggle != null) line.Append(toggle.isOn ? " [toggle on]" : " [toggle off]");
+        if (image != null && image.fillAmount < 1) line.Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, " [fill {0:0.##}]", image.fillAmount));
         Console.WriteLine(line);
         foreach (Transform child in t)
         {

@@ -5,6 +5,7 @@
 //   PATH/a/b = Component ...         a child a/b that the prefab at PATH holds, with its components
 //   art PATH = Type                  the type of art that a load without a type finds there (Texture2D otherwise)
 //   array Script.field = N           how many elements a prefab's author put in an array or list field (1 otherwise)
+//   tag PATH = Tag                   the tag of a prefab's GameObject
 //   empty Script.field =             a reference field that the prefab's author left empty (the script fills it)
 //   scene NAME = PATH PATH ...       a scene's root prefabs; scenes are numbered in the order of their lines
 using System;
@@ -19,6 +20,7 @@ namespace UnityEngine
         static readonly Dictionary<string, string[]> prefabs = new Dictionary<string, string[]>();
         static readonly Dictionary<string, string> art = new Dictionary<string, string>();
         static readonly Dictionary<string, int> arrays = new Dictionary<string, int>();
+        static readonly Dictionary<string, string> tags = new Dictionary<string, string>();
         static readonly HashSet<string> empty = new HashSet<string>();
         internal static readonly List<KeyValuePair<string, string[]>> scenes = new List<KeyValuePair<string, string[]>>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
@@ -26,7 +28,7 @@ namespace UnityEngine
 
         internal static void Load()
         {
-            prefabs.Clear(); art.Clear(); arrays.Clear(); empty.Clear(); scenes.Clear();
+            prefabs.Clear(); art.Clear(); arrays.Clear(); empty.Clear(); scenes.Clear(); tags.Clear();
             loaded = true;
             string file = Path.Combine(Resources.Root, "prefabs.txt");
             if (!File.Exists(file)) return;
@@ -39,6 +41,7 @@ namespace UnityEngine
                 string[] values = line.Substring(eq + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (key.StartsWith("scene ")) scenes.Add(new KeyValuePair<string, string[]>(key.Substring(6).Trim(), values));
                 else if (key.StartsWith("art ")) art[key.Substring(4).Trim()] = values.FirstOrDefault();
+                else if (key.StartsWith("tag ")) tags[key.Substring(4).Trim()] = values.FirstOrDefault();
                 else if (key.StartsWith("array ")) arrays[key.Substring(6).Trim()] = int.Parse(values[0]);
                 else if (key.StartsWith("empty ")) empty.Add(key.Substring(6).Trim());
                 else prefabs[key] = values;
@@ -63,6 +66,8 @@ namespace UnityEngine
             string[] comps = Entry(path);
             IEnumerable<Type> list = comps != null ? comps.Select(ComponentType) : new[] { ComponentType(name) };
             GameObject go = new GameObject(name, true) { blank = true };
+            string tag;
+            if (tags.TryGetValue(path, out tag)) go.tag = tag;
             foreach (Type t in list)
             {
                 if (t != null) go.AddComponentSilently(t);

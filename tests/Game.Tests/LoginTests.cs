@@ -168,12 +168,13 @@ public class LoginTests
     }
 
     [Fact]
-    public void ChoosingARoleLogsInAndLoadsTheServersScene()
+    public void ChoosingARoleEntersTheCity()
     {
         using (var server = new GameServerProcess(Notice, "PUT /api/user/passwd 200 {\"token\":\"tok123\"}",
             "GET /api/user/auth 200 {\"id\":7,\"born\":1700000000000.0}", Servers, Roles, WalkPort,
             "tcp {tcp0} dl 0000042 0000042 0 => 10|1||0|jr 0000042^Enter",
             "tcp {tcp0} jr 0000042 => " + EnterGame,
+            "tcp {tcp0} pi => 2001|1||Aldric^1^3^450^600^120^400^80",
             "tcp {tcp0} hb => 3|1|", "tcp {tcp1}"))
         {
             StartLogin();
@@ -187,6 +188,14 @@ public class LoginTests
             Assert.Equal("Village", ProxyManager.Instance.RetrieveProxy<LoginProxy>().EGameMsg.SInfo.SceneID);
             Play.Until(() => server.Printed("[tcp " + server.TcpPorts[1] + "] connected"));
             Assert.Contains(ProxyManager.Instance.RetrieveProxy<ExitUserProxy>().ExitUserList, u => u.Account == "0000042");
+
+            Play.Until(() => Find<PlayerHeadView>() != null);
+            PlayerHeadView head = Find<PlayerHeadView>();
+            Assert.Equal("Aldric", head.nameText.text);
+            Assert.Equal("3", head.levelText.text);
+            Assert.Equal(0.75f, head.hpImage.fillAmount);
+            Assert.Equal("Village", head.cityName.text);
+            Assert.Equal("Village", Play.Find("Canvas/cityMenu/cityNameText").GetComponent<Text>().text);
         }
     }
 
