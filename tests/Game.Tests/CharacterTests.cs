@@ -38,15 +38,7 @@ public class CharacterTests
     {
         GameServerProcess server = new GameServerProcess(rules.Length == 0 ? new[] { "tcp {tcp0}" } : rules);
         Play.Start();
-        // The texts are read, as the login scene leaves them, before any reply is parsed.
-        Assert.Equal("English", Localization.Instance["EN"]);
-        Wait(server, () => server.Printed("listening on 127.0.0.1:" + server.TcpPorts[0]));
-        UserData.Instance.IsCheckHeart = false;
-        // The proxies are made when the login screen first asks for one.
-        Assert.NotNull(ProxyManager.Instance.RetrieveProxy<LoginProxy>());
-        NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
-        // The login proxy takes the connection: requests can go out.
-        Wait(server, () => UserData.Instance.IsCheckHeart);
+        server.ConnectBusiness();
         return server;
     }
 
@@ -55,16 +47,6 @@ public class CharacterTests
     {
         try { Play.Until(condition); }
         catch (Exception) { throw new Exception(string.Join("\n", server.Output) + "\n" + string.Join("\n", Engine.Exceptions)); }
-    }
-
-    /// <summary>Opens a screen as its host does, through the UI pool.</summary>
-    private static T Open<T>(string path) where T : Component
-    {
-        T view = null;
-        UIManager.Instance.LoadUI(path, ui => view = ui.GetComponent<T>());
-        Play.Until(() => view != null);
-        Play.Frames(1);
-        return view;
     }
 
     [Fact]
@@ -78,7 +60,7 @@ public class CharacterTests
             "tcp {tcp0} cz => 216|1||3^100" + panel))
         {
             UserData.Instance.SetAccount("tester");
-            PlayerStateView state = Open<PlayerStateView>(PlayerStateView.PrefabPath);
+            PlayerStateView state = Play.Open<PlayerStateView>(PlayerStateView.PrefabPath);
 
             Play.Click(PathOf(state.addButton));
             Wait(server, () => events.Last<AttriPointMsg>(GameEventType.GAME_PLAYER_ATTRI_POINT_INFO_EVENT) != null);
@@ -86,7 +68,7 @@ public class CharacterTests
             Assert.True(state.twinkle.enabled);
 
             // The point panel, as the character screen opens it on that reply.
-            ArrangePointView points = Open<ArrangePointView>(ArrangePointView.PrefabPath);
+            ArrangePointView points = Play.Open<ArrangePointView>(ArrangePointView.PrefabPath);
             points.Init(events.Last<AttriPointMsg>(GameEventType.GAME_PLAYER_ATTRI_POINT_INFO_EVENT));
             for (int i = 0; i < 4; i++)
             {
@@ -123,7 +105,7 @@ public class CharacterTests
             Wait(server, () => events.Last<PlayerStateMsg>(GameEventType.GAME_PLAYER_REVIEW_ATTRI_INFO_EVENT) != null);
 
             // The status panel, as the character screen opens it on that reply.
-            PlayerStateView state = Open<PlayerStateView>(PlayerStateView.PrefabPath);
+            PlayerStateView state = Play.Open<PlayerStateView>(PlayerStateView.PrefabPath);
             state.Init(events.Last<PlayerStateMsg>(GameEventType.GAME_PLAYER_REVIEW_ATTRI_INFO_EVENT));
             Assert.Equal("LV.12", state.levelText.text);
             Assert.Equal("Warrior", state.jobText.text);
@@ -152,7 +134,7 @@ public class CharacterTests
             Assert.Equal("100", list.goldNum);
 
             // The list, as the communication screen opens it on that reply.
-            TaskListView view = Open<TaskListView>(TaskListView.PrefabPath);
+            TaskListView view = Play.Open<TaskListView>(TaskListView.PrefabPath);
             view.Init(list);
             Play.Frames(1);
             Assert.Equal("2", view.taskCount.text);
@@ -186,7 +168,7 @@ public class CharacterTests
 
             EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("360|1||100^5|7~Gold~mail~ckem 7^8~Notice~mail~ckem 8"));
             // The mail box, as the city screen opens it on that reply.
-            EmailInforView box = Open<EmailInforView>(EmailInforView.PrefabPath);
+            EmailInforView box = Play.Open<EmailInforView>(EmailInforView.PrefabPath);
             box.Init(events.Last<EmailListMsg>(GameEventType.GAME_SHOW_EMAILLISTVIEW_EVENT));
             Play.Frames(1);
             EmailItem[] mails = box.GetComponentsInChildren<EmailItem>();
@@ -215,14 +197,14 @@ public class CharacterTests
         {
             UserData.Instance.SetHeroIndex = 0;
             EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("297|1||100^5|1^ordinaryBtn"));
-            UserSetView settings = Open<UserSetView>(UserSetView.PrefabPath);
+            UserSetView settings = Play.Open<UserSetView>(UserSetView.PrefabPath);
             settings.Init(events.Last<UserSetMsg>(GameEventType.GAME_SHOW_USER_SET_VIEW_EVENT));
             Assert.Equal("Normal", settings.cuttentlevel.Value.text);
             Assert.False(settings.levelSetItems[0].levelSetButton.interactable);
 
             Play.Click(PathOf(settings.diyuji.btn));
             // The tip, as the city screen opens it for the chosen difficulty.
-            LevelTip tip = Open<LevelTip>(LevelTip.PrefabPath);
+            LevelTip tip = Play.Open<LevelTip>(LevelTip.PrefabPath);
             tip.Init((int)events.Last<object>(GameEventType.GAME_SHOW_TIP_EVENT));
             Assert.Equal("Hell difficulty: the strongest monsters, the best rewards.", tip.descText.text);
 
@@ -247,7 +229,7 @@ public class CharacterTests
             Assert.Null(slots[2].keyID);
 
             // The picker, as the city screen opens it when the potion slot is held down.
-            SetQuickKeyView picker = Open<SetQuickKeyView>(SetQuickKeyView.PrefabPath);
+            SetQuickKeyView picker = Play.Open<SetQuickKeyView>(SetQuickKeyView.PrefabPath);
             picker.CurrentIndex(slots[1]);
             Wait(server, () => events.Last<QuickOptionsMsg>(GameEventType.GAME_REFRESH_QUICK_VIEW_OPTIONS_EVENT) != null);
             picker.InitOptionsInfo(events.Last<QuickOptionsMsg>(GameEventType.GAME_REFRESH_QUICK_VIEW_OPTIONS_EVENT));
@@ -277,7 +259,7 @@ public class CharacterTests
         // The texts as the game's first start reads them, which also keeps the device's language.
         Localization.Instance.contentKeyValueDic = null;
         Assert.Equal("English", Localization.Instance["EN"]);
-        ChangeLanguageView view = Open<ChangeLanguageView>(ChangeLanguageView.PrefabPath);
+        ChangeLanguageView view = Play.Open<ChangeLanguageView>(ChangeLanguageView.PrefabPath);
         view.Init(null);
         Assert.Equal("Language", view.titleText.text);
         Assert.Equal("Simplified Chinese", view.languageNames[(int)CurrentLanguageType.CN].text);

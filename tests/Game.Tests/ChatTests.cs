@@ -32,20 +32,13 @@ public class ChatTests
         Chat.systemPublicChatList.Clear();
         Chat.wholePrivateChatList.Clear();
         Receive("409|1||||");
-        ChatDialgView view = null;
-        UIManager.Instance.LoadUI(ChatDialgView.PrefabPath, ui => view = ui.GetComponent<ChatDialgView>());
-        Play.Until(() => view != null);
-        Play.Frames(2);
-        return view;
+        return Play.Open<ChatDialgView>(ChatDialgView.PrefabPath);
     }
 
     private static GameServerProcess Connect(params string[] rules)
     {
         GameServerProcess server = new GameServerProcess(rules);
-        Play.Until(() => server.Printed("[tcp " + server.TcpPorts[0] + "] listening"));
-        UserData.Instance.IsCheckHeart = false;
-        NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
-        Play.Until(() => UserData.Instance.IsCheckHeart);
+        server.ConnectBusiness();
         return server;
     }
 
@@ -210,9 +203,7 @@ public class ChatTests
         using (GameServerProcess server = Connect("tcp {tcp0} zdjr => 1|1|"))
         {
             Receive("403|1||p5|Eve");
-            InviteView view = null;
-            UIManager.Instance.LoadUI(InviteView.PrefabPath, ui => view = ui.GetComponent<InviteView>());
-            Play.Until(() => view != null);
+            InviteView view = Play.Open<InviteView>(InviteView.PrefabPath);
             view.Init((InviteViewMsg)waiter.Data);
 
             Assert.Equal("Eve invites you to join the team", view.contentText.text);
@@ -231,9 +222,7 @@ public class ChatTests
         using (GameServerProcess server = Connect("tcp {tcp0} ckzb => 1|1|"))
         {
             Receive("413|1||p2~Ann~1~9~1~w1~1~5*0*7|t1|0");
-            TeamManagerView view = null;
-            UIManager.Instance.LoadUI(TeamManagerView.PrefabPath, ui => view = ui.GetComponent<TeamManagerView>());
-            Play.Until(() => view != null);
+            TeamManagerView view = Play.Open<TeamManagerView>(TeamManagerView.PrefabPath);
             view.Init((TeamManagerViewMsg)waiter.Data);
 
             Play.Until(() => server.Printed("< ckzb p2"));

@@ -6,22 +6,14 @@ using Xunit;
 public class ForgeTests
 {
     /// <summary>
-    /// Opens a screen as the city does, then connects to the stand-in. The screen's texts are read
-    /// first, which loads the localization, as the login screen has done before any reply comes.
+    /// Opens a screen as the city does, then connects to the stand-in: the screen has read its texts
+    /// by then, as the login screen has before any reply comes.
     /// </summary>
     static T Open<T>(string prefab, GameServerProcess server) where T : Component
     {
         Play.Start();
-        T view = null;
-        UIManager.Instance.LoadUI(prefab, ui => view = ui.GetComponent<T>());
-        Play.Until(() => view != null);
-        Play.Frames(2);
-        // Waits for the game's own connect reply (LoginProxy takes it), not the stand-in's
-        // printout: a line sent before the socket knows it is connected is dropped.
-        UserData.Instance.IsCheckHeart = false;
-        ProxyManager.Instance.RetrieveProxy<LoginProxy>();
-        NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
-        Play.Until(() => UserData.Instance.IsCheckHeart);
+        T view = Play.Open<T>(prefab);
+        server.ConnectBusiness();
         return view;
     }
 

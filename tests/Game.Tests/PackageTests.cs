@@ -5,29 +5,6 @@ using Xunit;
 
 public class PackageTests
 {
-    /// <summary>
-    /// Connects the business socket and waits for the game to take the connection (LoginProxy then
-    /// starts the heartbeat), as a request sent before that is dropped. The texts are loaded by then,
-    /// as the login screen has shown its own.
-    /// </summary>
-    static void Connect(GameServerProcess server)
-    {
-        string shown = Localization.Instance["gameStart"];
-        UserData.Instance.IsCheckHeart = false;
-        ProxyManager.Instance.RetrieveProxy<LoginProxy>();
-        NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
-        Play.Until(() => UserData.Instance.IsCheckHeart);
-    }
-
-    static GameObject Open(string prefab)
-    {
-        GameObject view = null;
-        UIManager.Instance.LoadUI(prefab, ui => view = ui);
-        Play.Until(() => view != null);
-        Play.Frames(2);
-        return view;
-    }
-
     [Fact]
     public void MyAuctionsReplyListsTheBagAndTheSlotsUsed()
     {
@@ -35,8 +12,8 @@ public class PackageTests
             "tcp {tcp0} pm => 136|1||1500^20|s9&1~2~5~sword~~~lkgs~1~300|g1~1~3~potion~~4~0~0~0~1~~lk~-1^^g2~2~5~sword~~1~0~1~1~0~~lk~1|2^10"))
         {
             Play.Start();
-            Connect(server);
-            GameObject company = Open(AuctionCompanyView.PrefabPath);
+            server.ConnectBusiness();
+            GameObject company = Play.Open<Transform>(AuctionCompanyView.PrefabPath).gameObject;
 
             Play.Click(company.name + "/myAuctionBtn");
             Play.Until(() => server.Printed("< pm"));
@@ -63,10 +40,10 @@ public class PackageTests
             "tcp {tcp0} fr => 344|1|ok|putin^potion|g1&0~1~3~potion~~~frl~4~~~~~~4"))
         {
             Play.Start();
-            Connect(server);
-            WareHouseView ware = Open(WareHouseView.PrefabPath).GetComponent<WareHouseView>();
+            server.ConnectBusiness();
+            WareHouseView ware = Play.Open<WareHouseView>(WareHouseView.PrefabPath);
             ware.Init((CommonShopMsg)DeserializeMsg.Deserialize("341|1||800^3||g1~1~3~potion~~4~0~0~0~1~~lk~-1|0^20"));
-            WareHousePropGoodsDetailView form = Open(WareHousePropGoodsDetailView.PrefabPath).GetComponent<WareHousePropGoodsDetailView>();
+            WareHousePropGoodsDetailView form = Play.Open<WareHousePropGoodsDetailView>(WareHousePropGoodsDetailView.PrefabPath);
             form.Init((PropDetailMsg)DeserializeMsg.Deserialize("343|1||g1~1~potion~5~~~4~3|"));
 
             form.countInput.text = "4";
@@ -85,8 +62,8 @@ public class PackageTests
         {
             Play.Start();
             UserData.Instance.SetHeroIndex = 1;
-            Connect(server);
-            CanSaleEquipDetailView form = Open(CanSaleEquipDetailView.PrefabPath).GetComponent<CanSaleEquipDetailView>();
+            server.ConnectBusiness();
+            CanSaleEquipDetailView form = Play.Open<CanSaleEquipDetailView>(CanSaleEquipDetailView.PrefabPath);
             form.Init((EquipmentDetailMsg)DeserializeMsg.Deserialize("139|1||e7~1~kj_01~100~0~1~25~5~~1~1~0~1~30/30|fgs~put"));
 
             form.perPriceInput.text = "250";
@@ -109,7 +86,7 @@ public class PackageTests
         AndroidInAppPurchaseManager.ActionProductPurchased += record;
         try
         {
-            GameObject shop = Open(RmbShopCityView.PrefabPath);
+            GameObject shop = Play.Open<Transform>(RmbShopCityView.PrefabPath).gameObject;
             shop.GetComponent<RmbShopCityView>().Init((ShopCityMsg)DeserializeMsg.Deserialize(
                 "279|1||c1~2~10~potion~lkrmb~50~3725|dh 1~10000~10^dh 2~50000~45|zs~60^zs~300|1"));
             Play.Frames(2);

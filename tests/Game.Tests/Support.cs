@@ -66,6 +66,16 @@ public static class Play
         return Engine.FindPath(path);
     }
 
+    /// <summary>Opens a screen as its host does, through the UI pool, and lets it start.</summary>
+    public static T Open<T>(string prefab) where T : Component
+    {
+        T view = null;
+        UIManager.Instance.LoadUI(prefab, ui => view = ui.GetComponent<T>());
+        Until(() => view != null);
+        Frames(2);
+        return view;
+    }
+
     public static void Click(string path)
     {
         GameObject go = Find(path);
@@ -111,7 +121,24 @@ public sealed class GameServerProcess : IDisposable
         process.BeginOutputReadLine();
         process.BeginErrorReadLine();
         WaitForPort(HttpPort);
+        foreach (int port in TcpPorts.Where(p => text.Contains("tcp " + p)))
+        {
+            WaitForPort(port);
+        }
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + HttpPort);
+    }
+
+    /// <summary>
+    /// Connects the game's business socket to {tcp0} as a login leaves it: the texts read and the
+    /// proxies made, then the game's own connect reply awaited (a line sent before it is dropped).
+    /// </summary>
+    public void ConnectBusiness()
+    {
+        Assert.Equal("Start Game", Localization.Instance["gameStart"]);
+        ProxyManager.Instance.RetrieveProxy<LoginProxy>();
+        UserData.Instance.IsCheckHeart = false;
+        NetManager.Instance.ConnectBusinessServer("127.0.0.1", TcpPorts[0]);
+        Play.Until(() => UserData.Instance.IsCheckHeart);
     }
 
     public int HttpPort { get; private set; }

@@ -85,9 +85,7 @@ public class WorldTests
             "tcp {tcp0} qdoor => 2005|1||go w2/Gate~0"))
         {
             Play.Start("login");
-            UserData.Instance.IsCheckHeart = false;
-            NetManager.Instance.ConnectBusinessServer("127.0.0.1", server.TcpPorts[0]);
-            Play.Until(() => UserData.Instance.IsCheckHeart);
+            server.ConnectBusiness();
             EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2000|1||p1|100|1|Village^w1^^w1~r7~0~m/1^a1|^qnpc^^^qdoor^^"));
             Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "w1");
 
