@@ -195,7 +195,7 @@ public class LoginTests
             Assert.Equal("3", head.levelText.text);
             Assert.Equal(0.75f, head.hpImage.fillAmount);
             Assert.Equal("Village", head.cityName.text);
-            Assert.Equal("Village", Play.Find("Canvas/cityMenu/cityNameText").GetComponent<Text>().text);
+            Assert.Equal("Village", Play.Find("Canvas/CityViews/cityMenu/cityNameText").GetComponent<Text>().text);
         }
     }
 
