@@ -1,6 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine.UI): the UI controls as state holders, nothing drawn. Their events
-// fire when the player clicks or types (see Input.cs: UIInput); a click on an inactive or non-interactable
-// control does nothing.
+// fire when the player clicks (EventSystems.ExecuteEvents.Click) or types (InputField.Type); a click on an inactive or
+// non-interactable control does nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
