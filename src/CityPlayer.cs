@@ -7,7 +7,23 @@ using UnityEngine;
 /// </summary>
 public class CityPlayer : AbstractNpc
 {
-    public AbstractNpc TargetNpc { get; set; }
+    private AbstractNpc targetNpc;
+
+    /// <summary>
+    /// The unit that the player picked; picking one shows its portrait.
+    /// </summary>
+    public AbstractNpc TargetNpc
+    {
+        get { return targetNpc; }
+        set
+        {
+            targetNpc = value;
+            if (value != null)
+            {
+                value.ShowTargetIcon();
+            }
+        }
+    }
 
     private Vector3 reportedPosition = new Vector3(float.MaxValue, 0, 0);
 

@@ -47,6 +47,8 @@ public class DeserializeMsg
                 return new RetEatBuffResultMsg(cts);
             case NetMessageType.SELF_CANT_MOVE:
                 return new SelfCantMoveMsg(cts);
+            case NetMessageType.RET_PLAYER_DIED_ID:
+                return new NotifyNetPlayerExitMsg(cts);
             case NetMessageType.RET_QUERY_WALK_OTHER_PLAYER_INFO_ID:
                 return new TongbuFlushMsg(cts);
             case NetMessageType.RET_NOTIFY_OTHER_INFO_ID:
@@ -82,6 +84,8 @@ public class DeserializeMsg
             case NetMessageType.NOTIFY_EXP_CHANGE_ID:
                 return new NotifyExpChangeMsg(cts);
             case NetMessageType.RET_FIGHT_OPERATES_INFO_ID:
+            case NetMessageType.RET_QUERY_QUICK_KEYBORAD_INFO_ID:
+            case NetMessageType.RET_SURE_SET_QUICK_ID:
                 return new QueryFightOperateMsg(cts);
             case NetMessageType.RET_NOTIFY_RED_POINT:
                 return new UIRedPointMsg(cts);
@@ -215,6 +219,8 @@ public class DeserializeMsg
                 return new ShopCityMsg(cts);
             case NetMessageType.RET_GOODS_OPEN_BOX_ID:
                 return new GoodsOpenBoxMsg(cts);
+            case NetMessageType.RET_GOODS_PICKUP_ID:
+                return new PickUpGoodsMsg(cts);
             case NetMessageType.RET_LIFE_SKILL_FUNC_ID:
                 return new ForgeMsg(cts);
             case NetMessageType.RET_LIFE_SKILL_DETAIL_ID:

@@ -62,6 +62,10 @@ public class FightProxy : INetEvent
             case NetMessageType.SELF_CANT_MOVE:
                 EventCenter.HandleGameEvent(GameEventType.SELF_CANT_OPERATES, msg);
                 return true;
+            case NetMessageType.RET_PLAYER_DIED_ID:
+                // The notice names the player who died, as a leaving player's notice does.
+                EventCenter.HandleGameEvent(GameEventType.GAME_PLAYER_DIED_EVENT, ((NotifyNetPlayerExitMsg)msg).exitAccount);
+                return true;
         }
         return false;
     }

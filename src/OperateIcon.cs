@@ -237,7 +237,7 @@ public class OperateIcon : MonoBehaviour
     void HandleNotTaoTouchOperateSkillEvent()
     {
         SkillData skillData = null;
-        if (oInfo.keyType == OperateInfo.QuickKeyType.NORMAL)
+        if (oInfo.keyType == OperateInfo.QuickKeyType.NORMAL_KEY)
         {
             skillData = UserData.Instance.skillData;
         }
@@ -246,7 +246,7 @@ public class OperateIcon : MonoBehaviour
             skillData = DataManager.Instance.RetriveSkillByID(oInfo.keyID);
         }
 
-        // skillData stays null for key types other than NORMAL and SKILL_KEY.
+        // skillData stays null for key types other than NORMAL_KEY and SKILL_KEY.
         if (skillData.isBuffSkill)
         {
             // Targets the player itself so a buff skill is not used on a monster.

@@ -2,6 +2,7 @@
 /// One slot of the quick bar: what it holds (a skill, a potion, or nothing yet), its place, icon,
 /// cooldown and count, and the command that a touch sends. Read from
 /// "keyType~keyID~Index~IconPath~CDTime~Number~operateCommand"; a blank slot keeps the defaults.
+/// Made without a record, it is the normal attack: "pt targetID", whose hit is reported as "ptk".
 /// </summary>
 public class OperateInfo
 {
@@ -15,6 +16,8 @@ public class OperateInfo
 
     public OperateInfo()
     {
+        keyType = QuickKeyType.NORMAL_KEY;
+        operateCommand = "pt";
     }
 
     public OperateInfo(string content)

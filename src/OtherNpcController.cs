@@ -1591,11 +1591,11 @@ public class OtherNpcController : MVCBehavior
                     monsterFollowDic[monster.MonsterID] = _Monster;
                     if (netPlayerDic.ContainsKey(monster.followId))
                     {
-                        this.name = string.Format(Localization.Instance["followName"], netPlayerDic[monster.followId].otherData.userName);
+                        _Monster.name = string.Format(Localization.Instance["followName"], netPlayerDic[monster.followId].otherData.userName);
                     }
                     else
                     {
-                        this.name = monster.MonsterName;
+                        _Monster.name = monster.MonsterName;
                     }
                 }
             }

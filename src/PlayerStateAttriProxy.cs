@@ -80,7 +80,10 @@ public class PlayerStateAttriProxy : INetEvent
             case NetMessageType.RET_LEARN_SKILL_ID:
                 type = GameEventType.GAME_REFRESH_SKILL_LIST_VIEW_EVENT;
                 break;
+            // The quick keys, as asked for or as just set, are the skill bar's slots.
             case NetMessageType.RET_FIGHT_OPERATES_INFO_ID:
+            case NetMessageType.RET_QUERY_QUICK_KEYBORAD_INFO_ID:
+            case NetMessageType.RET_SURE_SET_QUICK_ID:
                 type = GameEventType.GAME_SHOW_OPERATE_BUTTONS_EVENT;
                 break;
             case NetMessageType.RET_QUICK_OPTIONS_ID:

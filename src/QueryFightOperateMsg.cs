@@ -24,7 +24,7 @@ public class QueryFightOperateMsg : IMsg
         operates = new OperateInfo[slots.Length];
         for (int i = 0; i < slots.Length; i++)
         {
-            operates[i] = string.IsNullOrEmpty(slots[i]) ? new OperateInfo() : new OperateInfo(slots[i]);
+            operates[i] = new OperateInfo(slots[i]);
         }
     }
 

@@ -47,6 +47,17 @@ public class SceneInfoProxy : INetEvent
             case NetMessageType.RET_NOTIFY_SCENE_GOODS_ID:
                 EventCenter.HandleGameEvent(GameEventType.NOTIFY_SCENE_GOODS_REMOVE_EVENT, ((NotifyGoodsMsg)msg).GoodsID);
                 return true;
+            // Picked goods leave the scene; the answer tells what was picked, or why not.
+            case NetMessageType.RET_GOODS_PICKUP_ID:
+                if (!string.IsNullOrEmpty(msg.RetDesc))
+                {
+                    ViewUtil.ShowFloatTip(msg.RetDesc);
+                }
+                if (msg.Succeed)
+                {
+                    EventCenter.HandleGameEvent(GameEventType.NOTIFY_SCENE_GOODS_REMOVE_EVENT, ((PickUpGoodsMsg)msg).GoodsID);
+                }
+                return true;
             case NetMessageType.RET_NOTIFY_MONSTER_MOVE_ID:
                 EventCenter.HandleGameEvent(GameEventType.NOTIFY_MONSTER_MOVE_EVENT, msg);
                 return true;
