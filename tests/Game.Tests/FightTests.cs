@@ -15,7 +15,6 @@ public class FightTests
     {
         Play.Start("login");
         UserData.Instance.SetUserUniqueID("p1");
-        UserData.Instance.CurrentRoomID = "r7";
         UserData.Instance.SetHeroIndex = 0;
         SceneManager.LoadScene("Village");
         Play.Until(() => Object.FindObjectOfType<OtherNpcController>() != null && UserData.Instance.myPlayer != null);
