@@ -53,7 +53,6 @@ public class CityViews : MVCBehavior {
     private ExpendWareView expendView;
     private DigCourseView digView;
     private InviteView inviteView;
-    private TeamListView teamListView;
     private TeamManagerView teamManagerview;
     public CityFriendMenus cityMenu;
     private ShowEquipView showEquipView;
@@ -303,7 +302,7 @@ public class CityViews : MVCBehavior {
                 break;
             case GameEventType.GAME_SHOW_ACCEPT_INVITE_EVENT:
                 // This is a direct cast. A null payload passes the cast but then fails on Count in
-                // ShowTeamListView.
+                // TeamListView.Init.
                 ShowTeamListView((List<TeamInfo>)data);
                 break;
             case GameEventType.GAME_SHOW_TEAMMANGER_VIEW_EVENT:
@@ -1257,38 +1256,9 @@ public class CityViews : MVCBehavior {
         }
     }
     private void ShowTeamListView(List<TeamInfo> teamInfoList) {
-        // An empty list is treated as a close request. It returns an open team list to the pool
-        // instead of showing an empty panel.
-        if (teamInfoList.Count != 0)
-        {
-            if (teamListView == null || !teamListView.gameObject.activeSelf)
-            {
-                UIManager.Instance.LoadUI("Prefabs/CityView/TeamListView", (ui) => {
-                    UIManager.Instance.ResetUILocalPosition(ui, this.transform);
-                    TeamListView teamListViewTemp = ui.GetComponent<TeamListView>();
-                    // Moving it to the first sibling places it under the other panels under this
-                    // parent.
-                    ui.transform.SetAsFirstSibling();
-                    // A different, still active team list may already be held in the field when
-                    // the load returns. If so, it is pooled first, so only one team list stays on
-                    // screen and the field tracks the newest one.
-                    if (teamListView != null && !teamListView.Equals(teamListViewTemp) && teamListView.gameObject.activeSelf)
-                    {
-                        UIManager.Instance.Enqueue("Prefabs/CityView/TeamListView", teamListView.gameObject);
-                    }
-                    teamListView = teamListViewTemp;
-                    teamListView.Init(teamInfoList);
-                });
-            }
-            else
-            {
-                teamListView.Init(teamInfoList);
-            }
-        }
-        else if(teamListView != null && teamListView.gameObject.activeSelf)
-        {
-            UIManager.Instance.Enqueue("Prefabs/CityView/TeamListView", teamListView.gameObject);
-        }
+        // The team goes to the list that the city's team menu holds and folds; an empty team
+        // empties its rows.
+        CityTeamMenus._instance.teamListView.Init(teamInfoList);
     }
     /// <summary>
     /// An open team manager is re-initialised with the new message rather than reloaded.

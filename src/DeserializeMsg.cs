@@ -273,6 +273,8 @@ public class DeserializeMsg
                 return new TeamListMsg(cts);
             case NetMessageType.RET_TEAM_MANAGER_ID:
                 return new TeamManagerViewMsg(cts);
+            case NetMessageType.NOTIFY_PLAYER_TEAMMATE_TAG_ID:
+                return new NotifyPlayerTeammateTagMsg(cts);
             default:
                 return new CommonMsg(cts);
         }

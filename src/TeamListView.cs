@@ -23,10 +23,11 @@ public class TeamListView : MonoBehaviour
             int index = i;
             mateButtons[i].onClick.AddListener(() => LookTeamMate(index));
         }
+        Init(mateList);
     }
 
     /// <summary>
-    /// Rows past the list's end are hidden.
+    /// Rows past the list's end are hidden and emptied; with no team, none is shown.
     /// </summary>
     public void Init(List<TeamInfo> teamInfoList)
     {
@@ -35,11 +36,8 @@ public class TeamListView : MonoBehaviour
         {
             bool hasMate = i < teamInfoList.Count;
             mateButtons[i].gameObject.SetActive(hasMate);
-            if (hasMate)
-            {
-                mateNames[i].text = teamInfoList[i].teamName;
-                headerMarks[i].enabled = teamInfoList[i].isHeader;
-            }
+            mateNames[i].text = hasMate ? teamInfoList[i].teamName : "";
+            headerMarks[i].enabled = hasMate && teamInfoList[i].isHeader;
         }
     }
 

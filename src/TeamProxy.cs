@@ -3,7 +3,9 @@ using System.Collections.Generic;
 /// <summary>
 /// The player's team. teamInfoList holds the other members; it is one list, changed in place, so
 /// that views may keep it. The team list message replaces it, raises the team list event with it
-/// and tells whether the player leads. An invitation and a member's details open their views.
+/// and tells whether the player leads. An invitation and a member's details open their views; the
+/// walk server's teammate mark goes to the player's head bar. The answers to an invite (sent,
+/// refused, accepted) and the tip notices show their text.
 /// </summary>
 public class TeamProxy : INetEvent
 {
@@ -47,6 +49,19 @@ public class TeamProxy : INetEvent
                 return true;
             case NetMessageType.RET_TEAM_MANAGER_ID:
                 EventCenter.HandleGameEvent(GameEventType.GAME_SHOW_TEAMMANGER_VIEW_EVENT, msg);
+                return true;
+            case NetMessageType.NOTIFY_PLAYER_TEAMMATE_TAG_ID:
+                EventCenter.HandleGameEvent(GameEventType.GAME_REFRESH_MPLAYER_TEAMTAG_EVENT, ((NotifyPlayerTeammateTagMsg)msg).isTeam);
+                return true;
+            case NetMessageType.RET_INVITE_SUC_INFO_ID:
+            case NetMessageType.RET_REFUSE_INFO_ID:
+            case NetMessageType.RET_ACCEPT_INFO_ID:
+            case NetMessageType.NOTIFY_SHOW_TIP_DESC_ID:
+            case NetMessageType.NOTIFY_SHOW_TEAMTIP_DESC_ID:
+                if (!string.IsNullOrEmpty(msg.RetDesc))
+                {
+                    ViewUtil.ShowFloatTip(msg.RetDesc);
+                }
                 return true;
         }
         return false;

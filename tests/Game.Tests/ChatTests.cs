@@ -21,11 +21,17 @@ public class ChatTests
         EventCenter.HandleNetEvent(DeserializeMsg.Deserialize(payload));
     }
 
-    /// <summary>A city screen with the chat window open on its public tab, the chat and team emptied.</summary>
-    private static ChatDialgView OpenChat()
+    /// <summary>
+    /// A city screen (or the city's scene, as entering the game loads it) with the chat window open
+    /// on its public tab, the chat and team emptied.
+    /// </summary>
+    private static ChatDialgView OpenChat(string scene = null)
     {
-        Play.Start();
-        new GameObject("Canvas").AddComponent<Canvas>();
+        Play.Start(scene);
+        if (scene == null)
+        {
+            new GameObject("Canvas").AddComponent<Canvas>();
+        }
         UserData.Instance.SetUserUniqueID("me");
         UserData.Instance.UserName = "Me";
         Chat.wholePublicChatList.Clear();
@@ -228,6 +234,42 @@ public class ChatTests
             Play.Until(() => server.Printed("< ckzb p2"));
             Assert.False(view.promoteButton.gameObject.activeSelf);
             Assert.True(view.leaveButton.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void TeamFillsTheHeadUpListThatFoldsOpensTheManagerAndEmptiesOnLeaving()
+    {
+        OpenChat("Village");
+        TeamListView list = Object.FindObjectOfType<CityTeamMenus>().teamListView;
+        using (GameServerProcess server = Connect("tcp {tcp0} zdgl p2 => 413|1||p2~Ann~1~9~1~w1~0~5*0*7|t1|1", "tcp {tcp0} zdlk => 409|1||"))
+        {
+            Receive("409|1||me~Me~1~10~1~w1~1~0*0*0^p2~Ann~1~9~1~w1~0~5*0*7|t1");
+
+            Assert.Equal(new[] { "Ann", "", "", "" }, list.mateNames.Select(n => n.text));
+            Assert.Equal(new[] { true, false, false, false }, list.mateButtons.Select(b => b.gameObject.activeSelf));
+            Play.Click("Canvas/CityTeamMenus/teamToggle");
+            Assert.False(list.mateButtons[0].gameObject.activeInHierarchy);
+            Play.Click("Canvas/CityTeamMenus/teamToggle");
+            Play.Click("Canvas/CityTeamMenus/teamListView/listPanel/mateButtons/0");
+            Play.Until(() => Object.FindObjectOfType<TeamManagerView>() != null);
+            UnityEngine.EventSystems.ExecuteEvents.Click(Object.FindObjectOfType<TeamManagerView>().leaveButton.gameObject);
+
+            Play.Until(() => !list.mateButtons[0].gameObject.activeSelf);
+            Assert.Equal("", list.mateNames[0].text);
+        }
+    }
+
+    [Fact]
+    public void AnswersToAnInviteShowTheirText()
+    {
+        OpenChat();
+        using (GameServerProcess server = Connect("tcp {tcp0} zdyq p5 => 401|1|Invitation sent ;; 405|1|Eve refused your invitation"))
+        {
+            Team.RequestInviteFriend("p5");
+
+            Play.Until(() => Object.FindObjectsOfType<FloatingText>().Any(t => t.childText.text == "Eve refused your invitation"));
+            Assert.Contains(Object.FindObjectsOfType<FloatingText>(), t => t.childText.text == "Invitation sent");
         }
     }
 
