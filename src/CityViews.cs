@@ -1116,13 +1116,15 @@ public class CityViews : MVCBehavior {
         }
     }
     private void ShowFriendListView(object data) {
-        // An already open friend list is not refreshed by a new message.
         if (friendListView == null || !friendListView.gameObject.activeSelf) {
             UIManager.Instance.LoadUI("Prefabs/Communication/FriendListView", (ui) => {
                 UIManager.Instance.ResetUILocalPosition(ui, this.transform);
                 friendListView = ui.GetComponent<FriendListView>();
                 friendListView.Init(data as FriendListMsg);
             });
+        }
+        else {
+            friendListView.Init(data as FriendListMsg);
         }
     }
     private void ShowRankListView(object data) {

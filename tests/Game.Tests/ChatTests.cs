@@ -157,18 +157,24 @@ public class ChatTests
     }
 
     [Fact]
-    public void RemovedFriendLeavesThePrivateChat()
+    public void RemovedFriendLeavesThePrivateChatAndTheOpenFriendList()
     {
-        ChatDialgView view = OpenChat();
+        OpenChat("Village");
         Receive("276|1||f1|Carl|hi|1|1");
         Receive("276|1||f2|Dora|yo|1|1");
-        using (GameServerProcess server = Connect("tcp {tcp0} schy => 270|1|Friend removed|f1"))
+        Chat.isPrivateChatnotFriendList = false;
+        Receive("265|1||f1~Carl~1~1^f2~Dora~2~2");
+        Play.Until(() => Object.FindObjectOfType<FriendListView>() != null);
+        FriendListView list = Object.FindObjectOfType<FriendListView>();
+        using (GameServerProcess server = Connect("tcp {tcp0} schy => 270|1|Friend removed|f1", "tcp {tcp0} qqs => 265|1||f2~Dora~2~2"))
         {
             ProxyManager.Instance.RetrieveProxy<CommunicationProxy>().RequestRemoveFriend("f1");
 
             Play.Until(() => server.Printed("< schy f1"));
             Play.Until(() => Chat.wholePrivateChatList.Count == 1);
             Assert.Equal("f2", Chat.wholePrivateChatList[0].otherPlayerID);
+            Play.Until(() => list.GetComponentsInChildren<FriendItem>().Length == 1);
+            Assert.Equal("Dora", list.GetComponentInChildren<FriendItem>().nameText.text);
         }
     }
 
