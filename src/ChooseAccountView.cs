@@ -82,6 +82,7 @@ public class ChooseAccountView : MonoBehaviour
         this.QQLoginBtn.onClick.AddListener(this.QQLogin);
         this.FacebookLoginBtn.onClick.AddListener(this.FacebookLogin);
         this.GoogleLoginBtn.onClick.AddListener(this.GooglePlusLogin);
+        this.twitterLoginBtn.onClick.AddListener(this.TwitterLogin);
         //ShareSDK Data
         // 判断平台是否可用
         shareSdk.IsClientValid(PlatformType.WeChat);

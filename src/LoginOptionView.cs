@@ -71,9 +71,8 @@ public class LoginOptionView : MVCBehavior
 
     void ShowOrderByPing()
     {
-        // Called only after ShowExitUserView has assigned ExitUserView; otherwise this line
-        // throws.
-        if (ExitUserView.gameObject.activeSelf)
+        // Pings that finish before the role list has loaded leave the ordering to ShowExitUserView.
+        if (ExitUserView != null && ExitUserView.gameObject.activeSelf)
         {
             this.ExitUserView.ShowOrderByPing();
         }

@@ -330,16 +330,19 @@ public class SimpleSocket
     public void Close()
     {
         lastContent = null;
-        if (clientSocket != null && clientSocket.Connected)
+        // The receive thread and the main thread may both close: each works on its own copy.
+        Socket socket = clientSocket;
+        if (socket != null && socket.Connected)
         {
-            clientSocket.Shutdown(SocketShutdown.Both);
+            socket.Shutdown(SocketShutdown.Both);
             //关闭socket
-            clientSocket.Close();
+            socket.Close();
         }
         clientSocket = null;
-        if (socketThread != null && socketThread.IsAlive)
+        Thread thread = socketThread;
+        if (thread != null && thread.IsAlive)
         {
-            socketThread.Abort();
+            thread.Abort();
         }
         socketThread = null;
     }
