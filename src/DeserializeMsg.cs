@@ -12,6 +12,7 @@ public class DeserializeMsg
         {
             case NetMessageType.REQ_SERVERTIP_ID:
                 return new TipMsg(content.Trim());
+            case NetMessageType.REQ_RELOGIN_EXIT_ACCOUNT_ID:
             case NetMessageType.REQ_LOGIN_EXIT_ACCOUNT_ID:
                 return new ExitUserLoginMsg(cts);
             case NetMessageType.REQ_REGISTER_ACCOUNT_ID:

@@ -2,7 +2,7 @@
 /// Logs a role in on the business server and enters the game. The login ("dl account password
 /// type") or register ("zc account password") line goes out once the connection is made; the
 /// reply carries the command that enters the game, and the enter-game reply names the scene to
-/// load.
+/// load. A reconnect sends the login again; its reply (9) closes the reconnect prompt.
 /// </summary>
 public class LoginProxy : INetEvent
 {
@@ -38,6 +38,7 @@ public class LoginProxy : INetEvent
         {
             case NetMessageType.RET_SOCKET_CONNECT_SUC_ID:
                 UserData.Instance.IsCheckHeart = true;
+                UserData.Instance.IsReConnect = false;
                 if (waitingCommand != null)
                 {
                     NetManager.Instance.SendBusinessContent(waitingCommand);
@@ -51,8 +52,14 @@ public class LoginProxy : INetEvent
                     waitingCommand = null;
                     ViewUtil.HiddenNetWaitingView();
                     ViewUtil.ShowFloatTip(Localization.Instance["floatText6"]);
+                    EventCenter.HandleGameEvent(GameEventType.REFRESH_RECONNECT_FAIL_SREULT_ID, null);
                 }
                 return false;
+            case NetMessageType.REQ_RELOGIN_EXIT_ACCOUNT_ID:
+                // The reconnected role is logged in again: the prompt closes, or shows the failure.
+                ViewUtil.HiddenNetWaitingView();
+                EventCenter.HandleGameEvent(msg.Succeed ? GameEventType.CLOSE_RELOGIN_TIP_UI_EVENT : GameEventType.REFRESH_RECONNECT_FAIL_SREULT_ID, null);
+                return true;
             case NetMessageType.REQ_LOGIN_EXIT_ACCOUNT_ID:
                 EnterGame(msg, ((ExitUserLoginMsg)msg).EnterGameCommond);
                 return true;
@@ -113,7 +120,7 @@ public class LoginProxy : INetEvent
         info.Account = user.Account;
         info.Password = user.Password;
         info.UserName = user.UserName;
-        info.Level = user.Level;
+        info.Level = user.CurrentRoleMsg.level;
         info.HeroIndex = user.HeroIndex;
         info.ServerID = user.mSData.BusinessID;
         info.ServerName = user.mSData.BusinessName;

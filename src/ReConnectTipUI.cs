@@ -60,7 +60,8 @@ public class ReConnectTipUI : MonoBehaviour
         }
         SoundManager.Instance.playTouchButtonSound();
         UserData.Instance.IsReConnect = true;
-        NetManager.Instance.ConnectBusinessServer(UserData.Instance.mSData.BusinessIP, UserData.Instance.mSData.BusinessPort);
+        // The role logs in again on the new business connection; the reply (9) closes this prompt.
+        ProxyManager.Instance.RetrieveProxy<LoginProxy>().RequestExitUserLogin(LoginType.Old, UserData.Instance.Account, UserData.Instance.Password);
         Debug.LogError("我的端口2  " + UserData.Instance.mSData.WalkPort);
         // The walk server is reached on the business IP, with only the port taken from WalkPort.
         NetManager.Instance.ConnectWalkServer(UserData.Instance.mSData.BusinessIP, UserData.Instance.mSData.WalkPort);

@@ -44,6 +44,15 @@ public class LoginTests
         Play.Click("LoginOptionView/LoginInputView(Clone)/makeSureButton");
     }
 
+    static void EnterTheCity(GameServerProcess server)
+    {
+        StartLogin();
+        LogIn("secret");
+        Play.Until(() => Find<ExitUserItem>() != null && UserData.Instance.mSData.WalkPort == server.TcpPorts[1]);
+        Play.Click("LoginOptionView/ExitUserView(Clone)/multiScroller/Viewport/Content/itemCell0/cellButton");
+        Play.Until(() => SceneManager.GetActiveScene().name == "Village", 20);
+    }
+
     static string TipText()
     {
         return string.Join("|", Object.FindObjectsOfType<FloatingText>().Select(t => t.childText.text));
@@ -87,6 +96,22 @@ public class LoginTests
             Assert.Equal("Aldric", Find<ExitUserItem>().uNameText.text);
             Assert.Equal("Dawn(1)", Find<ServerItem>().nameText.text);
             Assert.True(server.Printed("body: {\"username\":\"tester\",\"password\":\"secret\"}"));
+        }
+    }
+
+    [Fact]
+    public void TwoServersAreListedWithoutAnException()
+    {
+        using (new GameServerProcess(Notice, "PUT /api/user/passwd 200 {\"token\":\"tok123\"}",
+            "GET /api/user/auth 200 {\"id\":7,\"born\":1700000000000.0}", Roles, WalkPort,
+            Servers.Replace("}]", "},{\"id\":2,\"name\":\"Dusk\",\"num\":2,\"ip\":\"127.0.0.1\",\"port\":{tcp0},\"born\":1700000000000.0}]")))
+        {
+            StartLogin();
+            LogIn("secret");
+            Play.Until(() => Object.FindObjectsOfType<ServerItem>().Length == 2);
+            Play.For(1);
+            Assert.Equal(new[] { "Dawn(1)", "Dusk" }, Object.FindObjectsOfType<ServerItem>().Select(s => s.nameText.text).OrderBy(n => n));
+            Assert.Empty(Engine.Exceptions);
         }
     }
 
@@ -177,17 +202,12 @@ public class LoginTests
             "tcp {tcp0} pi => 2001|1||Aldric^1^3^450^600^120^400^80",
             "tcp {tcp0} hb => 3|1|", "tcp {tcp1}"))
         {
-            StartLogin();
-            LogIn("secret");
-            Play.Until(() => Find<ExitUserItem>() != null && UserData.Instance.mSData.WalkPort == server.TcpPorts[1]);
-            Play.Click("LoginOptionView/ExitUserView(Clone)/multiScroller/Viewport/Content/itemCell0/cellButton");
-
-            Play.Until(() => SceneManager.GetActiveScene().name == "Village", 20);
+            EnterTheCity(server);
             Assert.Equal("0000042_1", UserData.Instance.UserUniqueID);
             Assert.Equal("Village", UserData.Instance.CurrentSceneID);
             Assert.Equal("Village", ProxyManager.Instance.RetrieveProxy<LoginProxy>().EGameMsg.SInfo.SceneID);
             Play.Until(() => server.Printed("[tcp " + server.TcpPorts[1] + "] connected"));
-            Assert.Contains(ProxyManager.Instance.RetrieveProxy<ExitUserProxy>().ExitUserList, u => u.Account == "0000042");
+            Assert.Contains(ProxyManager.Instance.RetrieveProxy<ExitUserProxy>().ExitUserList, u => u.Account == "0000042" && u.Level == 3);
 
             Play.Until(() => Find<PlayerHeadView>() != null);
             PlayerHeadView head = Find<PlayerHeadView>();
@@ -210,6 +230,29 @@ public class LoginTests
             Play.Until(() => Find<ExitUserItem>() != null);
             Assert.Null(Find<ChooseAccountView>());
             Assert.True(server.Printed("GET http://game-server.example:6060/api/server"));
+        }
+    }
+
+    [Fact]
+    public void ReconnectLogsTheRoleBackInAndClosesThePrompt()
+    {
+        // hb is not answered, so the business connection is given up 10 seconds after entering.
+        using (var server = new GameServerProcess(Notice, "PUT /api/user/passwd 200 {\"token\":\"tok123\"}",
+            "GET /api/user/auth 200 {\"id\":7,\"born\":1700000000000.0}", Servers, Roles, WalkPort,
+            "tcp {tcp0} dl 0000042 0000042 0 => 10|1||0|jr 0000042^Enter",
+            "tcp {tcp0} dl 0000042 0000042 1 => 9|1|",
+            "tcp {tcp0} jr 0000042 => " + EnterGame, "tcp {tcp1}"))
+        {
+            EnterTheCity(server);
+            Play.Until(() => Find<ReConnectTipUI>() != null, 30);
+            Play.Frames(1);
+            Play.Click("Canvas/CityViews/ReConnectTipUI(Clone)/reconnectBtn");
+
+            Play.Until(() => Find<ReConnectTipUI>() == null);
+            Assert.True(server.Printed("< dl 0000042 0000042 1"));
+            Assert.False(UserData.Instance.IsReConnect);
+            int beats = server.Output.Count(l => l.Contains("< hb"));
+            Play.Until(() => server.Output.Count(l => l.Contains("< hb")) > beats);
         }
     }
 }
