@@ -1,6 +1,7 @@
-// Stand-in for Unity's engine (UnityEngine): the scene components that keep plain state. Nothing is drawn,
-// played or simulated: an Animator keeps its parameters, an AudioSource its clip, a raycast hits nothing,
-// and Input reports no key, touch or axis.
+// Stand-in for Unity's engine (UnityEngine): the scene components that keep plain state. Nothing is drawn or
+// played: an Animator keeps its parameters and sends the events of the states that prefabs.txt names, an
+// AudioSource keeps its clip, and Input reports no key, touch or axis. Physics is boxes: a collider's bounds
+// are its shape's world box, which raycasts hit and whose overlaps send the trigger messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,15 +21,27 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object { }
 
-    public class Animator : Behaviour
+    public class Animator : Behaviour, ITicking
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         string state = "";
+        /// <summary>The events of each state, from prefabs.txt: "TIME:Method[:param]", in time order.</summary>
+        internal Dictionary<string, string[]> events;
+        string[] playing;
+        float playTime;
+        int next;
         public float speed { get; set; } = 1;
         public bool applyRootMotion { get; set; }
         public int layerCount { get { return 1; } }
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
+        /// <summary>A new value starts the state that it leads to ("PARAM:VALUE" in prefabs.txt).</summary>
+        public void SetInteger(string name, int value)
+        {
+            object old;
+            bool changed = !parameters.TryGetValue(name, out old) || (int)old != value;
+            parameters[name] = value;
+            if (changed) Enter(name + ":" + value);
+        }
         public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
@@ -41,6 +54,29 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
         public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state, normalizedTime = 1f }; }
+
+        /// <summary>Leaving a state drops the events it has not sent yet.</summary>
+        void Enter(string key)
+        {
+            playing = null;
+            if (events != null) events.TryGetValue(key, out playing);
+            playTime = 0;
+            next = 0;
+        }
+
+        /// <summary>Sends each event of the playing state when its time comes, as SendMessage does.</summary>
+        void ITicking.Tick(float deltaTime)
+        {
+            if (playing == null || !isActiveAndEnabled) return;
+            playTime += deltaTime * speed;
+            while (playing != null && next < playing.Length)
+            {
+                string[] e = playing[next].Split(':');
+                if (float.Parse(e[0], System.Globalization.CultureInfo.InvariantCulture) > playTime) return;
+                next++;
+                gameObject.SendMessage(e[1], e.Length > 2 ? e[2] : null);
+            }
+        }
     }
 
     public class AnimationState { public float speed = 1; public float time; public float length = 1; }
@@ -80,6 +116,34 @@ namespace UnityEngine
         public Vector3 size { get; set; }
         public Vector3 extents { get { return size / 2; } }
         public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+
+        internal bool Overlaps(Bounds b)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                if (Mathf.Abs(center[i] - b.center[i]) > extents[i] + b.extents[i]) return false;
+            }
+            return true;
+        }
+
+        /// <summary>How far along the ray it enters the box; false when it misses, or starts inside.</summary>
+        internal bool Entry(Ray ray, out float distance)
+        {
+            float near = float.NegativeInfinity, far = float.PositiveInfinity;
+            for (int i = 0; i < 3; i++)
+            {
+                float o = ray.origin[i], d = ray.direction[i], lo = center[i] - extents[i], hi = center[i] + extents[i];
+                if (d == 0)
+                {
+                    if (o < lo || o > hi) far = float.NegativeInfinity;
+                    continue;
+                }
+                near = Mathf.Max(near, Mathf.Min((lo - o) / d, (hi - o) / d));
+                far = Mathf.Min(far, Mathf.Max((lo - o) / d, (hi - o) / d));
+            }
+            distance = near;
+            return near > 0 && near <= far;
+        }
     }
 
     public struct Ray
@@ -182,7 +246,10 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
+        /// <summary>The world box around the shape, after the transform's position, rotation and scale.</summary>
+        public Bounds bounds { get { return WorldBounds(); } }
+        internal virtual Bounds WorldBounds() { return new Bounds(transform.position, Vector3.zero); }
+        internal Vector3 Scale { get { Vector3 s = transform.lossyScale; return new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)); } }
     }
     public class CapsuleCollider : Collider
     {
@@ -190,16 +257,41 @@ namespace UnityEngine
         public float height { get; set; } = 2;
         public Vector3 center { get; set; }
         public int direction { get; set; } = 1;
+        internal override Bounds WorldBounds()
+        {
+            Vector3 s = Scale, axis = Vector3.zero;
+            axis[direction] = 1;
+            float r = radius * Mathf.Max(s[(direction + 1) % 3], s[(direction + 2) % 3]);
+            Vector3 a = transform.rotation * axis * Mathf.Max(0, height * s[direction] / 2 - r);
+            return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(a.x) + r, Mathf.Abs(a.y) + r, Mathf.Abs(a.z) + r) * 2);
+        }
     }
     public class BoxCollider : Collider
     {
         public Vector3 size { get; set; } = Vector3.one;
         public Vector3 center { get; set; }
+        internal override Bounds WorldBounds()
+        {
+            Vector3 extents = Vector3.zero;
+            for (int i = 0; i < 3; i++)
+            {
+                Vector3 edge = Vector3.zero;
+                edge[i] = size[i] * Scale[i] / 2;
+                edge = transform.rotation * edge;
+                extents += new Vector3(Mathf.Abs(edge.x), Mathf.Abs(edge.y), Mathf.Abs(edge.z));
+            }
+            return new Bounds(transform.TransformPoint(center), extents * 2);
+        }
     }
     public class SphereCollider : Collider
     {
         public float radius { get; set; } = 0.5f;
         public Vector3 center { get; set; }
+        internal override Bounds WorldBounds()
+        {
+            Vector3 s = Scale;
+            return new Bounds(transform.TransformPoint(center), Vector3.one * radius * Mathf.Max(s.x, Mathf.Max(s.y, s.z)) * 2);
+        }
     }
 
     [Flags]
@@ -218,12 +310,67 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
+        static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+
+        /// <summary>The nearest collider whose layer the mask holds, that the ray enters within maxDistance.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            foreach (Collider c in Colliders())
+            {
+                float d;
+                if ((layerMask & 1 << c.gameObject.layer) != 0 && c.bounds.Entry(ray, out d) && d <= maxDistance && (hitInfo.collider == null || d < hitInfo.distance))
+                {
+                    hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+                }
+            }
+            return hitInfo.collider != null;
+        }
+        /// <summary>Every layer but Ignore Raycast (2).</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, ~(1 << 2)); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit, maxDistance); }
         public static void IgnoreCollision(Collider collider1, Collider collider2) { }
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore) { }
+
+        /// <summary>
+        /// The physics step of a frame: each pair of colliders that overlap, one a trigger and one moved by a Rigidbody
+        /// (on its object or above), sends both objects OnTriggerEnter, then OnTriggerStay each step, and OnTriggerExit
+        /// once they part. A collider disabled or destroyed while inside sends no exit, as in Unity.
+        /// </summary>
+        internal static void SendTriggers()
+        {
+            List<Collider> all = Colliders();
+            Bounds[] boxes = all.Select(c => c.bounds).ToArray();
+            Rigidbody[] bodies = all.Select(c => c.GetComponentInParent<Rigidbody>()).ToArray();
+            var now = new HashSet<Tuple<Collider, Collider>>();
+            for (int i = 0; i < all.Count; i++)
+            {
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    if (!(all[i].isTrigger || all[j].isTrigger) || bodies[i] == bodies[j] || !boxes[i].Overlaps(boxes[j])) continue;
+                    var pair = Tuple.Create(all[i], all[j]);
+                    now.Add(pair);
+                    Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+                }
+            }
+            foreach (var pair in touching)
+            {
+                if (!now.Contains(pair) && all.Contains(pair.Item1) && all.Contains(pair.Item2)) Send(pair, "OnTriggerExit");
+            }
+            touching = now;
+        }
+
+        static void Send(Tuple<Collider, Collider> pair, string message)
+        {
+            pair.Item1.gameObject.SendMessage(message, pair.Item2);
+            pair.Item2.gameObject.SendMessage(message, pair.Item1);
+        }
+
+        static List<Collider> Colliders()
+        {
+            return Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.Live.OfType<Collider>()).Where(c => c.enabled).ToList();
+        }
     }
 
     public static class Gizmos

@@ -1,6 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): the host side that the player (example/) and the tests drive.
-// It keeps the scene, sends Unity's messages by name (Awake, OnEnable, Start, Update, ...), runs Invoke,
-// coroutines, destruction at the end of the frame and scene loads, one frame per RunFrame call.
+// It keeps the scene, sends Unity's messages by name (Awake, OnEnable, Start, Update, the trigger messages, ...),
+// runs Invoke, coroutines, destruction at the end of the frame and scene loads, one frame per RunFrame call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,6 +66,7 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             RunStarts();
             ForEachActive("FixedUpdate");
+            Physics.SendTriggers();
             RunStarts();
             ForEachActive("Update");
             foreach (Component c in ticking.ToArray()) if (!c.m_Destroyed) ((ITicking)c).Tick(Time.deltaTime);
@@ -295,24 +296,38 @@ namespace UnityEngine
             Debug.LogException(e);
         }
 
-        /// <summary>Finds a GameObject by the '/'-joined names from a root, active ones first.</summary>
+        /// <summary>Finds a GameObject by the '/'-joined names from a root, active ones first. A name NAME[N] picks the
+        /// Nth (from 0) of the same-named.</summary>
         public static GameObject FindPath(string path)
         {
             string[] parts = path.Trim('/').Split('/');
             foreach (bool activeOnly in new[] { true, false })
             {
-                foreach (GameObject root in Roots())
+                int n;
+                string name = Segment(parts[0], out n);
+                var named = Roots().Where(r => r.name == name && (!activeOnly || r.activeInHierarchy)).ToList();
+                foreach (GameObject root in n < 0 ? named : named.Skip(n).Take(1))
                 {
-                    if (root.name != parts[0] || (activeOnly && !root.activeInHierarchy)) continue;
                     Transform t = root.transform;
                     for (int i = 1; i < parts.Length && t != null; i++)
                     {
-                        t = t.children.FirstOrDefault(c => c.name == parts[i] && !c.m_Destroyed && (!activeOnly || c.gameObject.activeSelf));
+                        int k;
+                        string child = Segment(parts[i], out k);
+                        t = t.children.Where(c => c.name == child && !c.m_Destroyed && (!activeOnly || c.gameObject.activeSelf)).ElementAtOrDefault(Math.Max(k, 0));
                     }
                     if (t != null) return t.gameObject;
                 }
             }
             return null;
+        }
+
+        /// <summary>A path's name, NAME or NAME[N]; n is N, or -1 without one.</summary>
+        static string Segment(string part, out int n)
+        {
+            int open = part.LastIndexOf('[');
+            if (open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out n)) return part.Substring(0, open);
+            n = -1;
+            return part;
         }
     }
 }

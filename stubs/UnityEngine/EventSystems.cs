@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine.EventSystems): the pointer and drag handler interfaces, the
-// event data they receive, and EventSystem. The player's clicks reach the handlers through ExecuteEvents.
+// event data they receive, and EventSystem. The player's clicks, long presses and drags reach the handlers
+// through ExecuteEvents.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -85,11 +86,25 @@ namespace UnityEngine.EventSystems
         /// <summary>A full click as the pointer makes it: enter, down, up, click, exit.</summary>
         public static bool Click(GameObject target)
         {
-            var data = new PointerEventData(EventSystem.current) { pointerPress = target, pointerEnter = target, rawPointerPress = target };
-            Execute<IPointerEnterHandler>(target, data, (h, d) => h.OnPointerEnter(data));
-            bool any = Execute<IPointerDownHandler>(target, data, (h, d) => h.OnPointerDown(data));
-            any |= Execute<IPointerUpHandler>(target, data, (h, d) => h.OnPointerUp(data));
-            any |= Execute<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(data));
+            PointerEventData data;
+            bool down = Press(target, out data);
+            return Release(target, data, true) | down;
+        }
+
+        /// <summary>The pointer goes down on target: enter, down. True when a handler took it.</summary>
+        public static bool Press(GameObject target, out PointerEventData data)
+        {
+            var pointer = new PointerEventData(EventSystem.current) { pointerPress = target, pointerEnter = target, rawPointerPress = target };
+            data = pointer;
+            Execute<IPointerEnterHandler>(target, pointer, (h, d) => h.OnPointerEnter(pointer));
+            return Execute<IPointerDownHandler>(target, pointer, (h, d) => h.OnPointerDown(pointer));
+        }
+
+        /// <summary>The pointer comes up from a press: up, the click when asked, exit. True when a handler took it.</summary>
+        public static bool Release(GameObject target, PointerEventData data, bool click)
+        {
+            bool any = Execute<IPointerUpHandler>(target, data, (h, d) => h.OnPointerUp(data));
+            if (click) any |= Execute<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(data));
             Execute<IPointerExitHandler>(target, data, (h, d) => h.OnPointerExit(data));
             return any;
         }

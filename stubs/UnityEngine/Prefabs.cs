@@ -7,6 +7,11 @@
 //   array Script.field = N           how many elements a prefab's author put in an array or list field (1 otherwise)
 //   tag PATH = Tag                   the tag of a prefab's GameObject
 //   empty Script.field =             a reference field that the prefab's author left empty (the script fills it)
+//   set PATH Component.member = VALUE  a value that the prefab's author gave a component's property (true, a number,
+//                                    or x,y,z)
+//   anim PATH PARAM:N,N... = TIME:Method[:param] ...   the events of the animation state that the Animator's int
+//                                    PARAM set to N starts: each Method is sent to the object's scripts (SendMessage,
+//                                    with its param) TIME seconds (at speed 1) into the state, in the order written
 //   scene NAME = PATH PATH ...       a scene's root prefabs; scenes are numbered in the order of their lines
 using System;
 using System.Collections.Generic;
@@ -22,13 +27,15 @@ namespace UnityEngine
         static readonly Dictionary<string, int> arrays = new Dictionary<string, int>();
         static readonly Dictionary<string, string> tags = new Dictionary<string, string>();
         static readonly HashSet<string> empty = new HashSet<string>();
+        static readonly List<Tuple<string, string, string[]>> sets = new List<Tuple<string, string, string[]>>();
+        static readonly List<Tuple<string, string, string[]>> anims = new List<Tuple<string, string, string[]>>();
         internal static readonly List<KeyValuePair<string, string[]>> scenes = new List<KeyValuePair<string, string[]>>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         static bool loaded;
 
         internal static void Load()
         {
-            prefabs.Clear(); art.Clear(); arrays.Clear(); empty.Clear(); scenes.Clear(); tags.Clear();
+            prefabs.Clear(); art.Clear(); arrays.Clear(); empty.Clear(); scenes.Clear(); tags.Clear(); sets.Clear(); anims.Clear();
             loaded = true;
             string file = Path.Combine(Resources.Root, "prefabs.txt");
             if (!File.Exists(file)) return;
@@ -44,9 +51,19 @@ namespace UnityEngine
                 else if (key.StartsWith("tag ")) tags[key.Substring(4).Trim()] = values.FirstOrDefault();
                 else if (key.StartsWith("array ")) arrays[key.Substring(6).Trim()] = int.Parse(values[0]);
                 else if (key.StartsWith("empty ")) empty.Add(key.Substring(6).Trim());
+                else if (key.StartsWith("set ")) sets.Add(PathAnd(key.Substring(4), values));
+                else if (key.StartsWith("anim ")) anims.Add(PathAnd(key.Substring(5), values));
                 else prefabs[key] = values;
             }
         }
+        /// <summary>"PATH NAME" (the path may hold spaces) and the line's values.</summary>
+        static Tuple<string, string, string[]> PathAnd(string key, string[] values)
+        {
+            int space = key.LastIndexOf(' ');
+            return Tuple.Create(key.Substring(0, space).Trim(), key.Substring(space + 1), values);
+        }
+        static bool Covers(string key, string path) { return key == path || (key.EndsWith("/") && path.StartsWith(key)); }
+
         static void Ensure() { if (!loaded) { if (Resources.Root == null) Resources.Root = Resources.DefaultRoot(); Load(); } }
 
         static string[] Entry(string path)
@@ -78,6 +95,27 @@ namespace UnityEngine
                 foreach (string c in child.Value) if (ComponentType(c) != null) t.gameObject.AddComponentSilently(ComponentType(c));
             }
             if (comps != null && comps.Any(c => ComponentType(c) == null)) Debug.LogWarning("prefabs.txt names an unknown component for " + path);
+            foreach (var set in sets.Where(v => Covers(v.Item1, path)))
+            {
+                string[] member = set.Item2.Split('.');
+                Component c = member[0] == "Transform" ? go.transform : go.GetComponent(member[0]);
+                var property = c == null ? null : c.GetType().GetProperty(member[1]);
+                if (property == null)
+                {
+                    Debug.LogWarning("prefabs.txt sets an unknown " + set.Item2 + " for " + path);
+                    continue;
+                }
+                var culture = System.Globalization.CultureInfo.InvariantCulture;
+                float[] xyz = property.PropertyType == typeof(Vector3) ? set.Item3[0].Split(',').Select(x => float.Parse(x, culture)).ToArray() : null;
+                property.SetValue(c, xyz != null ? new Vector3(xyz[0], xyz[1], xyz[2]) : Convert.ChangeType(set.Item3[0], property.PropertyType, culture));
+            }
+            var events = new Dictionary<string, string[]>();
+            foreach (var a in anims.Where(a => Covers(a.Item1, path)))
+            {
+                string[] state = a.Item2.Split(':');
+                foreach (string value in state[1].Split(',')) events[state[0] + ":" + value] = a.Item3;
+            }
+            foreach (Animator animator in go.GetComponents<Animator>()) animator.events = events;
             return go;
         }
 
