@@ -23,11 +23,48 @@ public class FightTests
     }
 
     [Fact]
+    public void PickedTargetShowsItsPortraitAndTheAttackButtonSendsTheAttackAndItsHit()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0} pt m1 => 83|1| ;; 84|1||p1|m1|0|12"))
+        {
+            EnterCity();
+            server.ConnectBusiness();
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2003|1||m1~Wolf~Wolf~1~31~3~1*0*-5~~~0"));
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("70|1||^^^"));
+            Play.Until(() => Object.FindObjectOfType<Monster>() != null && Object.FindObjectOfType<FightOperatesView>() != null);
+
+            Play.Click("Canvas/ChangeTarget");
+            Play.Until(() => Object.FindObjectOfType<TargetHeadView>() != null);
+            Assert.Equal("Wolf", Object.FindObjectOfType<TargetHeadView>().otherNameText.text);
+
+            Play.Click("Canvas/CityViews/FightOperatesView 1(Clone)/normalOperateIcon/touchButton");
+            Play.Until(() => server.Printed("< ptk m1"));
+            Assert.True(server.Printed("< pt m1"));
+        }
+    }
+
+    [Fact]
     public void DeathNoticeLaysThePlayerDown()
     {
         EnterCity();
         EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("6400|1||p1"));
         Assert.True(UserData.Instance.myPlayer.isDie);
+    }
+
+    [Fact]
+    public void WalkingOntoADropSendsThePickUpAndItsAnswerRemovesIt()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0} uci g1 => 20081|1||g1"))
+        {
+            EnterCity();
+            server.ConnectBusiness();
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2007|1||g1~0~Sword~1~sword~0*0*-3~uci g1"));
+            CityGame city = Object.FindObjectOfType<CityGame>();
+            Play.Until(() => city.SearchModel("g1") != null);
+
+            UserData.Instance.myPlayer.transform.position = new Vector3(0, 0, -3);
+            Play.Until(() => server.Printed("< uci g1") && city.SearchModel("g1") == null);
+        }
     }
 
     [Fact]
