@@ -129,13 +129,15 @@ public sealed class GameServerProcess : IDisposable
     }
 
     /// <summary>
-    /// Connects the game's business socket to {tcp0} as a login leaves it: the texts read and the
-    /// proxies made, then the game's own connect reply awaited (a line sent before it is dropped).
+    /// Connects the game's business socket to {tcp0} as a login leaves it: the texts read, the
+    /// proxies made and a role chosen, then the game's own connect reply awaited (a line sent before
+    /// it is dropped).
     /// </summary>
     public void ConnectBusiness()
     {
         Assert.Equal("Start Game", Localization.Instance["gameStart"]);
         ProxyManager.Instance.RetrieveProxy<LoginProxy>();
+        UserData.Instance.CurrentRoleMsg = UserData.Instance.CurrentRoleMsg ?? new RoleMsg();
         UserData.Instance.IsCheckHeart = false;
         NetManager.Instance.ConnectBusinessServer("127.0.0.1", TcpPorts[0]);
         Play.Until(() => UserData.Instance.IsCheckHeart);
