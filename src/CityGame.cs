@@ -2,9 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The world of a city scene. When the scene starts it asks for the scene's models; it places the
-/// NPCs, doors, transit point and goods as the replies come, keeps each by its id and removes it
-/// when the server clears it. The monsters and other players are OtherNpcController's.
+/// The world of a city scene. When the scene starts it asks for the scene's models and logs into
+/// its room on the walk server; it places the NPCs, doors, transit point and goods as the replies
+/// come, keeps each by its id and removes it when the server clears it. The monsters and other
+/// players are OtherNpcController's.
 /// </summary>
 public class CityGame : MVCBehavior
 {
@@ -31,6 +32,7 @@ public class CityGame : MVCBehavior
     {
         doormap.Clear();
         ProxyManager.Instance.RetrieveProxy<SceneInfoProxy>().RequestSceneInfo();
+        ProxyManager.Instance.RetrieveProxy<LoginProxy>().ConnectWalkServer();
     }
 
     public override bool HandleEvent(GameEventType eventtype, object data)

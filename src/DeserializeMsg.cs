@@ -77,9 +77,20 @@ public class DeserializeMsg
                 return new NotifyMonsterBornMsg(cts);
             case NetMessageType.RET_TRIGGER_NPC_ID:
                 return new NpcTriggerkMsg(cts);
+            case NetMessageType.RET_NPC_GUID_TALK_ID:
+            case NetMessageType.RET_NPC_GUID_NAMED_ID:
+            case NetMessageType.RET_TASK_RECEIVE_TASK_ID:
+            case NetMessageType.RET_TASK_COMMIT_TASK_ID:
+                return new NpcTalkMsg(cts);
+            case NetMessageType.RET_NPC_GUID_NEXT_ID:
+                return new NpcTaskTalkMsg(cts);
+            case NetMessageType.NOTIFY_LV_UP_ID:
+                return new NotifyLvUpMsg(cts);
             case NetMessageType.NOTIFY_LAN_CHANGE_ID:
                 return new NotifyLanChangeMsg(cts);
             case NetMessageType.NOTIFY_EXP_CHANGE_ID:
+            case NetMessageType.NOTIFY_MY_HP_CHANGED_ID:
+            case NetMessageType.NOTIFY_WALK_SERVER_PLAYER_HP_ID:
                 return new NotifyExpChangeMsg(cts);
             case NetMessageType.RET_FIGHT_OPERATES_INFO_ID:
                 return new QueryFightOperateMsg(cts);
@@ -129,6 +140,8 @@ public class DeserializeMsg
                 return new TaskListMsg(cts);
             case NetMessageType.RET_TASK_DETAIL_INFO_ID:
                 return new TaskDetailMsg(cts);
+            case NetMessageType.RET_TASK_STATE_INFO_ID:
+                return new TaskTargetMsg(content.Trim());
             case NetMessageType.RET_PLAYER_ATTRIBUTION_INFO_ID:
                 return new PlayerAttriMsg(cts);
             case NetMessageType.RET_PACKAGE_GOODS_INFO_ID:

@@ -65,10 +65,6 @@ public class LoginProxy : INetEvent
                 {
                     EGameMsg = (EnterGameMsg)msg;
                     SaveExitUser();
-                    if (UserData.Instance.mSData.WalkPort != 0)
-                    {
-                        NetManager.Instance.ConnectWalkServer(UserData.Instance.mSData.WalkIP, UserData.Instance.mSData.WalkPort);
-                    }
                     LoadSceneUtil.LoadScene(EGameMsg.SInfo.SceneID);
                 }
                 else
@@ -78,6 +74,18 @@ public class LoginProxy : INetEvent
                 return true;
         }
         return false;
+    }
+
+    /// <summary>
+    /// The scene that the enter-game reply named has loaded and can place the room's players: the
+    /// walk server is connected, and the room login follows the connection (WalkerProxy).
+    /// </summary>
+    public void ConnectWalkServer()
+    {
+        if (UserData.Instance.mSData.WalkPort != 0)
+        {
+            NetManager.Instance.ConnectWalkServer(UserData.Instance.mSData.WalkIP, UserData.Instance.mSData.WalkPort);
+        }
     }
 
     /// <summary>

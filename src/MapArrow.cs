@@ -25,6 +25,10 @@ public class MapArrow : MVCBehavior
      bool playerneedmove = true;
 
     GameObject player;
+    /// <summary>
+    /// The doors and transit point that have a marker, by name.
+    /// </summary>
+    HashSet<string> doorMarks = new HashSet<string>();
     List<TeamInfo> mateList;
     SMapData sMapData;
 
@@ -55,12 +59,19 @@ public class MapArrow : MVCBehavior
 
         player = GameObject.FindGameObjectWithTag("Player");
         sceneSize = new Vector2(sMapData.Mapx, sMapData.Mapy);
+    }
 
-        // Door and hotpoint markers are created once, at start. A marker's position is (world -
-        // Dvalue) / mapSize * mapRectSize. For example, x 150, Dvaluex 100, Mapx 200 and a
-        // 400-wide rect give 100.
+    void Update()
+    {
+        // Door and hotpoint markers are created as the scene's doors are placed, each once. A
+        // marker's position is (world - Dvalue) / mapSize * mapRectSize. For example, x 150,
+        // Dvaluex 100, Mapx 200 and a 400-wide rect give 100.
         foreach (var map in CityGame.doormap)
         {
+            if (!doorMarks.Add(map.Key))
+            {
+                continue;
+            }
             if (map.Value.type == ModelInfo.ModelType.DOOR_TYPE)
             {
              
@@ -84,10 +95,7 @@ public class MapArrow : MVCBehavior
 
 
         }
-    }
 
-    void Update()
-    {
         if (player != null && playerneedmove)
         {
             float x = (player.transform.position.x - sMapData.Dvaluex) / sceneSize.x * rectTransMap.sizeDelta.x;

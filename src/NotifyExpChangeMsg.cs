@@ -1,6 +1,7 @@
 /// <summary>
 /// The player's experience changed (23): field 3 "current^max"; currentExp is the share of the
-/// level's experience, 0 to 1, that the head view's bar shows.
+/// level's experience, 0 to 1, that the head view's bar shows. The player's own hit points (20
+/// from the business server, 56 from the walk server) come in the same form.
 /// </summary>
 public class NotifyExpChangeMsg : IMsg
 {

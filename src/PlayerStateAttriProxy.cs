@@ -1,8 +1,8 @@
 /// <summary>
 /// The character's own figures: the status panel, attribute points, skills to learn, the quick
-/// bar and its choices, and mana and experience as they change. Each request is a line to the
-/// business server; each reply raises the game event that its screen waits for, and a failed
-/// reply shows its text instead.
+/// bar and its choices, and level, hit points, mana and experience as they change. Each request
+/// is a line to the business server; each reply raises the game event that its screen waits for,
+/// and a failed reply shows its text instead.
 /// </summary>
 public class PlayerStateAttriProxy : INetEvent
 {
@@ -62,6 +62,7 @@ public class PlayerStateAttriProxy : INetEvent
 
     public bool HandleEvent(IMsg msg)
     {
+        object data = msg;
         GameEventType type;
         switch (msg.MsgID)
         {
@@ -92,12 +93,21 @@ public class PlayerStateAttriProxy : INetEvent
             case NetMessageType.NOTIFY_EXP_CHANGE_ID:
                 type = GameEventType.GAME_REFRESH_OWN_EXP_EVENT;
                 break;
+            case NetMessageType.NOTIFY_LV_UP_ID:
+                type = GameEventType.GAME_REFRESH_PLAYER_LEVEL_INFO_EVENT;
+                break;
+            // The hit points come as the experience does; the head view's bar takes the share.
+            case NetMessageType.NOTIFY_MY_HP_CHANGED_ID:
+            case NetMessageType.NOTIFY_WALK_SERVER_PLAYER_HP_ID:
+                type = GameEventType.GAME_REFRESH_OWN_HP_EVENT;
+                data = ((NotifyExpChangeMsg)msg).currentExp;
+                break;
             default:
                 return false;
         }
         if (msg.Succeed)
         {
-            EventCenter.HandleGameEvent(type, msg);
+            EventCenter.HandleGameEvent(type, data);
         }
         else if (!string.IsNullOrEmpty(msg.RetDesc))
         {

@@ -21,6 +21,9 @@ public class SceneInfoProxy : INetEvent
         {
             case NetMessageType.REQ_QUERY_PLAYER_ICON_ID:
                 EventCenter.HandleGameEvent(GameEventType.GAME_CITY_REFRESH_ICON_INFO_EVENT, msg);
+                // The profile carries the player's name, which a naming at an NPC changes.
+                EventCenter.HandleGameEvent(GameEventType.GAME_REFRESH_LEFT_NAME_EVENT, msg);
+                EventCenter.HandleGameEvent(GameEventType.GAME_REFRESH_PLAYER_NAME_EVENT, msg);
                 return true;
             case NetMessageType.REQ_QUERY_NPCS_ID:
                 npcInfos = ((SceneNpcsMsg)msg).SNpcList;

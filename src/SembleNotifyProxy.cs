@@ -1,8 +1,8 @@
 /// <summary>
 /// Sends a plain command to the business server: a request the screens make by its text, or the
 /// command that a server message or an NPC's head function carries. The replies to those commands
-/// (tasks, mail, rankings, rewards, settings, red points) raise the game events that their screens
-/// wait for; a failed reply shows its text instead.
+/// (NPC talks, tasks and their guide, mail, rankings, rewards, settings, red points) raise the game
+/// events that their screens wait for; a failed reply shows its text instead.
 /// </summary>
 public class SembleNotifyProxy : INetEvent
 {
@@ -31,7 +31,23 @@ public class SembleNotifyProxy : INetEvent
                 type = GameEventType.GAME_SHOW_TASK_LIST_VIEW_EVENT;
                 break;
             case NetMessageType.RET_TASK_DETAIL_INFO_ID:
+                // The task's targets point the guide arrow.
+                if (msg.Succeed && ((TaskDetailMsg)msg).detailInfo.taskTargetMsg != null)
+                {
+                    EventCenter.HandleGameEvent(GameEventType.GAME_TASKGUIDE_CREATE_TALKVIEW_EVENT, ((TaskDetailMsg)msg).detailInfo.taskTargetMsg);
+                }
                 type = GameEventType.GAME_SHOW_TASK_DETAIL_VIEW_EVENT;
+                break;
+            case NetMessageType.RET_TASK_STATE_INFO_ID:
+                type = GameEventType.GAME_TASKGUIDE_CREATE_TALKVIEW_EVENT;
+                break;
+            // An NPC's talk: its words, a task to take or hand in, or the naming.
+            case NetMessageType.RET_NPC_GUID_TALK_ID:
+            case NetMessageType.RET_NPC_GUID_NEXT_ID:
+            case NetMessageType.RET_NPC_GUID_NAMED_ID:
+            case NetMessageType.RET_TASK_RECEIVE_TASK_ID:
+            case NetMessageType.RET_TASK_COMMIT_TASK_ID:
+                type = GameEventType.GAME_NPC_CREATE_TALKVIEW_EVENT;
                 break;
             case NetMessageType.RET_TASK_DROP_TASK_ID:
                 type = GameEventType.GAME_SHOW_REFRESH_TASK_LIST_EVENT;

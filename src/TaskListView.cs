@@ -109,7 +109,7 @@ public class TaskListView : MVCBehavior {
                 // ignored.
                 if (UserData.Instance.CurrentSceneID.Equals(msg.detailInfo.uiPositionList[i].sceneId))
                 {
-                    EventCenter.HandleGameEvent(GameEventType.EEEEEEEEEEEEEEEEEEEEE, msg.detailInfo.uiPositionList[i].uiPos);
+                    EventCenter.HandleGameEvent(GameEventType.GAME_SHOW_TASKMAP_EVENT, msg.detailInfo.uiPositionList[i].uiPos);
                     break;
                 }
             }

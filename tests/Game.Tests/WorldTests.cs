@@ -25,6 +25,52 @@ public class WorldTests
         return controller;
     }
 
+    /// <summary>
+    /// Enters the city as a login leaves the game: the business server connected and the walk
+    /// server's port known ({tcp1}), then the enter-game reply, whose refresh commands the city
+    /// sends ("pi", "snpc", "sdoor", "stp"); waits for the city's scene.
+    /// </summary>
+    private static void EnterCity(GameServerProcess server)
+    {
+        Play.Start("login");
+        UserData.Instance.mSData.WalkIP = "127.0.0.1";
+        UserData.Instance.mSData.WalkPort = server.TcpPorts[1];
+        UserData.Instance.CurrentRoleMsg = new RoleMsg();
+        server.ConnectBusiness();
+        Receive("2000|1||p1|100|1|village^Village^Village_BGM^Village~r7~0~m/1^a1|pi^snpc^^^sdoor^stp^^");
+        // The loading screen shows for a second, in real time as in the player.
+        Play.For(1);
+        Play.Until(() => Object.FindObjectOfType<CityGame>() != null, 20);
+    }
+
+    /// <summary>A line from the game's servers, as NetManager hands it on.</summary>
+    private static void Receive(string payload)
+    {
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize(payload));
+    }
+
+    [Fact]
+    public void LevelUpAndHitPointsNoticesMoveTheHead()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0} pi => 2001|1||Aldric^1^3^450^600^120^400^80", "tcp {tcp1}"))
+        {
+            EnterCity(server);
+            Play.Until(() => Object.FindObjectOfType<PlayerHeadView>() != null);
+            PlayerHeadView head = Object.FindObjectOfType<PlayerHeadView>();
+            Assert.Equal("3", head.levelText.text);
+            Assert.Equal(0.75f, head.hpImage.fillAmount);
+
+            Receive("19|1||4");
+            Assert.Equal("4", head.levelText.text);
+            Assert.True(head.twinkle.activeSelf);
+
+            Receive("20|1||150^600");
+            Assert.Equal(0.25f, head.hpImage.fillAmount);
+            Receive("56|1||300^600");
+            Assert.Equal(0.5f, head.hpImage.fillAmount);
+        }
+    }
+
     [Fact]
     public void PlayerLogsIntoTheWalkServerAndReportsWhereItWalks()
     {
@@ -43,12 +89,12 @@ public class WorldTests
     }
 
     [Fact]
-    public void OtherPlayerEntersWalksAndLeaves()
+    public void PlayersInTheRoomAppearWhenTheCityLoadsThenWalkAndLeave()
     {
-        using (var server = new GameServerProcess("tcp {tcp0} wl => 51|1||a1~p2~Bob~2~0~2~0~100~7~2~2"))
+        using (var server = new GameServerProcess("tcp {tcp0}", "tcp {tcp1} wl p1 r7 => 51|1||a1~p2~Bob~2~0~2~0~100~7~2~2"))
         {
-            OtherNpcController controller = StartCity();
-            NetManager.Instance.ConnectWalkServer("127.0.0.1", server.TcpPorts[0]);
+            EnterCity(server);
+            OtherNpcController controller = Object.FindObjectOfType<OtherNpcController>();
             Play.Until(() => controller.netPlayerDic.ContainsKey("p2") && controller.netPlayerDic["p2"] != null);
             NetPlayer bob = controller.netPlayerDic["p2"];
             Assert.Equal("Bob", bob.otherData.userName);
@@ -105,6 +151,38 @@ public class WorldTests
 
             EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2017|1||n1"));
             Assert.Null(game.SearchModel("n1"));
+        }
+    }
+
+    [Fact]
+    public void TaskDetailPointsTheGuideArrowAndMarksTheMinimapBesideTheScenesDoors()
+    {
+        using (var server = new GameServerProcess(
+            "tcp {tcp0} sdoor => 2005|1||go w2/Gate~0",
+            "tcp {tcp0} stp => 2006|1||e1^tp dungeons",
+            "tcp {tcp0} rwlb => 20040|1|100^5|1|1001~3~npc_elder~elder~t_wolf~~rwxq 1001",
+            "tcp {tcp0} rwxq 1001 => 20042|1||1001^t_wolf^t_wolf_desc|50^100|||Village^10^0^20",
+            "tcp {tcp1}"))
+        {
+            CityGame.doormap["OldGate"] = new ModelTypeAndVector3(ModelInfo.ModelType.DOOR_TYPE, Vector3.zero);
+            EnterCity(server);
+            MapArrow map = Object.FindObjectOfType<MapArrow>();
+            ((RectTransform)map.transform).sizeDelta = new Vector2(400, 400);
+            System.Func<string, int> marks = name => map.GetComponentsInChildren<RectTransform>().Count(t => t.name == name);
+            Play.Until(() => marks("hotPrefab(Clone)") == 1);
+            Assert.Equal(new[] { "Gate", "hotPointTitle" }, CityGame.doormap.Keys.OrderBy(k => k).ToArray());
+            Assert.Equal(1, marks("doorPrefab(Clone)"));
+
+            Play.Click("Canvas/CityViews/cityMenu/taskMenu");
+            Play.Until(() => Object.FindObjectOfType<TaskCell>() != null);
+            Play.Frames(1);
+            UnityEngine.EventSystems.ExecuteEvents.Click(Object.FindObjectOfType<TaskCell>().operateButton.gameObject);
+            Play.Until(() => Object.FindObjectOfType<GuideLookAt>() != null && Object.FindObjectOfType<TaskDetailView>() != null);
+            GuideLookAt guide = Object.FindObjectOfType<GuideLookAt>();
+            Assert.Same(UserData.Instance.myPlayer.transform, guide.transform.parent);
+            Assert.True(guide.gameObject.activeSelf);
+            Assert.Equal(220, map.taskTrans.anchoredPosition.x, 3);
+            Assert.Equal(240, map.taskTrans.anchoredPosition.y, 3);
         }
     }
 
