@@ -20,7 +20,7 @@ public class EmailDetailMsg : IMsg
     public EmailDetailMsg(string[] cts)
     {
         // Fields are positional: 0 message type, 1 success flag, 2 return text, 3 mail id, 4 type
-        // key, 5 body, 6 state, 7 claim command, 8 attachment marker. A missing or empty field
+        // key, 5 body, 6 state, 7 claim command, 8 attached goods. A missing or empty field
         // leaves the default value.
         if(cts.Length>0 && !string.IsNullOrEmpty(cts[0]))
         {
@@ -60,9 +60,8 @@ public class EmailDetailMsg : IMsg
                 string[] array = cts[5].Split('^');
                 hasgold = true;
                 goldNum = array[2];
-                // Built only for gold mail; a non-empty field 7 later replaces it.
+                // A non-empty field 7 later replaces it.
                 getcmd = string.Format("getem {0} {1}, {2}", mailtitle, mailId, goldNum);
-                delcmd = string.Format("delm {0},", mailId);
                 string color = string.Format("<color=#FFD792FF>{0}</color> ", Localization.Instance[array[1]]);
                 string num = string.Format("<color=#FFE421FF>{0}</color> ", array[2]);
                 mailDesc = string.Format(Localization.Instance[array[0]], color, num);
@@ -74,6 +73,7 @@ public class EmailDetailMsg : IMsg
             }
             
         }
+        delcmd = string.Format("delm {0},", mailId);
         if (cts.Length > 6 && !string.IsNullOrEmpty(cts[6]))
         {
             state = int.Parse(cts[6]) == 1;
@@ -84,10 +84,18 @@ public class EmailDetailMsg : IMsg
             // appended after a space.
             getcmd = cts[7] + " " + mailId;
         }
-        // Any non-empty value in field 8 marks an attachment; its content is not read.
+        // Field 8 holds the attached goods, '^'-separated.
+        rewardList = new List<ShopGoods>();
         if (cts.Length > 8 && !string.IsNullOrEmpty(cts[8]))
         {
             hasattach = true;
+            foreach (string goods in cts[8].Split('^'))
+            {
+                if (!string.IsNullOrEmpty(goods))
+                {
+                    rewardList.Add(new ShopGoods(goods));
+                }
+            }
         }
         else
         {
