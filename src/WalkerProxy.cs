@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The client side of the walk (position sync) server. Once connected it logs the player into the
 /// room ("wl playerID roomID"), reports where the player walks ("wm x*y*z") and turns the other
-/// players' entries, moves and exits into game events.
+/// players' entries, moves and exits, and the player's own exit, into game events.
 /// </summary>
 public class WalkerProxy : INetEvent
 {
@@ -34,6 +34,9 @@ public class WalkerProxy : INetEvent
                 return true;
             case NetMessageType.RET_NOTIFY_OTHER_EXIT_ID:
                 EventCenter.HandleGameEvent(GameEventType.GAME_NOTIFY_NETPLAYER_EXIT_EVENT, msg);
+                return true;
+            case NetMessageType.RET_NOTIFY_MY_EXIT_ID:
+                EventCenter.HandleGameEvent(GameEventType.GAME_NOTIFY_I_EXIT_SHOW_DLG_EVENT, msg);
                 return true;
         }
         return false;
