@@ -190,6 +190,90 @@ public class CharacterTests
     }
 
     [Fact]
+    public void NoticeMailIsDeletedAndAnAttachedMailShowsItsGoodsAndIsClaimed()
+    {
+        using (Listener events = new Listener())
+        using (GameServerProcess server = Connect(
+            "tcp {tcp0} ckem 8 => 362|1||8|Notice|Welcome|0",
+            "tcp {tcp0} delm 8, => 364|1||8",
+            "tcp {tcp0} ckem 9 => 362|1||9|Notice|A gift|0|getem|1001~2~5~potion~~~~3^1002~1~~sword",
+            "tcp {tcp0} getem 9 => 364|1||9"))
+        {
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("360|1||100^5|8~Notice~mail~ckem 8^9~Notice~mail~ckem 9"));
+            EmailInforView box = Play.Open<EmailInforView>(EmailInforView.PrefabPath);
+            box.Init(events.Last<EmailListMsg>(GameEventType.GAME_SHOW_EMAILLISTVIEW_EVENT));
+            Play.Frames(1);
+            Play.Click(PathOf(box.GetComponentsInChildren<EmailItem>()[0].operateButton));
+            EmailDetailView detail = null;
+            Wait(server, () => (detail = UnityEngine.Object.FindObjectOfType<EmailDetailView>()) != null);
+            Play.Frames(1);
+            Play.Click(PathOf(detail.GetBtn));
+            Wait(server, () => box.GetComponentsInChildren<EmailItem>().Length == 1 && server.Printed("< delm 8,"));
+
+            Play.Click(PathOf(box.GetComponentsInChildren<EmailItem>()[0].operateButton));
+            Wait(server, () => (detail = UnityEngine.Object.FindObjectOfType<EmailDetailView>()) != null);
+            ShopItem[] goods = detail.itemParent.GetComponentsInChildren<ShopItem>();
+            Assert.Equal(2, goods.Length);
+            Assert.Equal("3", goods[0].countText.text);
+            // Goods without a count or a level limit hide those labels and stay shown.
+            Assert.True(goods[1].gameObject.activeInHierarchy);
+            Assert.False(goods[1].countText.gameObject.activeInHierarchy);
+            Play.Click(PathOf(detail.GetBtn));
+            Wait(server, () => box.GetComponentsInChildren<EmailItem>().Length == 0 && server.Printed("< getem 9"));
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void AchievementShowsItsRewardWithoutACountAndSendsItsClaim()
+    {
+        using (Listener events = new Listener())
+        using (GameServerProcess server = Connect("tcp {tcp0} lqcj 10 kill => 20042|1||10^ach_kill^ach_kill_desc|50^100|1003~1~~shield|lqjl 10^claim|"))
+        {
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("366|1||10~ach_kill~1~3~lqcj"));
+            AchievementView view = Play.Open<AchievementView>(AchievementView.PrefabPath);
+            // The first achievement's detail is asked for at once.
+            view.Init(events.Last<AchievementMsg>(GameEventType.GAME_SHOW_ACHIEVEMENT_EVENT));
+            Wait(server, () => view.itemParent.GetComponentsInChildren<ShopItem>().Length == 1);
+            Assert.Equal("100", view.goldText.text);
+            Assert.Contains("shield", view.itemParent.GetComponentInChildren<ShopItem>().nameText.text);
+
+            Play.Click(PathOf(view.abandonButton));
+            Wait(server, () => server.Printed("< lqjl 10"));
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void CitysRewardButtonAsksForTheBoxesAndABoxShowsItsGoodsAndSendsItsClaim()
+    {
+        using (GameServerProcess server = Connect(
+            "tcp {tcp0} reward_daily day => 367|1||100^5|1~goldlei~1~1~lookbox 1^2~explei~1~2~lookbox 2|1^goldlei^1^^^^0|exp~100^gold~50|1001~2~5~potion~~~~3|getbox 1",
+            "tcp {tcp0} lookbox 2 => 368|1||2^explei^1^^^^30^10|exp~200^gold~80|1003~1~~shield|getbox 2"))
+        {
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2000|1||p1|1|1|village^Village^Village_BGM^Village~r1~0~m/1^1|"));
+            Wait(server, () => OpenRewardView.Instance != null);
+            Play.Frames(2);
+            Play.Click(PathOf(OpenRewardView.Instance));
+            RewardView view = null;
+            Wait(server, () => (view = UnityEngine.Object.FindObjectOfType<RewardView>()) != null);
+            Play.Frames(1);
+            Assert.Equal("3", view.RewardBoxDetail.GoodListScroller.GetComponentInChildren<ShopItem>().countText.text);
+
+            Play.Click(PathOf(view.boxListScroller.GetComponentsInChildren<BoxRewardItem>()[1].boxBtn));
+            Wait(server, () => view.RewardBoxDetail.exp.text == "200");
+            Play.Frames(1);
+            ShopItem[] goods = view.RewardBoxDetail.GoodListScroller.GetComponentsInChildren<ShopItem>();
+            Assert.Contains("shield", goods.Single().nameText.text);
+            Assert.Equal("00:00:30", view.RewardBoxDetail.countdowntime.text);
+            Play.Click(PathOf(view.RewardBoxDetail.GetBtn));
+            Wait(server, () => server.Printed("< getbox 2"));
+            Assert.True(OpenRewardView.Instance.start);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
     public void ChosenDifficultyIsSentAndShownOnTheSettingsPage()
     {
         using (Listener events = new Listener())
@@ -211,8 +295,27 @@ public class CharacterTests
             Play.Click(PathOf(tip.sureButton));
             Wait(server, () => settings.cuttentlevel.Value.text == "Hell" && server.Printed("< sglv 3"));
             Assert.Equal("Hell difficulty: the strongest monsters, the best rewards.", events.Last<UserSetLevelMsg>(GameEventType.GAME_REFRESHSHOW_TIP_EVENT).levelDesc);
+
+            // The page's music slider sets the music's volume.
+            MusicController music = settings.GetComponentInChildren<MusicController>();
+            music.musicSlider.value = 0.5f;
+            Assert.Equal(0.5f, SoundManager.Instance.BKmusicValue);
+            Assert.Equal(0.5f, SoundManager.Instance.GetComponent<AudioSource>().volume);
+            Assert.Equal("50%", music.music.Value.text);
             Assert.Empty(Engine.Exceptions);
         }
+    }
+
+    [Fact]
+    public void WalkServersNoticeOfTheOwnExitAsksToGoBackToLoginOrQuit()
+    {
+        Play.Start("login");
+        ProxyManager.Instance.RetrieveProxy<WalkerProxy>();
+        new GameObject("city").AddComponent<CityViews>();
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("55|1|"));
+        CommonOptionUI dialog = null;
+        Play.Until(() => (dialog = UnityEngine.Object.FindObjectOfType<CommonOptionUI>()) != null);
+        Assert.Equal("Go back to the login screen, or quit the game?", dialog.contentText.text);
     }
 
     [Fact]
