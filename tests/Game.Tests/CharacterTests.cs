@@ -251,8 +251,6 @@ public class CharacterTests
             "tcp {tcp0} reward_daily day => 367|1||100^5|1~goldlei~1~1~lookbox 1^2~explei~1~2~lookbox 2|1^goldlei^1^^^^0|exp~100^gold~50|1001~2~5~potion~~~~3|getbox 1",
             "tcp {tcp0} lookbox 2 => 368|1||2^explei^1^^^^30^10|exp~200^gold~80|1003~1~~shield|getbox 2"))
         {
-            // Entering the game with the role chosen from the list.
-            UserData.Instance.CurrentRoleMsg = new RoleMsg { level = 3 };
             EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2000|1||p1|1|1|village^Village^Village_BGM^Village~r1~0~m/1^1|"));
             Wait(server, () => OpenRewardView.Instance != null);
             Play.Frames(2);
