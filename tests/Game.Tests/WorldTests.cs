@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class WorldTests
@@ -155,6 +156,39 @@ public class WorldTests
     }
 
     [Fact]
+    public void WalkingIntoAnNpcOpensItsPanelWhoseTalkLeadsToANamingThatReachesTheHead()
+    {
+        using (var server = new GameServerProcess(
+            "tcp {tcp0} pi => 2001|1||Aldric^1^3^450^600^120^400^80",
+            "tcp {tcp0} snpc => 2002|1||n1~Elder~VillageGuard~31~0~4*0*4~talk n1",
+            "tcp {tcp0} talk n1 => 20020|1||n1|0~tk n1~Talk",
+            "tcp {tcp0} tk n1 => 20021|1||n1^Elder^VillageGuard^Hello|nm n1~Name",
+            "tcp {tcp0} nm n1 Rex => 2001|1||Rex^1^3^450^600^120^400^80",
+            "tcp {tcp0} nm n1 => 20023|1|Name me|n1^Elder^VillageGuard^Who are you?|nm n1~OK",
+            "tcp {tcp1}"))
+        {
+            EnterCity(server);
+            CityGame game = Object.FindObjectOfType<CityGame>();
+            Play.Until(() => game.SearchModel("n1") != null && Object.FindObjectOfType<PlayerHeadView>() != null);
+            UserData.Instance.myPlayer.transform.position = new Vector3(4, 0, 4);
+            Play.Until(() => Play.Find("NpcStateCanvas/NpcStateView 1(Clone)/NpcFuncButton2(Clone)/funcButton") != null);
+            Assert.True(server.Printed("< talk n1"));
+
+            Play.Click("NpcStateCanvas/NpcStateView 1(Clone)/NpcFuncButton2(Clone)/funcButton");
+            Play.Until(() => Object.FindObjectOfType<NpcTalkView>() != null);
+            NpcTalkView talk = Object.FindObjectOfType<NpcTalkView>();
+            Assert.Equal("Hello", talk.descText.text);
+            Play.Click("Canvas/CityViews/NpcTalkView(Clone)/multiScroller/Viewport/Content/itemCell0/titleButton");
+            Play.Until(() => talk.ndView.descText.text == "Name me");
+            Assert.False(talk.multiScroller.gameObject.activeSelf);
+
+            talk.ndView.nameField.Type("Rex");
+            Play.Click("Canvas/CityViews/NpcTalkView(Clone)/ndView/makeSureButton");
+            Play.Until(() => Object.FindObjectOfType<PlayerHeadView>().nameText.text == "Rex");
+        }
+    }
+
+    [Fact]
     public void TaskDetailPointsTheGuideArrowAndMarksTheMinimapBesideTheScenesDoors()
     {
         using (var server = new GameServerProcess(
@@ -183,6 +217,35 @@ public class WorldTests
             Assert.True(guide.gameObject.activeSelf);
             Assert.Equal(220, map.taskTrans.anchoredPosition.x, 3);
             Assert.Equal(240, map.taskTrans.anchoredPosition.y, 3);
+        }
+    }
+
+    [Fact]
+    public void WalkingIntoADoorAndThroughTheDungeonListLoadsTheScenesWithTheirDoorsAndRooms()
+    {
+        using (var server = new GameServerProcess(
+            "tcp {tcp0} sdoor => 2005|1||go w2/Gate~0",
+            "tcp {tcp0} go w2/Gate => 2000|1||p1|100|1|w2^OutVillage^Village_BGM^OutVillage~r9~0~m/1^a1|^^^^odoor^otp^^",
+            "tcp {tcp0} odoor => 2005|1||go w1/Home~0",
+            "tcp {tcp0} otp => 2006|1||e1^tp dungeons",
+            "tcp {tcp0} tp dungeons => 6500|1||fb 1~Wolf Den",
+            "tcp {tcp0} fb 1 => 2000|1||p1|100|1|w3^FightScene^Village_BGM^FightScene~r11~0~m/1^a1|^^^^^^^",
+            "tcp {tcp1}"))
+        {
+            EnterCity(server);
+            Play.Until(() => Object.FindObjectOfType<CityGame>().SearchModel("Gate") != null);
+            UserData.Instance.myPlayer.transform.position = Vector3.zero;
+            Play.Until(() => SceneManager.GetActiveScene().name == "OutVillage" && CityGame.doormap.Count == 2, 20);
+            Assert.Equal(new[] { "Home", "hotPointTitle" }, CityGame.doormap.Keys.OrderBy(k => k).ToArray());
+            Assert.Equal(Localization.Instance["w2"], Play.Find("Canvas/CityViews/cityMenu/cityNameText").GetComponent<UnityEngine.UI.Text>().text);
+            Play.Until(() => server.Printed("< wl p1 r9"));
+
+            Play.Until(() => Object.FindObjectOfType<CityGame>().SearchModel("hotPointTitle") != null);
+            UserData.Instance.myPlayer.transform.position = Vector3.zero;
+            Play.Until(() => Object.FindObjectOfType<HotPointItem>() != null);
+            Play.Frames(1);
+            Play.Click("Canvas/CityViews/HotPointListView(Clone)/shopMultiScroller/Viewport/Content/itemCell0/hotPointButton");
+            Play.Until(() => SceneManager.GetActiveScene().name == "FightScene" && server.Printed("< wl p1 r11"), 20);
         }
     }
 
