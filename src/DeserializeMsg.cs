@@ -213,6 +213,9 @@ public class DeserializeMsg
                 return new FixEquipmentMsg(cts);
             case NetMessageType.RET_RMB_SHOP_INFO_ID:
                 return new ShopCityMsg(cts);
+            case NetMessageType.RET_BUY_RMB_SHOP_GOODS_ID:
+            case NetMessageType.RET_BUY_RMB_EXCHANGE_GOLD_ID:
+                return new BuyGambleGoodsMsg(cts);
             case NetMessageType.RET_GOODS_OPEN_BOX_ID:
                 return new GoodsOpenBoxMsg(cts);
             case NetMessageType.RET_LIFE_SKILL_FUNC_ID:

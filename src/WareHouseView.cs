@@ -39,6 +39,9 @@ public class WareHouseView : MVCBehavior
             case GameEventType.GAME_CANCEL_ONSALESHOP_GOODS_EVENT:
                 PackageInfoTools.AnalyzePackageData2(mPackageMsg.shopGoodsList, data);
                 Fill(shopMultiScroller, mPackageMsg.shopGoodsList);
+                // Each goods of the warehouse takes a place; a stack put in beside its own kind takes none.
+                mPackageMsg.currentCount = mPackageMsg.shopGoodsList.Count;
+                addBtnProcess.text = mPackageMsg.currentCount + "/" + mPackageMsg.totalCount;
                 break;
             case GameEventType.NOTIFY_REFRESH_MONEY_INFO_EVENT:
                 NotifyMoneyChangeMsg mchange = data as NotifyMoneyChangeMsg;
