@@ -49,6 +49,9 @@ public class ForgeProxy : INetEvent
                 return Raise(GameEventType.GAME_EQUIP_GEM_SUC_REFRESH_PANEL_EVENT, msg);
             case NetMessageType.RET_FUMO_WEAPON_LIST_INFO_ID:
                 return Raise(GameEventType.GAME_SHOW_FUMO_WEAPON_LIST_VEIW_EVENT, msg);
+            case NetMessageType.RET_FUMO_SUC_INFO_ID:
+                // The enchantment used up its scroll: the open package takes it off.
+                return Raise(GameEventType.GAME_REFRESH_PACKAGE_GOODS_EVENT, msg);
         }
         return false;
     }
