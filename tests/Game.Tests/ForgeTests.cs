@@ -88,6 +88,28 @@ public class ForgeTests
     }
 
     [Fact]
+    public void GemInlayListsEquipmentWithoutALevelLimitAndSetsTheGemInItsSocket()
+    {
+        using (GameServerProcess server = new GameServerProcess(
+            "tcp {tcp0} ge => 313|1||sword_1~3~10~sword~~1~0~1~1~0~100 000~lks~-1^axe_1~3~~axe~~1~0~1~1~0~100 000~lks~-1|gem_red_1~1~~gem_red_1~~2~0~0~0~1~~lkg~-1",
+            "tcp {tcp0} lkg gem_red_1 => 321|1||Set the ruby in the sword?|xq gem_red_1 sword_1",
+            "tcp {tcp0} xq gem_red_1 sword_1 => 319|1|Ruby set"))
+        {
+            EquipGemView view = Open<EquipGemView>(NpcPanel(server, "7~ge~Inlay~0")[0]);
+            PackageItem[] equipment = view.equipGoodsScroller.GetComponentsInChildren<PackageItem>().Where(i => i.childParent.activeInHierarchy).ToArray();
+            Assert.Contains("axe", equipment[1].nameText.text);
+            Assert.False(view.gemIcons[0].enabled);
+
+            ExecuteEvents.Click(view.gemsScroller.GetComponentInChildren<PackageItem>().iconButton.gameObject);
+            Play.Until(() => Object.FindObjectOfType<CommonOptionUI>() != null);
+            ExecuteEvents.Click(Object.FindObjectOfType<CommonOptionUI>().sureButton.gameObject);
+            Play.Until(() => view.gemIcons[0].enabled);
+            Assert.True(server.Printed("< xq gem_red_1 sword_1"));
+            Assert.False(view.gemIcons[2].enabled);
+        }
+    }
+
+    [Fact]
     public void EnchantingShowsItsAnswerAndTakesTheUsedScrollOffTheOpenBag()
     {
         using (GameServerProcess server = new GameServerProcess(
