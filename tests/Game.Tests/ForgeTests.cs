@@ -142,6 +142,7 @@ public class ForgeTests
             Assert.Equal("43%", view.prestageMax.text);
             Assert.Equal("Bronze Medal", view.medalTitle.text);
             Assert.Equal("3", view.goldItems[0].countText.text);
+            Assert.Contains("sword", view.shopMultiScroller.GetComponentInChildren<ShopItem>().nameText.text);
 
             ExecuteEvents.Click(view.exchangeButton.gameObject);
             Play.Until(() => view.goldText.text == "900");
