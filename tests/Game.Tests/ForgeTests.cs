@@ -6,14 +6,13 @@ using Xunit;
 public class ForgeTests
 {
     /// <summary>
-    /// The city as entering the game with a chosen role leaves it, with an NPC's function panel
-    /// opened by its reply (20020): the panel's buttons.
+    /// The city as entering the game leaves it, with an NPC's function panel opened by its reply
+    /// (20020): the panel's buttons.
     /// </summary>
     static NpcFuncButton[] NpcPanel(GameServerProcess server, string functions)
     {
         Play.Start("login");
         server.ConnectBusiness();
-        UserData.Instance.CurrentRoleMsg = new RoleMsg();
         EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2000|1||p1|100|1|Village^Village^Village_BGM^Village~r7~0~m/1^a1|^^^^^^^"));
         Play.Until(() => Object.FindObjectOfType<CityGame>() != null, 20);
         EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("20020|1||n1|" + functions));
