@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class WorldTests
@@ -25,6 +26,52 @@ public class WorldTests
         return controller;
     }
 
+    /// <summary>
+    /// Enters the city as a login leaves the game: the business server connected and the walk
+    /// server's port known ({tcp1}), then the enter-game reply, whose refresh commands the city
+    /// sends ("pi", "snpc", "sdoor", "stp"); waits for the city's scene.
+    /// </summary>
+    private static void EnterCity(GameServerProcess server)
+    {
+        Play.Start("login");
+        UserData.Instance.mSData.WalkIP = "127.0.0.1";
+        UserData.Instance.mSData.WalkPort = server.TcpPorts[1];
+        UserData.Instance.CurrentRoleMsg = new RoleMsg();
+        server.ConnectBusiness();
+        Receive("2000|1||p1|100|1|village^Village^Village_BGM^Village~r7~0~m/1^a1|pi^snpc^^^sdoor^stp^^");
+        // The loading screen shows for a second, in real time as in the player.
+        Play.For(1);
+        Play.Until(() => Object.FindObjectOfType<CityGame>() != null, 20);
+    }
+
+    /// <summary>A line from the game's servers, as NetManager hands it on.</summary>
+    private static void Receive(string payload)
+    {
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize(payload));
+    }
+
+    [Fact]
+    public void LevelUpAndHitPointsNoticesMoveTheHead()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0} pi => 2001|1||Aldric^1^3^450^600^120^400^80", "tcp {tcp1}"))
+        {
+            EnterCity(server);
+            Play.Until(() => Object.FindObjectOfType<PlayerHeadView>() != null);
+            PlayerHeadView head = Object.FindObjectOfType<PlayerHeadView>();
+            Assert.Equal("3", head.levelText.text);
+            Assert.Equal(0.75f, head.hpImage.fillAmount);
+
+            Receive("19|1||4");
+            Assert.Equal("4", head.levelText.text);
+            Assert.True(head.twinkle.activeSelf);
+
+            Receive("20|1||150^600");
+            Assert.Equal(0.25f, head.hpImage.fillAmount);
+            Receive("56|1||300^600");
+            Assert.Equal(0.5f, head.hpImage.fillAmount);
+        }
+    }
+
     [Fact]
     public void PlayerLogsIntoTheWalkServerAndReportsWhereItWalks()
     {
@@ -43,12 +90,12 @@ public class WorldTests
     }
 
     [Fact]
-    public void OtherPlayerEntersWalksAndLeaves()
+    public void PlayersInTheRoomAppearWhenTheCityLoadsThenWalkAndLeave()
     {
-        using (var server = new GameServerProcess("tcp {tcp0} wl => 51|1||a1~p2~Bob~2~0~2~0~100~7~2~2"))
+        using (var server = new GameServerProcess("tcp {tcp0}", "tcp {tcp1} wl p1 r7 => 51|1||a1~p2~Bob~2~0~2~0~100~7~2~2"))
         {
-            OtherNpcController controller = StartCity();
-            NetManager.Instance.ConnectWalkServer("127.0.0.1", server.TcpPorts[0]);
+            EnterCity(server);
+            OtherNpcController controller = Object.FindObjectOfType<OtherNpcController>();
             Play.Until(() => controller.netPlayerDic.ContainsKey("p2") && controller.netPlayerDic["p2"] != null);
             NetPlayer bob = controller.netPlayerDic["p2"];
             Assert.Equal("Bob", bob.otherData.userName);
@@ -105,6 +152,100 @@ public class WorldTests
 
             EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2017|1||n1"));
             Assert.Null(game.SearchModel("n1"));
+        }
+    }
+
+    [Fact]
+    public void WalkingIntoAnNpcOpensItsPanelWhoseTalkLeadsToANamingThatReachesTheHead()
+    {
+        using (var server = new GameServerProcess(
+            "tcp {tcp0} pi => 2001|1||Aldric^1^3^450^600^120^400^80",
+            "tcp {tcp0} snpc => 2002|1||n1~Elder~VillageGuard~31~0~4*0*4~talk n1",
+            "tcp {tcp0} talk n1 => 20020|1||n1|0~tk n1~Talk",
+            "tcp {tcp0} tk n1 => 20021|1||n1^Elder^VillageGuard^Hello|nm n1~Name",
+            "tcp {tcp0} nm n1 Rex => 2001|1||Rex^1^3^450^600^120^400^80",
+            "tcp {tcp0} nm n1 => 20023|1|Name me|n1^Elder^VillageGuard^Who are you?|nm n1~OK",
+            "tcp {tcp1}"))
+        {
+            EnterCity(server);
+            CityGame game = Object.FindObjectOfType<CityGame>();
+            Play.Until(() => game.SearchModel("n1") != null && Object.FindObjectOfType<PlayerHeadView>() != null);
+            UserData.Instance.myPlayer.transform.position = new Vector3(4, 0, 4);
+            Play.Until(() => Play.Find("NpcStateCanvas/NpcStateView 1(Clone)/NpcFuncButton2(Clone)/funcButton") != null);
+            Assert.True(server.Printed("< talk n1"));
+
+            Play.Click("NpcStateCanvas/NpcStateView 1(Clone)/NpcFuncButton2(Clone)/funcButton");
+            Play.Until(() => Object.FindObjectOfType<NpcTalkView>() != null);
+            NpcTalkView talk = Object.FindObjectOfType<NpcTalkView>();
+            Assert.Equal("Hello", talk.descText.text);
+            Play.Click("Canvas/CityViews/NpcTalkView(Clone)/multiScroller/Viewport/Content/itemCell0/titleButton");
+            Play.Until(() => talk.ndView.descText.text == "Name me");
+            Assert.False(talk.multiScroller.gameObject.activeSelf);
+
+            talk.ndView.nameField.Type("Rex");
+            Play.Click("Canvas/CityViews/NpcTalkView(Clone)/ndView/makeSureButton");
+            Play.Until(() => Object.FindObjectOfType<PlayerHeadView>().nameText.text == "Rex");
+        }
+    }
+
+    [Fact]
+    public void TaskDetailPointsTheGuideArrowAndMarksTheMinimapBesideTheScenesDoors()
+    {
+        using (var server = new GameServerProcess(
+            "tcp {tcp0} sdoor => 2005|1||go w2/Gate~0",
+            "tcp {tcp0} stp => 2006|1||e1^tp dungeons",
+            "tcp {tcp0} rwlb => 20040|1|100^5|1|1001~3~npc_elder~elder~t_wolf~~rwxq 1001",
+            "tcp {tcp0} rwxq 1001 => 20042|1||1001^t_wolf^t_wolf_desc|50^100|||Village^10^0^20",
+            "tcp {tcp1}"))
+        {
+            CityGame.doormap["OldGate"] = new ModelTypeAndVector3(ModelInfo.ModelType.DOOR_TYPE, Vector3.zero);
+            EnterCity(server);
+            MapArrow map = Object.FindObjectOfType<MapArrow>();
+            ((RectTransform)map.transform).sizeDelta = new Vector2(400, 400);
+            System.Func<string, int> marks = name => map.GetComponentsInChildren<RectTransform>().Count(t => t.name == name);
+            Play.Until(() => marks("hotPrefab(Clone)") == 1);
+            Assert.Equal(new[] { "Gate", "hotPointTitle" }, CityGame.doormap.Keys.OrderBy(k => k).ToArray());
+            Assert.Equal(1, marks("doorPrefab(Clone)"));
+
+            Play.Click("Canvas/CityViews/cityMenu/taskMenu");
+            Play.Until(() => Object.FindObjectOfType<TaskCell>() != null);
+            Play.Frames(1);
+            UnityEngine.EventSystems.ExecuteEvents.Click(Object.FindObjectOfType<TaskCell>().operateButton.gameObject);
+            Play.Until(() => Object.FindObjectOfType<GuideLookAt>() != null && Object.FindObjectOfType<TaskDetailView>() != null);
+            GuideLookAt guide = Object.FindObjectOfType<GuideLookAt>();
+            Assert.Same(UserData.Instance.myPlayer.transform, guide.transform.parent);
+            Assert.True(guide.gameObject.activeSelf);
+            Assert.Equal(220, map.taskTrans.anchoredPosition.x, 3);
+            Assert.Equal(240, map.taskTrans.anchoredPosition.y, 3);
+        }
+    }
+
+    [Fact]
+    public void WalkingIntoADoorAndThroughTheDungeonListLoadsTheScenesWithTheirDoorsAndRooms()
+    {
+        using (var server = new GameServerProcess(
+            "tcp {tcp0} sdoor => 2005|1||go w2/Gate~0",
+            "tcp {tcp0} go w2/Gate => 2000|1||p1|100|1|w2^OutVillage^Village_BGM^OutVillage~r9~0~m/1^a1|^^^^odoor^otp^^",
+            "tcp {tcp0} odoor => 2005|1||go w1/Home~0",
+            "tcp {tcp0} otp => 2006|1||e1^tp dungeons",
+            "tcp {tcp0} tp dungeons => 6500|1||fb 1~Wolf Den",
+            "tcp {tcp0} fb 1 => 2000|1||p1|100|1|w3^FightScene^Village_BGM^FightScene~r11~0~m/1^a1|^^^^^^^",
+            "tcp {tcp1}"))
+        {
+            EnterCity(server);
+            Play.Until(() => Object.FindObjectOfType<CityGame>().SearchModel("Gate") != null);
+            UserData.Instance.myPlayer.transform.position = Vector3.zero;
+            Play.Until(() => SceneManager.GetActiveScene().name == "OutVillage" && CityGame.doormap.Count == 2, 20);
+            Assert.Equal(new[] { "Home", "hotPointTitle" }, CityGame.doormap.Keys.OrderBy(k => k).ToArray());
+            Assert.Equal(Localization.Instance["w2"], Play.Find("Canvas/CityViews/cityMenu/cityNameText").GetComponent<UnityEngine.UI.Text>().text);
+            Play.Until(() => server.Printed("< wl p1 r9"));
+
+            Play.Until(() => Object.FindObjectOfType<CityGame>().SearchModel("hotPointTitle") != null);
+            UserData.Instance.myPlayer.transform.position = Vector3.zero;
+            Play.Until(() => Object.FindObjectOfType<HotPointItem>() != null);
+            Play.Frames(1);
+            Play.Click("Canvas/CityViews/HotPointListView(Clone)/shopMultiScroller/Viewport/Content/itemCell0/hotPointButton");
+            Play.Until(() => SceneManager.GetActiveScene().name == "FightScene" && server.Printed("< wl p1 r11"), 20);
         }
     }
 
