@@ -157,13 +157,28 @@ public sealed class GameServerProcess : IDisposable
         return Output.Any(l => l.Contains(text));
     }
 
+    private static int nextPort = new System.Random().Next(20000, 30000);
+
+    /// <summary>
+    /// A free port below the range that the system hands out to outgoing connections (32768 on), so that
+    /// the game's own sockets can't take it before the stand-in listens; each one is new.
+    /// </summary>
     private static int FreePort()
     {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
+        while (true)
+        {
+            int port = nextPort++;
+            try
+            {
+                TcpListener l = new TcpListener(IPAddress.Loopback, port);
+                l.Start();
+                l.Stop();
+                return port;
+            }
+            catch (SocketException)
+            {
+            }
+        }
     }
 
     private static void WaitForPort(int port)

@@ -34,7 +34,7 @@ public class WorldTests
     private static void EnterCity(GameServerProcess server)
     {
         Play.Start("login");
-        UserData.Instance.mSData.WalkIP = "127.0.0.1";
+        UserData.Instance.mSData.BusinessIP = UserData.Instance.mSData.WalkIP = "127.0.0.1";
         UserData.Instance.mSData.WalkPort = server.TcpPorts[1];
         UserData.Instance.CurrentRoleMsg = new RoleMsg();
         server.ConnectBusiness();
