@@ -40,6 +40,14 @@ public class CityPlayer : AbstractNpc
         UserData.Instance.myPlayer = this;
     }
 
+    /// <summary>
+    /// The player's own name over its head, which a new name and the team mark change.
+    /// </summary>
+    void Start()
+    {
+        ViewUtil.ShowMonsterName(transform, UserData.Instance.UserName, DataManager.Instance.RetrivePlayerHeroInfo(UserData.Instance.HeroIndex).ModelHeigh, NpcID, false, 1f, -1);
+    }
+
     public override string NpcID
     {
         get { return UserData.Instance.UserUniqueID; }

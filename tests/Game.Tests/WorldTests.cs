@@ -185,6 +185,8 @@ public class WorldTests
             talk.ndView.nameField.Type("Rex");
             Play.Click("Canvas/CityViews/NpcTalkView(Clone)/ndView/makeSureButton");
             Play.Until(() => Object.FindObjectOfType<PlayerHeadView>().nameText.text == "Rex");
+            // The name over the player's own unit, too.
+            Assert.Equal("Rex", Play.Find("HeroTopViews/血条:" + UserData.Instance.UserUniqueID).GetComponent<ModelNameView>().modelNameText.text);
         }
     }
 
