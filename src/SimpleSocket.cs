@@ -160,7 +160,8 @@ public class SimpleSocket
     }
     void connectCallback(IAsyncResult asyncConnect)
     {
-        if (clientSocket.Connected)
+        // The socket that this connect was begun on: the main thread may have closed it since.
+        if (((Socket)asyncConnect.AsyncState).Connected)
         {
             // The receive thread starts before the success entries are queued, and as a background
             // thread it does not keep the process alive.
@@ -194,9 +195,11 @@ public class SimpleSocket
     /// </summary>
     void ReceiveSorket()
     {
+        // The main thread may close the socket meanwhile: the loop works on its own copy.
+        Socket socket = clientSocket;
         while (true)
         {
-            if (!clientSocket.Connected)
+            if (!socket.Connected)
             {
                 Debug.Log("Failed to clientSocket server.");
                 Close();
@@ -208,7 +211,7 @@ public class SimpleSocket
                 byte[] result = new byte[1024 * 8];
                 // Each read takes up to 8 KB. A frame split across reads is completed through
                 // lastContent.
-                int i = clientSocket.Receive(result);
+                int i = socket.Receive(result);
                 //实际接收到的有效字节数
                 if (i <= 0)
                 {
