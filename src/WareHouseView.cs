@@ -41,7 +41,7 @@ public class WareHouseView : MVCBehavior
                 Fill(shopMultiScroller, mPackageMsg.shopGoodsList);
                 // Each goods of the warehouse takes a place; a stack put in beside its own kind takes none.
                 mPackageMsg.currentCount = mPackageMsg.shopGoodsList.Count;
-                addBtnProcess.text = mPackageMsg.currentCount + "/" + mPackageMsg.totalCount;
+                ShowPlaces();
                 break;
             case GameEventType.NOTIFY_REFRESH_MONEY_INFO_EVENT:
                 NotifyMoneyChangeMsg mchange = data as NotifyMoneyChangeMsg;
@@ -53,7 +53,7 @@ public class WareHouseView : MVCBehavior
                 if (data is ExpendWareMsg)
                 {
                     mPackageMsg.totalCount += 5;
-                    addBtnProcess.text = mPackageMsg.currentCount + "/" + mPackageMsg.totalCount;
+                    ShowPlaces();
                 }
                 break;
             default:
@@ -91,9 +91,17 @@ public class WareHouseView : MVCBehavior
         mPackageMsg = msg;
         Fill(shopMultiScroller, msg.shopGoodsList);
         Fill(packageMultiScroller, msg.packageGoodsList);
-        addBtnProcess.text = msg.currentCount + "/" + msg.totalCount;
+        ShowPlaces();
         diamondText.text = msg.diamondNumber;
         goldText.text = msg.goldNumber;
+    }
+
+    /// <summary>
+    /// The places used and the places there are.
+    /// </summary>
+    private void ShowPlaces()
+    {
+        addBtnProcess.text = mPackageMsg.currentCount + "/" + mPackageMsg.totalCount;
     }
 
     private static void Fill<T>(UIMultiScroller scroller, System.Collections.Generic.List<T> list)
