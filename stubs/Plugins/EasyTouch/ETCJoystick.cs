@@ -28,8 +28,8 @@ public class ETCJoystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPo
 
     void Update()
     {
-        GameObject unit = GameObject.FindGameObjectWithTag("Player");
-        if (held == Vector2.zero || unit == null)
+        GameObject unit = held == Vector2.zero ? null : GameObject.FindGameObjectWithTag("Player");
+        if (unit == null)
         {
             return;
         }
