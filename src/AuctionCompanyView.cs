@@ -171,9 +171,9 @@ public class AuctionCompanyView : MVCBehavior
 
 	private void HandleRefreshShopItem(object data)
 	{
-		if (mPackageMsg != null)
+		// Each new listing of the player's raises the used count by one; a bought one only leaves the list.
+		if (mPackageMsg != null && data is OnSaleGoodsMsg)
 		{
-			// Each new listing raises the used count by one.
 			mPackageMsg.currentCount++;
 			describe.text = mPackageMsg.currentCount + "/" + mPackageMsg.totalCount;
 		}

@@ -249,9 +249,11 @@ public class EquipPackageProxy : INetEvent
             case NetMessageType.RET_OPEN_WAREHOUSE_ID:
                 Raise(GameEventType.GAME_SHOW_WAREHOUSE_SHOP_VIEW, msg);
                 return true;
+            // Goods put into the warehouse, or listed in the auction house, where they take a place.
             case NetMessageType.RET_EQUIP_INPUT_WAREHOUSE_ID:
                 Raise(GameEventType.GAME_REFRESH_ONSALESHOP_GOODS_EVENT, msg);
                 Raise(GameEventType.GAME_REFRESH_CANSALEPACKAGE_GOODS_EVENT, msg);
+                Raise(GameEventType.GAME_REFRESH_ONAUCTIONSHOP_GOODS_EVENT, msg);
                 return true;
             case NetMessageType.RET_EQUIP_OUTPUT_WAREHOUSE_ID:
                 Raise(GameEventType.GAME_CANCEL_ONSALESHOP_GOODS_EVENT, msg);

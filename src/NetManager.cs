@@ -138,6 +138,10 @@ public class NetManager : MonoBehaviour
     /// </summary>
     public void ConnectWalkServer(string ip, int port)
     {
+        // The old room's login and heartbeat end with its connection: nothing goes out on the new
+        // one before it has connected and logged in again (WalkerProxy).
+        ProxyManager.Instance.RetrieveProxy<WalkerProxy>().mIsLogined = false;
+        UserData.Instance.IsCheckWalkHeart = false;
         if (walkSocket != null)
         {
             try

@@ -160,12 +160,14 @@ public class SimpleSocket
     }
     void connectCallback(IAsyncResult asyncConnect)
     {
-        // The socket that this connect was begun on: the main thread may have closed it since.
-        if (((Socket)asyncConnect.AsyncState).Connected)
+        // The socket that this connect was begun on: the main thread may have closed or dropped it
+        // since, and then it gets no receive loop.
+        Socket socket = (Socket)asyncConnect.AsyncState;
+        if (socket.Connected && socket == clientSocket)
         {
             // The receive thread starts before the success entries are queued, and as a background
             // thread it does not keep the process alive.
-            socketThread = new Thread(ReceiveSorket);
+            socketThread = new Thread(() => ReceiveSorket(socket));
             socketThread.IsBackground = true;
             socketThread.Start();
             HandleConnectSuc();
@@ -193,10 +195,9 @@ public class SimpleSocket
     /// Blocking read loop. It closes the socket and exits on disconnect, on a zero-byte read (peer
     /// closed) or on any exception.
     /// </summary>
-    void ReceiveSorket()
+    void ReceiveSorket(Socket socket)
     {
-        // The main thread may close the socket meanwhile: the loop works on its own copy.
-        Socket socket = clientSocket;
+        // The main thread may close the socket meanwhile: the loop works on the one it was started on.
         while (true)
         {
             if (!socket.Connected)

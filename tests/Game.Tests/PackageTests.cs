@@ -93,7 +93,7 @@ public class PackageTests
             Assert.Contains("kj_02", Text(compare + "equipName2"));
 
             Play.Click(compare + "bottomTran/OperateButton(Clone)/operateButton");
-            Play.Until(() => Text(Bag + "itemCell0/nameText").Contains("axe"));
+            Play.Until(() => Text(Bag + "itemCell0/childParent/nameText").Contains("axe"));
             Assert.Null(Play.Find(compare));
             // The worn gear is asked for again.
             Play.Until(() => server.Output.Count(l => l.Contains("< lc p1")) == 2);
@@ -152,7 +152,7 @@ public class PackageTests
     }
 
     [Fact]
-    public void AuctionBoughtOrCancelledLeavesItsList()
+    public void AuctionListingTakesAPlaceWhichACancelGivesBackAndABoughtListingOnlyLeavesTheList()
     {
         const string company = "Canvas/CityViews/AuctionCompany(Clone)/";
         const string list = company + "AuctionEquipListView(Clone)/multiScroller/Viewport/Content/";
@@ -163,12 +163,24 @@ public class PackageTests
             "tcp {tcp0} auc zb => 352|1||a1&0~2~1~sword~~~lkos~1~300^a2&0~2~1~helm~~~lkos~1~200",
             "tcp {tcp0} lkos a1&0 => 120|1||a1" + Equip + "|buyo~Buy",
             "tcp {tcp0} buyo a1 => 122|1|||a1&0",
-            "tcp {tcp0} pm => 136|1||800^3|s9&1~2~5~sword~~~lkmy~1~300||2^10",
+            "tcp {tcp0} pm => 136|1||800^3|s9&1~2~5~sword~~~lkmy~1~300||1^10",
             "tcp {tcp0} lkmy s9&1 => 120|1||s9" + Equip + "|cancel~Cancel",
             "tcp {tcp0} cancel s9 => 123|1|||s9~2~5~sword~~1~0~1~1~0~~lk~0|s9&1"))
         {
             NpcFunction("15~pmh~Auction~0");
-            Play.Until(() => Play.Find(company + "auctionListBtn") != null);
+            Play.Until(() => Play.Find(company + "myAuctionBtn") != null);
+            Play.Click(company + "myAuctionBtn");
+            Play.Until(() => Play.Find(mine + "itemCell0") != null);
+            Assert.Equal("1/10", Text(company + "describe"));
+
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("344|1|ok|putin^axe|s5&1~2~5~axe~~~lkmy~1~300"));
+            Assert.Equal("2/10", Text(company + "describe"));
+
+            Play.Click(mine + "itemCell0/iconButton");
+            Play.Until(() => Play.Find(detail) != null);
+            Play.Click(detail);
+            Play.Until(() => Text(company + "describe") == "1/10");
+
             Play.Click(company + "auctionListBtn");
             Play.Until(() => Play.Find(list + "itemCell1") != null);
             Play.Click(list + "itemCell0/iconButton");
@@ -177,14 +189,7 @@ public class PackageTests
             Play.Until(() => Play.Find(list + "itemCell1") == null);
             Assert.Contains("helm", Text(list + "itemCell0/nameText"));
             Assert.Null(Play.Find(detail));
-
-            Play.Click(company + "myAuctionBtn");
-            Play.Until(() => Play.Find(mine + "itemCell0") != null);
-            Play.Click(mine + "itemCell0/iconButton");
-            Play.Until(() => Play.Find(detail) != null);
-            Play.Click(detail);
-            Play.Until(() => Text(company + "describe") == "1/10");
-            Assert.Null(Play.Find(mine + "itemCell0"));
+            Assert.Equal("1/10", Text(company + "describe"));
         }
     }
 
@@ -210,6 +215,7 @@ public class PackageTests
             Assert.Contains("potion", bag[0].nameText.text);
             Assert.Equal("4", bag[0].countText.text);
             Assert.False(bag[1].childParent.activeSelf);
+            Assert.False(bag[1].nameText.gameObject.activeInHierarchy);
             Assert.Contains("sword", bag[2].nameText.text);
             ShopItem[] onSale = mine.shopMultiScroller.GetComponentsInChildren<ShopItem>();
             Assert.Single(onSale);

@@ -252,6 +252,28 @@ public class WorldTests
     }
 
     [Fact]
+    public void EachNewRoomsWalkConnectionStartsWithItsLoginAfterTwoSceneChangesInARow()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0}", "tcp {tcp1}"))
+        {
+            EnterCity(server);
+            Play.Until(() => server.Printed("< wl p1 r7"));
+            Receive("2000|1||p1|100|1|w2^OutVillage^Village_BGM^OutVillage~r9~0~m/1^a1|^^^^^^^");
+            Play.Until(() => SceneManager.GetActiveScene().name == "OutVillage" && server.Printed("< wl p1 r9"), 20);
+            Receive("2000|1||p1|100|1|w3^FightScene^Village_BGM^FightScene~r11~0~m/1^a1|^^^^^^^");
+            Play.Until(() => SceneManager.GetActiveScene().name == "FightScene" && server.Printed("< wl p1 r11"), 20);
+
+            // No position or heartbeat of the old room goes out on a new connection before its login
+            // (the first connection is the stand-in's own check that the port listens).
+            string walk = "[tcp " + server.TcpPorts[1] + "] ";
+            string[] lines = server.Output.Where(l => l.StartsWith(walk + "connected") || l.StartsWith(walk + "<")).ToArray();
+            string[] firsts = string.Join("\n", lines).Split(new[] { walk + "connected" }, System.StringSplitOptions.RemoveEmptyEntries)
+                .Skip(1).Select(c => c.Trim().Split('\n')[0].Replace(walk, "")).ToArray();
+            Assert.Equal(new[] { "< wl p1 r7", "< wl p1 r9", "< wl p1 r11" }, firsts);
+        }
+    }
+
+    [Fact]
     public void UsedSkillCoolsDownOnItsOwnAndTheOthersWaitTheCommonCooldown()
     {
         Play.Start("login");
