@@ -236,7 +236,17 @@ public class DeserializeMsg
                 return new BuyGambleGoodsMsg(cts);
             case NetMessageType.RET_GOODS_OPEN_BOX_ID:
                 return new GoodsOpenBoxMsg(cts);
+            case NetMessageType.RET_GOODS_TRIGGER_PROP_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_BOX_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_ORE_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_MEDICINE_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_FISH_ID:
+                return new GoodsTriggerMsg(cts);
+            // Ore, herbs and fish are taken as goods are picked up.
             case NetMessageType.RET_GOODS_PICKUP_ID:
+            case NetMessageType.RET_GOODS_PICK_ORE_ID:
+            case NetMessageType.RET_GOODS_PICK_MEDICINE_ID:
+            case NetMessageType.RET_GOODS_PICK_FISH_ID:
                 return new PickUpGoodsMsg(cts);
             case NetMessageType.RET_LIFE_SKILL_FUNC_ID:
                 return new ForgeMsg(cts);

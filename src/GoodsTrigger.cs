@@ -17,6 +17,9 @@ public class GoodsTrigger : MonoBehaviour
     {
         if (other.gameObject.CompareTag("Player"))
         {
+            // The last touched goods ID persists in PlayerPrefs so other code can read it through
+            // GetTriggerGoodsID: the local message below is read for these goods.
+            PlayerPrefs.SetString(GoodsIDKey, ginfo.goodsID);
             if (ginfo.goodsCmd.Command.Contains("uci"))
             {
                 ProxyManager.Instance.RetrieveProxy<SembleNotifyProxy>().RequestCommond(ginfo.goodsCmd.Command);
@@ -33,10 +36,6 @@ public class GoodsTrigger : MonoBehaviour
                     Debug.LogError(e);
                 }
             }
-
-            // The last touched goods ID persists in PlayerPrefs so other code can read it through
-            // GetTriggerGoodsID.
-            PlayerPrefs.SetString(GoodsIDKey, ginfo.goodsID);
         }
     }
 

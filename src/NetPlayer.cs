@@ -36,6 +36,21 @@ public class NetPlayer : AbstractNpc
         get { return otherData.playerID; }
     }
 
+    /// <summary>
+    /// Picked as a target, the player shows its name, level, hit points and hero's icon.
+    /// </summary>
+    public override void ShowTargetIcon()
+    {
+        TouchTargetInfo targetInfo = new TouchTargetInfo();
+        targetInfo.targetName = otherData.userName;
+        targetInfo.targetLevel = otherData.level;
+        targetInfo.hpPercent = otherData.blood;
+        targetInfo.targetID = otherData.playerID;
+        targetInfo.tType = TouchTargetInfo.TargetType.NETPLAYER_TYPE;
+        targetInfo.iconPath = DataManager.Instance.RetrivePlayerHeroInfo(otherData.heroIndex).HeroIconPath;
+        EventCenter.HandleGameEvent(GameEventType.GAME_SHOW_SELECT_TARGET_ICON_EVENT, targetInfo);
+    }
+
     public new void SetTarget(Vector3 pos)
     {
         base.SetTarget(pos);

@@ -61,6 +61,18 @@ public class SceneInfoProxy : INetEvent
                     EventCenter.HandleGameEvent(GameEventType.NOTIFY_SCENE_GOODS_REMOVE_EVENT, ((PickUpGoodsMsg)msg).GoodsID);
                 }
                 return true;
+            // The goods that the player walked onto show their state's button.
+            case NetMessageType.RET_GOODS_TRIGGER_PROP_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_BOX_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_ORE_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_MEDICINE_ID:
+            case NetMessageType.RET_GOODS_TRIGGER_FISH_ID:
+                GoodsTriggerMsg goods = (GoodsTriggerMsg)msg;
+                FollowStateInfo goodsState = new FollowStateInfo();
+                goodsState.uniqueID = goods.GoodsID;
+                goodsState.stateList = goods.stateList;
+                EventCenter.HandleGameEvent(GameEventType.GAME_TOP_CREATE_SCENE_GOODS_STATE_EVENT, goodsState);
+                return true;
             case NetMessageType.RET_NOTIFY_MONSTER_MOVE_ID:
                 EventCenter.HandleGameEvent(GameEventType.NOTIFY_MONSTER_MOVE_EVENT, msg);
                 return true;

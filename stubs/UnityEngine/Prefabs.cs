@@ -12,6 +12,7 @@
 //   anim PATH PARAM:N,N... = TIME:Method[:param] ...   the events of the animation state that the Animator's int
 //                                    PARAM set to N starts: each Method is sent to the object's scripts (SendMessage,
 //                                    with its param) TIME seconds (at speed 1) into the state, in the order written
+//   anim PATH STATE = TIME:Method ...  the events of the state that Animator.Play starts by its name
 //   scene NAME = PATH PATH ...       a scene's root prefabs; scenes are numbered in the order of their lines
 using System;
 using System.Collections.Generic;
@@ -113,7 +114,8 @@ namespace UnityEngine
             foreach (var a in anims.Where(a => Covers(a.Item1, path)))
             {
                 string[] state = a.Item2.Split(':');
-                foreach (string value in state[1].Split(',')) events[state[0] + ":" + value] = a.Item3;
+                if (state.Length == 1) events[state[0]] = a.Item3;
+                else foreach (string value in state[1].Split(',')) events[state[0] + ":" + value] = a.Item3;
             }
             foreach (Animator animator in go.GetComponents<Animator>()) animator.events = events;
             return go;

@@ -1,6 +1,8 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -65,6 +67,85 @@ public class FightTests
             UserData.Instance.myPlayer.transform.position = new Vector3(0, 0, -3);
             Play.Until(() => server.Printed("< uci g1") && city.SearchModel("g1") == null);
         }
+    }
+
+    private const string GoodsButton = "NpcStateCanvas/GoodStateView/NpcFuncButton1(Clone)/funcButton";
+
+    /// <summary>Places goods as the scene-goods reply does and walks the player onto them.</summary>
+    private static CityGame WalkOntoGoods(string goods)
+    {
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("2007|1||" + goods));
+        CityGame city = Object.FindObjectOfType<CityGame>();
+        Play.Until(() => city.SearchModel(goods.Split('~')[0]) != null);
+        UserData.Instance.myPlayer.transform.position = new Vector3(0, 0, -3);
+        Play.Until(() => Play.Find(GoodsButton) != null);
+        return city;
+    }
+
+    [Fact]
+    public void ChestWalkedOntoShowsItsButtonWhoseCommandOpensTheGrabListAndWalkingOffHidesIt()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0} kbx c1 => 20082|1||c1|sword^helm"))
+        {
+            EnterCity();
+            server.ConnectBusiness();
+            WalkOntoGoods("c1~1~chest~1~chest~0*0*-3~20072*49*kbx c1");
+            Assert.Contains("Chest", Play.Find("NpcStateCanvas/GoodStateView/NpcFuncButton1(Clone)/nameText").GetComponent<Text>().text);
+
+            Play.Click(GoodsButton);
+            Play.Until(() => Object.FindObjectOfType<ShowGrabGoodsView>() != null);
+            Assert.True(server.Printed("< kbx c1"));
+
+            UserData.Instance.myPlayer.transform.position = new Vector3(0, 0, -6);
+            Play.Until(() => Play.Find(GoodsButton) == null);
+        }
+    }
+
+    [Fact]
+    public void OreIsDugBeforeItsCommandGoesAndItsAnswerShowsItsTextAndTakesItAway()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0} dig o1 => 20083|1|Mined|o1"))
+        {
+            EnterCity();
+            server.ConnectBusiness();
+            CityGame city = WalkOntoGoods("o1~1~chest~1~ore~0*0*-3~20073*50*dig o1");
+
+            Play.Click(GoodsButton);
+            Play.Until(() => Object.FindObjectOfType<DigCourseView>() != null);
+            Assert.False(server.Printed("< dig o1"));
+            Play.Until(() => city.SearchModel("o1") == null);
+            Assert.True(server.Printed("< dig o1"));
+            Play.Until(() => Object.FindObjectsOfType<FloatingText>().Any(t => t.childText.text == "Mined"));
+        }
+    }
+
+    [Fact]
+    public void GiftBoxOpensAndItsOpenedLidSendsItsCommand()
+    {
+        using (var server = new GameServerProcess("tcp {tcp0}"))
+        {
+            EnterCity();
+            server.ConnectBusiness();
+            WalkOntoGoods("b1~1~chest~1~GiftBox~0*0*-3~20072*53*obx b1");
+
+            Play.Click(GoodsButton);
+            Play.Until(() => server.Printed("< obx b1"));
+        }
+    }
+
+    [Fact]
+    public void AnotherPlayerPickedAsTargetShowsTheirNameAndLevel()
+    {
+        OtherNpcController controller = EnterCity();
+        EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("51|1||a1~p2~Bob~2~0~-4~0~0.5~7~2~2"));
+        Play.Until(() => controller.netPlayerDic.ContainsKey("p2") && controller.netPlayerDic["p2"] != null);
+
+        Play.Click("Canvas/ChangeTarget");
+        Play.Until(() => Object.FindObjectOfType<TargetHeadView>() != null);
+        TargetHeadView head = Object.FindObjectOfType<TargetHeadView>();
+        Assert.Equal("Bob", head.otherNameText.text);
+        Assert.Equal("LV7", head.lvText.text);
+        Assert.Equal(0.5f, head.hpImage.fillAmount);
     }
 
     [Fact]
