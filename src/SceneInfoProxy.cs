@@ -68,10 +68,7 @@ public class SceneInfoProxy : INetEvent
             case NetMessageType.RET_GOODS_TRIGGER_MEDICINE_ID:
             case NetMessageType.RET_GOODS_TRIGGER_FISH_ID:
                 GoodsTriggerMsg goods = (GoodsTriggerMsg)msg;
-                FollowStateInfo goodsState = new FollowStateInfo();
-                goodsState.uniqueID = goods.GoodsID;
-                goodsState.stateList = goods.stateList;
-                EventCenter.HandleGameEvent(GameEventType.GAME_TOP_CREATE_SCENE_GOODS_STATE_EVENT, goodsState);
+                RaiseStates(GameEventType.GAME_TOP_CREATE_SCENE_GOODS_STATE_EVENT, goods.GoodsID, goods.stateList);
                 return true;
             case NetMessageType.RET_NOTIFY_MONSTER_MOVE_ID:
                 EventCenter.HandleGameEvent(GameEventType.NOTIFY_MONSTER_MOVE_EVENT, msg);
@@ -81,10 +78,7 @@ public class SceneInfoProxy : INetEvent
                 return true;
             case NetMessageType.RET_TRIGGER_NPC_ID:
                 NpcTriggerkMsg trigger = (NpcTriggerkMsg)msg;
-                FollowStateInfo stateInfo = new FollowStateInfo();
-                stateInfo.uniqueID = trigger.npcID;
-                stateInfo.stateList = trigger.stateList;
-                EventCenter.HandleGameEvent(GameEventType.GAME_RIGHT_NPC_STATE_CREATE_EVENT, stateInfo);
+                RaiseStates(GameEventType.GAME_RIGHT_NPC_STATE_CREATE_EVENT, trigger.npcID, trigger.stateList);
                 return true;
         }
         return false;
@@ -144,10 +138,17 @@ public class SceneInfoProxy : INetEvent
             return;
         }
         npc.NStateType = state;
+        RaiseStates(GameEventType.GAME_TOP_NPC_STATE_CREATE_EVENT, npcID, new List<NpcStateInfo> { new NpcStateInfo(state) });
+    }
+
+    /// <summary>
+    /// The states (function buttons or head icons) of one model of the scene, found by its id.
+    /// </summary>
+    private static void RaiseStates(GameEventType type, string id, List<NpcStateInfo> states)
+    {
         FollowStateInfo stateInfo = new FollowStateInfo();
-        stateInfo.uniqueID = npcID;
-        stateInfo.stateList = new List<NpcStateInfo>();
-        stateInfo.stateList.Add(new NpcStateInfo(state));
-        EventCenter.HandleGameEvent(GameEventType.GAME_TOP_NPC_STATE_CREATE_EVENT, stateInfo);
+        stateInfo.uniqueID = id;
+        stateInfo.stateList = states;
+        EventCenter.HandleGameEvent(type, stateInfo);
     }
 }
