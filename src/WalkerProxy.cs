@@ -54,11 +54,11 @@ public class WalkerProxy : INetEvent
     }
 
     /// <summary>
-    /// The walk server went silent: connect to it again, quietly; the login follows the connection.
+    /// The walk server went silent: connect to it again, quietly (which ends the old login); the login
+    /// follows the connection.
     /// </summary>
     public void ReportTbMove()
     {
-        mIsLogined = false;
         NetManager.Instance.ConnectWalkServer(UserData.Instance.mSData.BusinessIP, UserData.Instance.mSData.WalkPort);
     }
 }
