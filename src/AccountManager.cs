@@ -28,6 +28,7 @@ public class AccountManager : MonoBehaviour
 
 
     int ServerlistCount = 0;
+    int pingDoneCount = 0;
     public DateTime TokenExpTime = DateTime.Now.AddDays(30);
     public List<ServerInfo2> ServerList2 { get; private set; }
 
@@ -184,6 +185,7 @@ public class AccountManager : MonoBehaviour
     }
     private void SetServerList2()
     {
+        pingDoneCount = 0;
 
         for (int i = 0; i < ServerList2.Count; i++)
         {
@@ -193,13 +195,15 @@ public class AccountManager : MonoBehaviour
     IEnumerator pingIP(int i)
     {
         Debug.LogError(i);
-        UnityEngine.Ping ping = new UnityEngine.Ping(ServerList2[i].ip);
+        ServerInfo2 pinged = ServerList2[i];
+        UnityEngine.Ping ping = new UnityEngine.Ping(pinged.ip);
         while (!ping.isDone)
         {
             yield return null;
         }
-        ServerList2[i].pingtime = ping.time;
-        if ((i + 1) == ServerList2.Count)
+        pinged.pingtime = ping.time;
+        pingDoneCount++;
+        if (pingDoneCount == ServerList2.Count)
         {
             var finalQuery = from server in ServerList2
                              orderby server.pingtime
@@ -285,7 +289,7 @@ public class AccountManager : MonoBehaviour
     //Register
     public void Register(string username, string password, Action<string> Registercallback)
     {
-        string url = string.Format("http://game-server.example:6060/api/user/passwd?username={0}&password={1}", username, password);
+        string url = string.Format("http://game-server.example:6060/api/user/passwd?username={0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
 
         Dictionary<string, string> mapParam = new Dictionary<string, string>();
         mapParam.Add("username", username);
