@@ -69,9 +69,10 @@ public class AchievementView : MVCBehavior {
 	private void RefreshAndSort()
 	{
 
-		// When the last entry is removed the scroller is left as it was.
+		// When the last entry is removed the scroller is emptied.
 		if (achievementMsg.taskList.Count == 0) 
 		{
+			taskListScroller.Clear ();
 			return;
 		}
 
@@ -189,7 +190,8 @@ public class AchievementView : MVCBehavior {
 			go.SetActive(true);
 			RectTransform rt = go.transform as RectTransform;
 			rt.SetParent(itemParent);
-			// Unlike the task detail panel, localScale is not reset here after parenting.
+			// As in the task detail panel, localScale is reset here after parenting.
+			rt.localScale = Vector3.one;
 			rt.anchoredPosition = new Vector2((rt.sizeDelta.x + itemWidth) * i, 0);
 			
 			ShopItem item = go.GetComponent<ShopItem>();
