@@ -24,7 +24,7 @@ public class AttriPointMsg : IMsg
 			// "key^argument", which needs at least two parts.
 			if (Localization.Instance.contentKeyValueDic.ContainsKey(cts [2])) {
 				RetDesc = Localization.Instance[cts [2]];
-			} else {
+			} else if (desc.Length > 1) {
 				RetDesc = string.Format (Localization.Instance [desc [0]], desc [1]);
 			}
 		}
