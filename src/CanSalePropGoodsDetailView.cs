@@ -215,9 +215,8 @@ public class CanSalePropGoodsDetailView : MVCBehavior
         //设置不同框的内容
         perPriceInput.text = detailMsg.sellPrice;
         countInput.text = "1";
-        // int.Parse throws here if sellPrice is null, even though a null sellPrice is checked
-        // further down.
-        int sellPricenum = int.Parse(detailMsg.sellPrice);
+        // A null sellPrice is treated as 0 here; it is checked again further down.
+        int sellPricenum = detailMsg.sellPrice != null ? int.Parse(detailMsg.sellPrice) : 0;
         int allprice = sellPricenum;
         prices.text = allprice.ToString();
         int priceFee = Mathf.CeilToInt(allprice*0.05f);
