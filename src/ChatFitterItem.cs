@@ -114,6 +114,7 @@ public class ChatFitterItem : MonoBehaviour
         yield return null;
         talkcontentImageRectTran.sizeDelta = new Vector2(talkparentRectTran.sizeDelta.x + 25, talkparentRectTran.sizeDelta.y + 20);
         chatContentText.text = talkparent.text;
+        chatContentText.onHrefClick.RemoveListener(OnHrefClick);
         chatContentText.onHrefClick.AddListener(OnHrefClick);
     }
     void Awake()
