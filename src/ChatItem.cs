@@ -76,6 +76,7 @@ public class ChatItem : UIMultiScrollIndex
         else
         {
             
+            chatContentText.onHrefClick.RemoveListener(OnHrefClick);
             if (chatInfo.isHangSale || chatInfo.isShowEquip)//挂售物品
             {
                 chatContentText.outText = chatInfo.chatContent;
@@ -121,11 +122,11 @@ public class ChatItem : UIMultiScrollIndex
             }
         }
 
-        if (chatInfo.isTeam)
+        if (teamMark != null && chatInfo.isTeam)
         {
             teamMark.enabled = true;
         }
-        else
+        else if (teamMark != null)
         {
             teamMark.enabled = false;
         }
