@@ -220,12 +220,14 @@ public class ChooseAccountView : MonoBehaviour
         else if (state == ResponseState.Fail)
         {
             Debug.LogError(type + "授权登录的回调Fail stack" + data["stack"] + " errormsg " + data["msg"]);
+            ViewUtil.HiddenHttpWaitingView();
 
             ViewUtil.ShowFloatTip(Localization.Instance["sharesdkflost1"]);//授权失败
         }
         else if (state == ResponseState.Cancel)
         {
             Debug.LogError(type + "授权登录的回调Cancel");
+            ViewUtil.HiddenHttpWaitingView();
             ViewUtil.ShowFloatTip(Localization.Instance["sharesdkflost2"]);//授权被取消
         }
     }
