@@ -149,9 +149,8 @@ public class CommonEquipInfo
         // 魔法的值
         if (contents.Length > 6 && !string.IsNullOrEmpty(contents[6]))
         {
-            // If field 5 was missing or not 1 or 2, statusTemp is null and string.Format throws
-            // ArgumentNullException.
-            mainAttNumber = string.Format(statusTemp, contents[6]);
+            // If field 5 was missing or not 1 or 2, statusTemp is null and the raw value is kept.
+            mainAttNumber = statusTemp == null ? contents[6] : string.Format(statusTemp, contents[6]);
         }
 
         //等级
