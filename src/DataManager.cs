@@ -153,11 +153,11 @@ public class DataManager
     }
     public NPCHeroInfo RetriveNpcByModelKey(string key)
     {
-        for (int i = 0; i < npcHeroDic.Count; i++)
+        foreach (NPCHeroInfo npcInfo in npcHeroDic.Values)
         {
-            if (npcHeroDic[i].ModelIDKey.Equals(key))
+            if (npcInfo.ModelIDKey.Equals(key))
             {
-                return npcHeroDic[i];
+                return npcInfo;
             }
         }
         return null;
