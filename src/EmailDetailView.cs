@@ -86,7 +86,7 @@ public class EmailDetailView : MonoBehaviour
             // Reward items are laid out in a row, each one item width plus a 40-unit gap to the
             // right of the one before.
             float width = 40;
-            for (int i = 0;i < msg.rewardList.Count;i++)
+            for (int i = 0;msg.rewardList != null && i < msg.rewardList.Count;i++)
             {
                 GameObject item = Instantiate(rewardItem);
                 item.SetActive(true);
