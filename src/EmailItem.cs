@@ -54,8 +54,10 @@ public class EmailItem : UIMultiScrollIndex
         id = mailinfo.id;
         titleDesc.text = mailinfo.title;
         iconImage.enabled = false;
+        string requestedId = id;
         ResourceUtil.AsynLoadObject(this, mailinfo.iconpath, (Object texture) =>
         {
+            if (id != requestedId) return;
             Texture2D tempImg = texture as Texture2D;
             Sprite icon = Sprite.Create(tempImg, new Rect(0, 0, tempImg.width, tempImg.height), new Vector2(0.5f, 0.5f));
             iconImage.sprite = icon;
