@@ -357,8 +357,10 @@ public class EquipDetailView : MVCBehavior
         }
         else
         {
-            // This path sets only the third line, so the first two keep whatever text and active
-            // state they already had.
+            // Unidentified items have their first two lines blanked, and the third shows the
+            // identification cost.
+            midContentText1.text = string.Empty;
+            midContentText2.text = string.Empty;
             midContentText3.text = Localization.Instance["jianding_desc"] + this.predetailMsg.mainEquipMsg.authorSpend;
         }
         CreateOperateButton(equipViewType, this.predetailMsg.cmdList.Count);
