@@ -76,6 +76,12 @@ public class EquipFixItem : UIMultiScrollIndex
             fixDoneText.enabled = true;
             fixButton.interactable = false;
         }
+        else
+        {
+            fixButtonText.enabled = true;
+            fixDoneText.enabled = false;
+            fixButton.interactable = true;
+        }
         // Icons stay hidden until their texture finishes loading, so a reused cell does not flash
         // the old item's picture.
         iconImage.enabled = false;
