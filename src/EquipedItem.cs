@@ -62,6 +62,7 @@ public class EquipedItem : MonoBehaviour
         // value makes int.Parse throw.
         if (info.naiJiu != null && int.Parse(info.naiJiu) != 100)
         {
+            this.naijiuT.enabled = true;
             if (int.Parse(info.naiJiu) < 30)
             {
                 this.naijiuT.color = Color.red;
