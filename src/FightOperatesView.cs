@@ -210,7 +210,7 @@ public class FightOperatesView : MVCBehavior
             // to other keys.
             if (UserData.Instance.currentQuickKey.keyType == OperateInfo.QuickKeyType.YAO_KEY) //如果使用了瑶，那么刷新操作条上面的技能cd，主要是技能52和技能72的cd冲突
             {
-                for (int i = 0; i < operateInfos.Length; i++)
+                for (int i = 0; i < Math.Min(operateInfos.Length, skillOperateIcon.Length); i++)
                 {
                     if (operateInfos[i].keyID == null)
                     {
@@ -224,7 +224,7 @@ public class FightOperatesView : MVCBehavior
             }
             else
             {
-                for (int i = 0; i < operateInfos.Length; i++)
+                for (int i = 0; i < Math.Min(operateInfos.Length, skillOperateIcon.Length); i++)
                 {
                     if (operateInfos[i].keyID == null)
                     {
@@ -258,7 +258,7 @@ public class FightOperatesView : MVCBehavior
             normalOperateIcon.RefreshCD(commonCD);
             jumpBtn.interactable = false;
             Invoke("ActiveBtn", commonCD);
-            for (int i = 0; i < operateInfos.Length; i++)
+            for (int i = 0; i < Math.Min(operateInfos.Length, skillOperateIcon.Length); i++)
             {
                 if (skillOperateIcon[i].oInfo.keyType != OperateInfo.QuickKeyType.YAO_KEY)
                 {
@@ -274,7 +274,7 @@ public class FightOperatesView : MVCBehavior
     /// </summary>
     void ShowBuffSurpNumber(RetEatBuffResultMsg msg)
     {
-        for (int i = 0; i < operateInfos.Length; i++)
+        for (int i = 0; i < Math.Min(operateInfos.Length, skillOperateIcon.Length); i++)
         {
             if (msg.skillID.Equals(operateInfos[i].keyID))
             {
