@@ -60,7 +60,10 @@ public struct FixCellInfo
 
         // The icon field is also the localization key for the display name, which is coloured by
         // the grade's name template.
-        Name = string.Format(nameAndGrade.Namecolor, Localization.Instance[strArr[4]]);
+        if (strArr.Length > 4)
+        {
+            Name = string.Format(nameAndGrade.Namecolor, Localization.Instance[strArr[4]]);
+        }
         if (strArr.Length > 5 && !string.IsNullOrEmpty(strArr[5]))
         {
             level = strArr[5];
