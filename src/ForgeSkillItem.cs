@@ -46,11 +46,14 @@ public class ForgeSkillItem : UIMultiScrollIndex
         nameText.text = skillInfo.skillName;
 		NumberStringTranslateUtil.SetNameTwoColor (twoColor, skillInfo.gradeNum);
         SkillDataType(skillInfo);
-		// Only state 1 shows the description. A reused cell keeps it disabled after a different
-		// state, because nothing here turns it back on.
+		// Only state 1 shows the description. A reused cell turns it back on for state 1.
 		if (skillInfo.skillState != 1) 
 		{
 			descText.enabled = false;
+		}
+		else
+		{
+			descText.enabled = true;
 		}
         // An empty make cost falls back to the cooldown text.
         descText.text = string.IsNullOrEmpty(skillInfo.makeSpend) ? skillInfo.coolTime : skillInfo.makeSpend;
