@@ -41,12 +41,15 @@ public class FriendItem :UIMultiScrollIndex
                 iconImage.enabled = true;
             });
         }
-        // State 2 greys out the icon. Other states do not reset the colour, so a recycled item can
-        // stay grey.
+        // State 2 greys out the icon. Other states restore the normal colour for recycled items.
         if(mFInfo.state == 2)
         {
             Color color = Color.grey;
             iconImage.color = color;
+        }
+        else
+        {
+            iconImage.color = Color.white;
         }
     }
 
