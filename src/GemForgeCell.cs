@@ -13,6 +13,7 @@ public class GemForgeCell : UIMultiScrollIndex
     public Text needNumber;
     public Text gemMakeText;
     private Image tmpImage;
+    private string loadingIconPath;
 
     void Start()
     {
@@ -41,8 +42,11 @@ public class GemForgeCell : UIMultiScrollIndex
         if (cellInfo == null || !cellInfo.iconPath.Equals(info.iconPath))
         {
             gemIcon.enabled = false;
+            loadingIconPath = info.iconPath;
             ResourceUtil.AsynLoadObject(this, info.iconPath, (UnityEngine.Object texture) =>
             {
+                if (!info.iconPath.Equals(loadingIconPath))
+                    return;
                 var tempTex = texture as Texture2D;
                 Sprite sprite = Sprite.Create(tempTex, new Rect(0.0f, 0.0f, tempTex.width, tempTex.height), new Vector2(0.5f, 0.5f));
                 gemIcon.sprite = sprite;
