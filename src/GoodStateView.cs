@@ -5,6 +5,7 @@ public class GoodStateView : MVCBehavior {
 
     RectTransform myRectTran;
     Dictionary<string, NpcFuncButton> goodStateDic = new Dictionary<string, NpcFuncButton>();
+    Dictionary<string, List<NpcFuncButton>> extraGoodStateDic = new Dictionary<string, List<NpcFuncButton>>();
 
     public override bool HandleEvent(GameEventType eventtype, object data)
     {
@@ -52,14 +53,19 @@ public class GoodStateView : MVCBehavior {
                     NpcFuncButton npcFuncBtn = go.GetComponent<NpcFuncButton>();
                     npcFuncBtn.Init(info, 1);
 
-                    // Only the last button made for an id is stored, so HiddenGoodState destroys
-                    // only that one.
+                    // The last button made for an id is stored here; earlier ones are kept in
+                    // extraGoodStateDic so HiddenGoodState destroys them all.
                     if (!goodStateDic.ContainsKey(stateInfo.uniqueID))
                     {
                         goodStateDic.Add(stateInfo.uniqueID, npcFuncBtn);
                     }
                     else
                     {
+                        if (!extraGoodStateDic.ContainsKey(stateInfo.uniqueID))
+                        {
+                            extraGoodStateDic.Add(stateInfo.uniqueID, new List<NpcFuncButton>());
+                        }
+                        extraGoodStateDic[stateInfo.uniqueID].Add(goodStateDic[stateInfo.uniqueID]);
                         goodStateDic[stateInfo.uniqueID] = npcFuncBtn;
                     }
                 }
@@ -78,6 +84,18 @@ public class GoodStateView : MVCBehavior {
                 Destroy(goodStateDic[id].gameObject);
             }
             goodStateDic.Remove(id);
+            List<NpcFuncButton> extras;
+            if (extraGoodStateDic.TryGetValue(id, out extras))
+            {
+                foreach (NpcFuncButton btn in extras)
+                {
+                    if (btn != null)
+                    {
+                        Destroy(btn.gameObject);
+                    }
+                }
+                extraGoodStateDic.Remove(id);
+            }
         }
     }
 }
