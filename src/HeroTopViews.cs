@@ -93,9 +93,14 @@ public class HeroTopViews : MVCBehavior
             ui.transform.SetParent(transform);
             ui.name = string.Format("血条:{0}", info.NpcID);
             ModelNameView monsterui = ui.GetComponent<ModelNameView>();
-            // Add throws if two creates for the same NpcID both finish loading, since the
-            // duplicate check runs before the load.
-            npcNameDic.Add(info.NpcID, monsterui);
+            // Another create for the same NpcID may have finished loading first, since the
+            // duplicate check runs before the load; its bar goes back to the pool.
+            ModelNameView prevview;
+            if (npcNameDic.TryGetValue(info.NpcID, out prevview) && prevview != null && prevview.gameObject.activeSelf)
+            {
+                ModelManager.Instance.Enqueue(ModelNameView.PrefabPath, prevview.gameObject);
+            }
+            npcNameDic[info.NpcID] = monsterui;
             monsterui.Init(info);
         });
     }
