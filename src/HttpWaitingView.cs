@@ -9,13 +9,23 @@ public class HttpWaitingView:MonoBehaviour
 
 		public void HiddenWaitingView()
 		{
+			timer = 0;
 			UIManager.Instance.Enqueue(PrefabPath, gameObject);
 		}
 
 		private void OnEnable()
 		{
-			// Destroys the object 3s after every enable, even if it was already returned to the
-			// pool by HiddenWaitingView.
-			Destroy (gameObject, 3);
+			// Destroys the object 3s after every enable, unless it was returned to the
+			// pool by HiddenWaitingView first.
+			timer = 3;
+		}
+
+		private void Update()
+		{
+			if (timer <= 0)
+				return;
+			timer -= Time.deltaTime;
+			if (timer <= 0)
+				Destroy (gameObject);
 		}
 }
