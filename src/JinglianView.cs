@@ -119,6 +119,7 @@ public class JinglianView : MVCBehavior
         else if (this.mForgeMsg.packageGoodsList.Count > 0)
         {
             this.showleft.SetActive(true);
+            this.notshowleft.gameObject.SetActive(false);
             ProxyManager.Instance.RetrieveProxy<SembleNotifyProxy>().RequestCommond(this.mForgeMsg.packageGoodsList[0].lookCommand);
         }
     }
