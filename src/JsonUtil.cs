@@ -62,8 +62,8 @@ public class JsonUtil
             }
             else
             {
-                // Nested dictionaries and other value types are not matched here, so the property
-                // name is written with no value and LitJson then throws on the next write.
+                // Nested dictionaries, null and other value types are written by Write(object);
+                // unsupported types are written as their string form.
                 writer.WritePropertyName(pair.Key);
                 Write(writer, pair.Value);
             }
@@ -106,9 +106,20 @@ public class JsonUtil
         {
             writer.Write((string)value);
         }
+        else if (value is Dictionary<string, object>)
+        {
+            writer.WriteObjectStart();
+            Write(writer, value as Dictionary<string, object>);
+            writer.WriteObjectEnd();
+        }
+        else if (value == null)
+        {
+            writer.Write((string)null);
+        }
         else
         {
             Debug.Log("value is :" + value);
+            writer.Write(value.ToString());
         }
     }
 
