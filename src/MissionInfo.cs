@@ -278,16 +278,10 @@ public class TaskInfo
             cmdName = cts[3].Split('^')[1];
         }
 
-        if (cts.Length > 4 && !string.IsNullOrEmpty(cts[4])) //目的地命令
+        // A target section of "0" means no targets; the main-quest table lookup below still runs.
+        if (cts.Length > 4 && !string.IsNullOrEmpty(cts[4]) && !cts[4].Equals("0")) //目的地命令
         {
             Debug.LogWarning("cts[4] " + cts[4]);
-            // A target section of "0" means no targets and returns early, which also skips the
-            // main-quest table lookup below.
-            if (cts[4].Equals("0"))
-            {
-                return;
-            }
-
             string[] targetList = cts[4].Split('~');
             TaskTarget[] uiPosParams = new TaskTarget[targetList.Length];
             for (int i = 0; i < targetList.Length; i++)
