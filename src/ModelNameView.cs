@@ -154,8 +154,7 @@ public class ModelNameView : MonoBehaviour
         }
     }
     /// <summary>
-    /// Monster types not listed here leave the name text as it was, which may be left over from a
-    /// pooled use.
+    /// Monster types not listed here use the default monster name colour.
     /// </summary>
     private void ActiveOrOtherColor(MonsterHeadInfo info)
     {
@@ -176,6 +175,10 @@ public class ModelNameView : MonoBehaviour
             case MonsterType.CW2:
                 string cowboyColor = "<color=#00F4FFFF>{0}</color>";
                 modelNameText.text = string.Format(cowboyColor, info.Name);
+                break;
+            default:
+                string otherColor = "<color=#92FF00F0>{0}</color>";
+                modelNameText.text = string.Format(otherColor, info.Name);
                 break;
         }
     }
