@@ -205,6 +205,7 @@ public class Monster : AbstractNpc
             }
             // Stores the animation value to apply once the charge makes contact.
             this.type = type;
+            timers = 0;
             isOn = true;
         }
         else if (currentSkillID.Equals(MonsterSkillID.gwtz.ToString()))
@@ -215,6 +216,7 @@ public class Monster : AbstractNpc
                 return;
             }
             // Same 3 to 20 unit window as the charge; the hit is reported later through Arrive.
+            this.type = type;
             JumpToKill(); 
         }
         else
