@@ -12,11 +12,11 @@ public class NotifyMoneyChangeMsg:IMsg
 		
 		if(cts.Length>2 && !string.IsNullOrEmpty(cts[2])){
 			// A key not found directly is treated as key^argument; a description without '^'
-			// throws.
+			// is shown as plain text.
 			if(Localization.Instance.contentKeyValueDic.ContainsKey(cts[2])){
 				RetDesc=Localization.Instance[cts[2]];}else{
 				string [] mark = cts[2].Split('^');
-				RetDesc = string.Format(Localization.Instance[mark[0]],mark[1]);
+				RetDesc = mark.Length>1 ? string.Format(Localization.Instance[mark[0]],mark[1]) : cts[2];
 			}
 		}	
 		
