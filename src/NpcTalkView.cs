@@ -31,6 +31,7 @@ public class NpcTalkView : MonoBehaviour
 
     string markIconPath;
     NpcTalkMsg nMsg;
+    string talkNpcId;
 
     void Awake()
     {
@@ -41,14 +42,15 @@ public class NpcTalkView : MonoBehaviour
     void Close()
     {
         SoundManager.Instance.playTouchButtonSound();
-        // Tells the server the talk with this NPC has ended. Refresh must have set nMsg first.
-        NetManager.Instance.SendBusinessContent(string.Format("ugn {0}", nMsg.tNpcInfo.npcID), true);
+        // Tells the server the talk with this NPC has ended. Refresh must have set talkNpcId first.
+        NetManager.Instance.SendBusinessContent(string.Format("ugn {0}", talkNpcId), true);
         UIManager.Instance.Enqueue(PrefabPath, gameObject);
     }
 
     public void Refresh(NpcTalkMsg msg)
     {
         nMsg = msg;
+        talkNpcId = msg.tNpcInfo.npcID;
         normalTalk.SetActive(true);
         taskTalk.SetActive(false);
         nameText.text = msg.tNpcInfo.npcName;
@@ -81,6 +83,7 @@ public class NpcTalkView : MonoBehaviour
 
     public void Refresh(NpcTaskTalkMsg msg)
     {
+        talkNpcId = msg.tNpcInfo.npcID;
         normalTalk.SetActive(false);
         taskTalk.SetActive(true);
         nameText.text = msg.tNpcInfo.npcName;
