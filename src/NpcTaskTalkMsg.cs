@@ -45,10 +45,13 @@ public class NpcTaskTalkMsg : IMsg
             tNpcInfo = new NpcTalkInfo(cts[3]);
         }
         string[] taskInfoArr = new string[5];
-        // Exactly five fields, 4 to 8, go to TaskInfo. Array.Copy throws if the reply has fewer
-        // than nine fields.
-        System.Array.Copy(cts, 4, taskInfoArr, 0, 5);
-        taskInfo = new TaskInfo(taskInfoArr);
+        // Up to five fields, 4 to 8, go to TaskInfo. Fields missing from a shorter reply stay
+        // null, and a reply that ends before field 4 has no task info.
+        if (cts.Length > 4)
+        {
+            System.Array.Copy(cts, 4, taskInfoArr, 0, System.Math.Min(5, cts.Length - 4));
+            taskInfo = new TaskInfo(taskInfoArr);
+        }
         if (cts.Length > 9 && !string.IsNullOrEmpty(cts[9])){
             // cmdList stays null when field 9 is absent.
             cmdList = new List<CommandInfo>();
