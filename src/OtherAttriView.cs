@@ -282,6 +282,7 @@ public class OtherAttriView : MVCBehavior
         {
             UIManager.Instance.LoadUI("Prefabs/CityView/OtherPlayerStateView", (GameObject ui) =>
             {
+                HiddenOtherChildView();
                 UIManager.Instance.ResetUILocalPosition(ui, midTran);
                 stateView = ui.GetComponent<OtherPlayerStateView>();
                 stateView.Init(msg);
