@@ -210,7 +210,7 @@ public class OtherNpcController : MVCBehavior
         }
         foreach (KeyValuePair<string, NetPlayer> player in netPlayerDic)
         {
-            if (player.Key.Equals(id))
+            if (player.Key.Equals(id) && player.Value != null)
             {
                 return player.Value.transform;
             }
@@ -247,7 +247,7 @@ public class OtherNpcController : MVCBehavior
         {
             if (Close123list.Count < maxCount)
             {
-                if (!Close123list.Contains(monster))
+                if (monster != null && !Close123list.Contains(monster))
                 {
                     float distance = Vector3.Distance(monster.transform.position, UserData.Instance.myPlayer.transform.position);
                     monster.distance = distance;
@@ -290,7 +290,7 @@ public class OtherNpcController : MVCBehavior
         {
             if (Close123list.Count < maxCount)
             {
-                if (!Close123list.Contains(player))
+                if (player != null && !Close123list.Contains(player))
                 {
                     float distance = Vector3.Distance(player.transform.position, UserData.Instance.myPlayer.transform.position);
                     player.distance = distance;
@@ -963,12 +963,15 @@ public class OtherNpcController : MVCBehavior
             Close123list[clickCount].distance = distance;
             // A stored target that has since wandered beyond 15 units forces a fresh scan, and the
             // nearest new candidate is chosen. After RetriveClose123Target the list can be empty,
-            // and indexing it then throws.
+            // and then no target is set.
             if (distance > 15f)
             {
                 RetriveClose123Target();
                 clickCount = 0;
-                UserData.Instance.myPlayer.TargetNpc = Close123list[clickCount++];
+                if (Close123list.Count > 0)
+                {
+                    UserData.Instance.myPlayer.TargetNpc = Close123list[clickCount++];
+                }
             }
             else
             {
@@ -1226,11 +1229,11 @@ public class OtherNpcController : MVCBehavior
             if (player.playerID.Equals(ProxyManager.Instance.RetrieveProxy<ChatProxy>().wholePrivateChatList[i].otherPlayerID))
             {
                 // The friend-online notice is queued only once per player; later sightings only
-                // refresh the friend status and skip model creation entirely.
+                // refresh the friend status.
                 if (hasonlinefriends.Contains(player.playerID))
                 {
                     EventCenter.HandleGameEvent(GameEventType.GAME_REFRESH_FRIEND_ONLINE_EVENT, player.playerID);
-                    return;
+                    break;
                 }
                 else
                 {
@@ -1307,20 +1310,20 @@ public class OtherNpcController : MVCBehavior
                             {
                                 // Destroying inside this foreach is allowed because the dictionary
                                 // is only read here; the Remove after the loop is what mutates it,
-                                // and the break right after stops the outer loop from running any
-                                // further.
+                                // and the continue right after moves on to the next player in the
+                                // message.
                                 Destroy(netPlayer.Value.gameObject);
                             }
                         }
                         netPlayerDic.Remove(_NetPlayer.NpcID);
-                        break;
+                        continue;
                     }
 
                     if (_NetPlayer)
                     {
                         _NetPlayer.SetTarget(player.position);
                     }
-                    break;
+                    continue;
                 }
             }
             else
@@ -1367,7 +1370,10 @@ public class OtherNpcController : MVCBehavior
     {
         foreach (KeyValuePair<string, NetPlayer> item in netPlayerDic)
         {
-            Destroy(item.Value.gameObject);
+            if (item.Value != null)
+            {
+                Destroy(item.Value.gameObject);
+            }
         }
         netPlayerDic.Clear();
     }
@@ -1464,20 +1470,20 @@ public class OtherNpcController : MVCBehavior
 
     private void HandleRemoveMonster(string npci)
     {
-        string key = null;
-        // Only the last matching key is recorded, so if one owner has several companions, all are
-        // destroyed but only one entry is removed from the dictionary.
+        List<string> keys = new List<string>();
+        // Every matching key is recorded, so if one owner has several companions, all are
+        // destroyed and all their entries are removed from the dictionary.
         foreach (KeyValuePair<string, Monster> item in monsterFollowDic)
         {
             if (item.Value.followId == npci)
             {
-                key = item.Key;
+                keys.Add(item.Key);
                 Destroy(item.Value.gameObject);
             }
         }
-        if (key != null)
+        for (int i = 0; i < keys.Count; i++)
         {
-            monsterFollowDic.Remove(key);
+            monsterFollowDic.Remove(keys[i]);
         }
     }
 
@@ -1648,9 +1654,9 @@ public class OtherNpcController : MVCBehavior
             modelComp.Init(monster, heroinfo.ModelIDKey);
 
             string recordName = null;
-            // The test is against null, while CreateMonster tests IsNullOrEmpty. An empty followId
-            // therefore reaches monsterDic in CreateMonster but lands in monsterFollowDic here.
-            if (monster.followId == null)
+            // The test is IsNullOrEmpty, as in CreateMonster, so an empty followId lands in
+            // monsterDic in both places.
+            if (string.IsNullOrEmpty(monster.followId))
             {
                 monsterDic[monster.MonsterID] = modelComp;
                 ViewUtil.ShowMonsterName(model.transform, monster.MonsterName, heroinfo.ModelHeigh, monster.MonsterID, true, 1.0f, monster.monsterGradeType, monster.LV, monster.type);

@@ -92,16 +92,18 @@ public class WorldTests
     [Fact]
     public void PlayersInTheRoomAppearWhenTheCityLoadsThenWalkAndLeave()
     {
-        using (var server = new GameServerProcess("tcp {tcp0}", "tcp {tcp1} wl p1 r7 => 51|1||a1~p2~Bob~2~0~2~0~100~7~2~2"))
+        using (var server = new GameServerProcess("tcp {tcp0}", "tcp {tcp1} wl p1 r7 => 51|1||a1~p2~Bob~2~0~2~0~100~7~2~2^a1~p3~Cai~3~0~3~0~100~7~2~2"))
         {
             EnterCity(server);
             OtherNpcController controller = Object.FindObjectOfType<OtherNpcController>();
-            Play.Until(() => controller.netPlayerDic.ContainsKey("p2") && controller.netPlayerDic["p2"] != null);
+            Play.Until(() => new[] { "p2", "p3" }.All(id => controller.netPlayerDic.ContainsKey(id) && controller.netPlayerDic[id] != null));
             NetPlayer bob = controller.netPlayerDic["p2"];
+            NetPlayer cai = controller.netPlayerDic["p3"];
             Assert.Equal("Bob", bob.otherData.userName);
 
-            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("53|1||a1~p2~Bob~6~0~2~0~100~7~2~2"));
-            Play.Until(() => Vector3.Distance(bob.transform.position, new Vector3(6, 0, 2)) < 0.1f);
+            // Every player that one move message lists walks.
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("53|1||a1~p2~Bob~6~0~2~0~100~7~2~2^a1~p3~Cai~6~0~3~0~100~7~2~2"));
+            Play.Until(() => Vector3.Distance(bob.transform.position, new Vector3(6, 0, 2)) < 0.1f && Vector3.Distance(cai.transform.position, new Vector3(6, 0, 3)) < 0.1f);
 
             EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("54|1||p2"));
             Play.Frames(1);
