@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -47,16 +48,16 @@ public class OtherPlayerData
         float posZ = 0;
         if (datastr.Length > 3 && !string.IsNullOrEmpty(datastr[3]))
         {
-            // float.Parse follows the current culture's decimal separator.
-            posX = float.Parse(datastr[3]);
+            // Values are parsed with the invariant culture's decimal separator.
+            posX = float.Parse(datastr[3], CultureInfo.InvariantCulture);
         }
         if (datastr.Length > 4 && !string.IsNullOrEmpty(datastr[4]))
         {
-            posY = float.Parse(datastr[4]);
+            posY = float.Parse(datastr[4], CultureInfo.InvariantCulture);
         }
         if (datastr.Length > 5 && !string.IsNullOrEmpty(datastr[5]))
         {
-            posZ = float.Parse(datastr[5]);
+            posZ = float.Parse(datastr[5], CultureInfo.InvariantCulture);
         }
         position = new Vector3(posX, posY, posZ);
         if (datastr.Length > 6 && !string.IsNullOrEmpty(datastr[6]))
@@ -65,7 +66,7 @@ public class OtherPlayerData
         }
         if (datastr.Length > 7 && !string.IsNullOrEmpty(datastr[7]))
         {
-            blood = float.Parse(datastr[7]);
+            blood = float.Parse(datastr[7], CultureInfo.InvariantCulture);
         }
         if (datastr.Length > 8 && !string.IsNullOrEmpty(datastr[8])){
             level = datastr[8];
