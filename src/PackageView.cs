@@ -117,9 +117,9 @@ public class PackageView : MonoBehaviour
 
             isHave = true;
             multiScroller.Clear();
-            // The scroller is rebuilt from the total count, which matches the list only while the
-            // two have been kept in step.
-            multiScroller.DataCount = mPackageMsg.packageAllCount;
+            // The scroller is rebuilt from the list length, which covers every slot including any
+            // overflow items.
+            multiScroller.DataCount = mPackageMsg.goodsList.Count;
 
             multiScroller.Init();
 
