@@ -42,6 +42,7 @@ public class PetItem : MonoBehaviour
                 Sprite sprite = Sprite.Create(resTexture, new Rect(0f, 0, resTexture.width, resTexture.height), new Vector2(0.5f, 0.5f));
                 petIcon.sprite = sprite;
                 petIcon.enabled = true;
+                petIcon.gameObject.SetActive(true);
             });
     }
     /// <summary>
