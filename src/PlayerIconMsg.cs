@@ -57,9 +57,12 @@ public class PlayerIconMsg : IMsg {
             {
                 UserData.Instance.MaxEXP = int.Parse(currentHero[6]);
             }
-            // CurrentHP is stored as a ratio of MaxHP, so 300/600 becomes 0.5. This runs even when
-            // HP was not sent, so it divides whatever values are already stored.
-            UserData.Instance.CurrentHP = UserData.Instance.CurrentHP / UserData.Instance.MaxHP;
+            // CurrentHP is stored as a ratio of MaxHP, so 300/600 becomes 0.5. This runs only when
+            // HP was sent, so a stored ratio is not divided again.
+            if (currentHero.Length > 3 && !string.IsNullOrEmpty(currentHero[3]))
+            {
+                UserData.Instance.CurrentHP = UserData.Instance.CurrentHP / UserData.Instance.MaxHP;
+            }
             if (currentHero.Length > 7 && !string.IsNullOrEmpty(currentHero[7]))
             {
                 UserData.Instance.CurrentLan = int.Parse(currentHero[7]);
