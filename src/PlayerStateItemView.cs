@@ -259,11 +259,14 @@ public class PlayerStateItemView : MVCBehavior
         mofagongjiText.text = msg.mofagongji;
         mofafangyuText.text = msg.mofafangyu;
 
-        // Init starts new repeats without cancelling old ones, so calling Init again while a
-        // countdown runs makes it tick faster.
+        // Init cancels any running repeats before starting new ones, so calling Init again
+        // keeps each countdown at one tick per second.
         shiwubufftimetotal = msg.shiwubuff.Time;
         yaojibufftimetotal = msg.yaojibuff.Time;
         daojubufftimetotal = msg.daojubuff.Time;
+        CancelInvoke("shiwubuffUpdateTimer");
+        CancelInvoke("yaojibuffUpdateTimer");
+        CancelInvoke("daojubuffUpdateTimer");
 
         // A zero or negative time leaves the countdown text empty rather than at zero.
         if (shiwubufftimetotal > 0)
