@@ -7,6 +7,7 @@ public class Poisoning : AbstractVfx {
     private AbstractNpc targetScript;
     private SkinnedMeshRenderer[] skinnedRenders;
     private Material res;
+    private Material[] resMats;
     static Material poisoningMat;
     static Material frozendamageMat;
     protected float value = 0;
@@ -65,11 +66,12 @@ public class Poisoning : AbstractVfx {
 
         skinnedRenders = target.transform.GetComponentsInChildren<SkinnedMeshRenderer>();
 
+        resMats = new Material[skinnedRenders.Length];
         for (int i = 0; i < skinnedRenders.Length; i++)
         {
-            // Keeps only the last renderer's material; every renderer is later given this same
-            // base material.
+            // Keeps each renderer's own base material so it can be given back later.
             res = skinnedRenders[i].material;
+            resMats[i] = res;
         }
         transform.position = target.transform.position;
         headShowEffect.transform.position = new Vector3(target.transform.position.x, 0.5f + target.transform.position.y + target.GetModelHight, target.transform.position.z);
@@ -79,7 +81,7 @@ public class Poisoning : AbstractVfx {
             headShowEffect.Init(attacker, Localization.Instance["poisoning"], Localization.Instance["poisoning"], existTime);
             for (int i = 0; i < skinnedRenders.Length; i++)
             {
-                skinnedRenders[i].materials = new Material[] { res, PoisoningMat };
+                skinnedRenders[i].materials = new Material[] { resMats[i], PoisoningMat };
                 // The tint is read from the static field, already set by the PoisoningMat getter
                 // on the line above.
                 StartCoroutine(buttonAnimation(skinnedRenders[i].materials[1], poisoningMat.GetColor(shaderColorName)));
@@ -91,7 +93,7 @@ public class Poisoning : AbstractVfx {
             headShowEffect.Init(attacker, Localization.Instance["frozendamage"], Localization.Instance["frozendamage"], existTime);
             for (int i = 0; i < skinnedRenders.Length; i++)
             {
-                skinnedRenders[i].materials = new Material[] { res, FrozendamageMat };
+                skinnedRenders[i].materials = new Material[] { resMats[i], FrozendamageMat };
                 StartCoroutine(buttonAnimation(skinnedRenders[i].materials[1], FrozendamageMat.GetColor(shaderColorName)));
             }
             // Frost halves walk and attack speed; BeforeEnqueVfx sets both back to 1, not to any
@@ -113,7 +115,7 @@ public class Poisoning : AbstractVfx {
     static string shaderColorName = "_TintColor";
 
     /// <summary>
-    /// Strips the overlay by leaving only the stored base material on every renderer.
+    /// Strips the overlay by leaving only each renderer's stored base material on it.
     /// </summary>
     protected override void BeforeEnqueVfx()
     {
@@ -126,7 +128,7 @@ public class Poisoning : AbstractVfx {
             skinnedRenders = targetScript.transform.GetComponentsInChildren<SkinnedMeshRenderer>();
             for (int i = 0; i < skinnedRenders.Length; i++)
             {
-                skinnedRenders[i].materials = new Material[] { res };
+                skinnedRenders[i].materials = new Material[] { resMats[i] };
             }
      
 
