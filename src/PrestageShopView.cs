@@ -62,6 +62,7 @@ public class PrestageShopView : MVCBehavior
 			exchangeTitle.text = msg.exchangeInfo.exchangeTitle;
 			exchangeDesc.text = msg.exchangeInfo.exchangeDesc;
 			mExchangInfo = msg.exchangeInfo;
+			exchangeButton.interactable = true;
 		}
 	}
     private void HandleRefreshEventGoldInfo(ExchangeGoodsMsg exchangeMsg)
@@ -140,6 +141,7 @@ public class PrestageShopView : MVCBehavior
 		{
 			exchangeTitle.text = shopMsg.exchangeCmd.exchangeTitle;
 			exchangeDesc.text = shopMsg.exchangeCmd.exchangeDesc;
+			exchangeButton.interactable = true;
 		}else
 		{
 			// With no exchange command the button is disabled, because its click would dereference
