@@ -173,9 +173,15 @@ public class PrivateChatView : MonoBehaviour
             if (mychatNameItem[i].chatInfo.otherPlayerID.Equals(playerID))
             {
                 mychatNameItem[i].ChangeisOnline();
-                // Uses the index of the found name item as an index into the proxy's chat list, so
-                // it assumes both are in the same order.
-                mCommuProxy.wholePrivateChatList[i].onLineState = FriendInfo.onlineStatetext;
+                // Finds the proxy's chat entry by the player's ID, not by the name item's index.
+                foreach (var chatEntry in mCommuProxy.wholePrivateChatList)
+                {
+                    if (chatEntry.otherPlayerID.Equals(playerID))
+                    {
+                        chatEntry.onLineState = FriendInfo.onlineStatetext;
+                        break;
+                    }
+                }
                 break;
             }
         }
