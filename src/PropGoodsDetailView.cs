@@ -111,13 +111,13 @@ public class PropGoodsDetailView : MVCBehavior
             priceValue.text = msg.sellPrice;
         }else
         {
-            // With no sell price, priceValue keeps whatever text it had before, and the unit price
-            // below is computed from that.
+            // With no sell price, priceValue is cleared and the unit price below is 0.
             priceText.transform.gameObject.SetActive(false);
+            priceValue.text = string.Empty;
         }
         // Integer division: price 10 for count 3 gives 3, so later rescaled prices can differ from
         // the server's. A count of 0 throws DivideByZeroException.
-        beishu =int.Parse(priceValue.text) / int.Parse(goodValue.text);
+        beishu = msg.sellPrice != null ? int.Parse(priceValue.text) / int.Parse(goodValue.text) : 0;
         CreateOperateButton(msg.cmdList);
     }
 
@@ -165,8 +165,9 @@ public class PropGoodsDetailView : MVCBehavior
         goodValue.text = msg.count;
         descText.text = msg.goodsDesc;
         priceValue.text = msg.price;
-        // Same integer per-unit price as in Init, with the same rounding and zero-count caveats.
-        beishu = int.Parse(priceValue.text) / int.Parse(goodValue.text);
+        // Same integer per-unit price as in Init, with the same rounding; a count of 0 gives 0.
+        int shopCount = int.Parse(goodValue.text);
+        beishu = shopCount != 0 ? int.Parse(priceValue.text) / shopCount : 0;
         CreateOperateButton(msg.cmdList);
     }
 
