@@ -59,6 +59,8 @@ public class ExitUserView : MonoBehaviour
         serverList.SetActive(true);
         List<ServerInfo2> serverinfos = AccountManager.Instance.ServerList2;
         severScroller.Clear();
+        // The list starts with no server chosen, so that drawing its first row selects it.
+        UserData.Instance.mSData.BusinessID = null;
         severScroller.DataCount = serverinfos.Count;
         severScroller.Init();
         severScroller.UpdateListItem(serverinfos);

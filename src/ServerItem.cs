@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Server list entry. The first server in ServerList2 is selected on its own when its row is drawn.
+/// Server list entry. The first server in ServerList2 is selected on its own when its row is drawn and no server is chosen yet.
 /// </summary>
 public class ServerItem : UIMultiScrollIndex
 {
@@ -36,13 +36,15 @@ public class ServerItem : UIMultiScrollIndex
         }
         // Runs even when data is not ServerInfo2, so sInfo2 must already be set by an earlier
         // call.
-        if (sInfo2.id == AccountManager.Instance.ServerList2[0].id)
+        if (string.IsNullOrEmpty(UserData.Instance.mSData.BusinessID) && sInfo2.id == AccountManager.Instance.ServerList2[0].id)
         {
             ShowHigh();
             // Selecting the first server here fills in the connection data before any click.
             SelectServerData();
             SendMessageUpwards("ShowCurrentServer", sInfo2.name);
         }
+        if (UserData.Instance.mSData.BusinessID == sInfo2.id.ToString()) ShowHigh();
+        else ShowNormal();
     }
 
     void CellButtonAction()
