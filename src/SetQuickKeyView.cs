@@ -110,7 +110,7 @@ public class SetQuickKeyView : MonoBehaviour
 
     /// <summary>
     /// Preselects the option already bound to the slot; if none matches, the first option is
-    /// highlighted and returned, which throws when the list is empty.
+    /// highlighted and returned, and an empty list yields a blank option.
     /// </summary>
     private QuickOptionInfo GetItemBykeyID(QuickOptionsMsg msg)
     {
@@ -126,6 +126,10 @@ public class SetQuickKeyView : MonoBehaviour
 
         if (currentIndex == -1)
         {
+            if (msg.options.Count == 0)
+            {
+                return new QuickOptionInfo();
+            }
             var items = GetComponentsInChildren<OptionGoodsItem>();
             items[0].ShowHight();
             items[0].showHight = true;
