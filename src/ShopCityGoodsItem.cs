@@ -42,6 +42,7 @@ public class ShopCityGoodsItem : UIMultiScrollIndex
     public override void UpdateItemView(object data)
     {
         gInfo = (CityShopGoodsInfo)data;
+        timetotal = int.Parse(gInfo.limitTime);
 
         // The grade icon is loaded only when a main icon path exists as well.
         if (!string.IsNullOrEmpty(gInfo.iconPath))
