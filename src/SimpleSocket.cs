@@ -99,6 +99,7 @@ public class SimpleSocket
     private Socket clientSocket;
     private Thread socketThread;
     private string lastContent;
+    private Decoder utf8Decoder = Encoding.UTF8.GetDecoder();
     public List<string> packageList = new List<string>();
     public SimpleSocket(string ip, int port)
     {
@@ -246,7 +247,10 @@ public class SimpleSocket
         Array.Copy(rebytes, ss, count);
         Debug.Log(string.Format("本次接收的数据:  {0}", Encoding.UTF8.GetString(ss)));
         // Any partial frame left from the previous read is put in front of the new data.
-        string content = string.IsNullOrEmpty(lastContent) ? Encoding.UTF8.GetString(ss) : string.Format("{0}{1}", lastContent, Encoding.UTF8.GetString(ss));
+        char[] chars = new char[utf8Decoder.GetCharCount(ss, 0, count)];
+        int charLen = utf8Decoder.GetChars(ss, 0, count, chars, 0);
+        string received = new string(chars, 0, charLen);
+        string content = string.IsNullOrEmpty(lastContent) ? received : string.Format("{0}{1}", lastContent, received);
         int tempLen = 0;
         while (!string.IsNullOrEmpty(content))
         {
