@@ -43,6 +43,7 @@ public class SkillIntroItem : UIMultiScrollIndex
     {
         // Resets the highlight, because the item object may have shown another skill before.
         hightImage.SetActive(false);
+        iconButton.enabled = true;
         optionInfo = (SkillIntroInfo)data;
         heightText.text = optionInfo.skillDesc;
         // The icon stays hidden until the load callback sets a sprite, so no old image shows.
