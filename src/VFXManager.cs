@@ -52,6 +52,12 @@ public class VFXManager : MonoBehaviour
         if (VFXIdlObjectDic.ContainsKey(data.VFXPath) && VFXIdlObjectDic[data.VFXPath].Count > 0)
         {
             GameObject go = VFXIdlObjectDic[data.VFXPath].Dequeue();
+            go.transform.SetParent(parent);
+            go.transform.localPosition = pos;
+            if (forward.HasValue)
+            {
+                go.transform.forward = forward.Value;
+            }
             go.SetActive(true);
         }
         else
