@@ -70,9 +70,10 @@ public class CommonOptionUI : MonoBehaviour {
         }
 
         //出队一个OptionUI压入显示栈中
-        if (ViewUtil.ShowOptionUIQueue.Count > 1)
+        ViewUtil.ShowOptionUIQueue.Dequeue();
+        if (ViewUtil.ShowOptionUIQueue.Count > 0)
         {
-            OptionInfo info = (OptionInfo)ViewUtil.ShowOptionUIQueue.Dequeue();
+            OptionInfo info = (OptionInfo)ViewUtil.ShowOptionUIQueue.Peek();
             ViewUtil.QueueShowOptionUI(info);
         }
         
@@ -92,12 +93,23 @@ public class CommonOptionUI : MonoBehaviour {
         UserData.Instance.myPlayer.PlayAction(ActionParamEnum.IDLE);
 
         //出队一个OptionUI压入显示栈中
-        if (ViewUtil.ShowOptionUIQueue.Count > 1)
+        ViewUtil.ShowOptionUIQueue.Dequeue();
+        if (ViewUtil.ShowOptionUIQueue.Count > 0)
         {
-            OptionInfo info = (OptionInfo)ViewUtil.ShowOptionUIQueue.Dequeue();
+            OptionInfo info = (OptionInfo)ViewUtil.ShowOptionUIQueue.Peek();
             ViewUtil.QueueShowOptionUI(info);
         }
 
         UIManager.Instance.Enqueue(PrefabPath, this.gameObject);
+    }
+
+    // A dialog destroyed while open, as by a scene change, gives up its place at the head of the
+    // queue, so that later dialogs still show.
+    void OnDestroy()
+    {
+        if (gameObject.activeSelf && ViewUtil.ShowOptionUIQueue.Count > 0)
+        {
+            ViewUtil.ShowOptionUIQueue.Dequeue();
+        }
     }
 }

@@ -182,11 +182,10 @@ public class ViewUtil
     public static void ShowOptionUI(OptionInfo info)
     {
         ShowOptionUIQueue.Enqueue(info);
-        // Only the first request into an empty queue is dequeued and shown at once; later ones
-        // stay queued until the queue is drained elsewhere.
+        // Only the first request into an empty queue is shown at once and stays at the head
+        // while open; later ones stay queued until CommonOptionUI closes the one before.
         if (ShowOptionUIQueue.Count == 1)
         {
-            OptionInfo optioninfo = (OptionInfo)ShowOptionUIQueue.Dequeue();
             QueueShowOptionUI(info);
         }
     }

@@ -312,9 +312,16 @@ public class CharacterTests
         Play.Start("login");
         ProxyManager.Instance.RetrieveProxy<WalkerProxy>();
         new GameObject("city").AddComponent<CityViews>();
+        // A dialog already open keeps the notice's dialog waiting until it is closed.
+        ViewUtil.ShowOptionUI(new OptionInfo { contentDesc = "Earlier" });
         EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("55|1|"));
         CommonOptionUI dialog = null;
         Play.Until(() => (dialog = UnityEngine.Object.FindObjectOfType<CommonOptionUI>()) != null);
+        Play.Frames(1);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<CommonOptionUI>());
+        Assert.Equal("Earlier", dialog.contentText.text);
+        Play.Click(PathOf(dialog.cancleButton));
+        Play.Until(() => (dialog = UnityEngine.Object.FindObjectOfType<CommonOptionUI>()) != null && dialog.contentText.text != "Earlier");
         Assert.Equal("Go back to the login screen, or quit the game?", dialog.contentText.text);
     }
 
