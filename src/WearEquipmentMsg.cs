@@ -43,11 +43,11 @@ public class WearEquipmentMsg : IMsg
 
         // A description that is a known localization key is shown localized; otherwise the raw
         // text is kept.
-        if (Localization.Instance.contentKeyValueDic.ContainsKey(cts[2]))
+        if (cts.Length > 2 && cts[2] != null && Localization.Instance.contentKeyValueDic.ContainsKey(cts[2]))
         {
             RetDesc = Localization.Instance[cts[2]];
         }
-        else
+        else if (cts.Length > 2)
         {
             RetDesc = cts[2];
         }
