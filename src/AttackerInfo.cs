@@ -1,3 +1,4 @@
+using System.Globalization;
 /// <summary>
 /// The attacking side of a hit: the unit, the effects shown over it and its hit points left (0 to
 /// 1). One '~'-separated record: npcID~effects ('*'-separated numbers)~hpPercent.
@@ -31,7 +32,7 @@ public class AttackerInfo
         }
         if (cts.Length > 2 && !string.IsNullOrEmpty(cts[2]))
         {
-            hpPercent = float.Parse(cts[2]);
+            hpPercent = float.Parse(cts[2], CultureInfo.InvariantCulture);
         }
     }
 

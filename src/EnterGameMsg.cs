@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 /// <summary>
 /// 进入游戏的信息
 /// </summary>
@@ -36,9 +37,8 @@ public class EnterGameMsg : IMsg
         }
         if (cts.Length > 4 && !string.IsNullOrEmpty(cts[4]))
         {
-            // float.Parse uses the current culture, so the decimal separator the server sends must
-            // match it.
-            UserData.Instance.CurrentHP = float.Parse(cts[4]);//当前生命
+            // Parsed with the invariant culture's decimal separator, which the server sends.
+            UserData.Instance.CurrentHP = float.Parse(cts[4], CultureInfo.InvariantCulture);//当前生命
         }
         if (cts.Length > 5 && !string.IsNullOrEmpty(cts[5]))
         {

@@ -1,3 +1,4 @@
+using System.Globalization;
 /// <summary>
 /// The hurt side of a hit: the unit hit, the animation it plays, the effects shown over it, the
 /// damage and its hit points left (0 to 1). One '~'-separated record: npcID~actionID~effects
@@ -43,7 +44,7 @@ public class HurtInfo
         }
         if (cts.Length > 4 && !string.IsNullOrEmpty(cts[4]))
         {
-            hpPercent = float.Parse(cts[4]);
+            hpPercent = float.Parse(cts[4], CultureInfo.InvariantCulture);
         }
     }
 

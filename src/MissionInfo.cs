@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -363,7 +364,7 @@ public struct TaskUIPos
 
         // Reads fields 1 and 3 as the x and y of the UI position; field 2 is skipped, and fewer
         // than four fields throws.
-        uiPos = new UnityEngine.Vector2(float.Parse(infos[1]), float.Parse(infos[3]));
+        uiPos = new UnityEngine.Vector2(float.Parse(infos[1], CultureInfo.InvariantCulture), float.Parse(infos[3], CultureInfo.InvariantCulture));
     }
 
     public string sceneId { get; set; }

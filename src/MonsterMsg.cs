@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 public class MonsterMsg : IMsg
 {
@@ -113,7 +114,7 @@ public class MonsterInfo
 			string[] poss = cts[6].Split('*');
 			// The check is Length>1 yet three components are read, so "x*y" throws.
 			if(poss.Length>1)
-				MonPos = new UnityEngine.Vector3(float.Parse(poss[0]),float.Parse(poss[1]),float.Parse(poss[2]));
+				MonPos = new UnityEngine.Vector3(float.Parse(poss[0], CultureInfo.InvariantCulture),float.Parse(poss[1], CultureInfo.InvariantCulture),float.Parse(poss[2], CultureInfo.InvariantCulture));
 		}
 				
 		if(cts.Length>7 && !string.IsNullOrEmpty(cts[7]))

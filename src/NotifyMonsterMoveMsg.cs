@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class NotifyMonsterMoveMsg:IMsg
@@ -43,7 +44,7 @@ public class NotifyMonsterMoveMsg:IMsg
 			MonsterID=content[0];
 			string[] pos=content[1].Split('*');
 			if(pos.Length>=3)
-				TargetPos=new Vector3(float.Parse(pos[0]),float.Parse(pos[1]),float.Parse(pos[2]));
+				TargetPos=new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture),float.Parse(pos[1], CultureInfo.InvariantCulture),float.Parse(pos[2], CultureInfo.InvariantCulture));
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -369,7 +370,7 @@ public class SGoodsInfo
             // Vector3.zero.
             if (itempos.Length == 3)
             {
-                goodsPos = new Vector3(float.Parse(itempos[0]), float.Parse(itempos[1]), float.Parse(itempos[2]));
+                goodsPos = new Vector3(float.Parse(itempos[0], CultureInfo.InvariantCulture), float.Parse(itempos[1], CultureInfo.InvariantCulture), float.Parse(itempos[2], CultureInfo.InvariantCulture));
             }
         }
         if (goodC.Length > 6 && !string.IsNullOrEmpty(goodC[6]))
@@ -576,7 +577,7 @@ public class SceneNpcInfo
             string[] npcPos = data[5].Split('*');
             // Unlike ground items, the NPC position is not length-checked, so fewer than three '*'
             // parts throws.
-            NpcPos = new Vector3(float.Parse(npcPos[0]), float.Parse(npcPos[1]), float.Parse(npcPos[2]));
+            NpcPos = new Vector3(float.Parse(npcPos[0], CultureInfo.InvariantCulture), float.Parse(npcPos[1], CultureInfo.InvariantCulture), float.Parse(npcPos[2], CultureInfo.InvariantCulture));
         }
 
         if (data.Length > 6 && !string.IsNullOrEmpty(data[6]))

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class TaskTargetMsg:IMsg
@@ -73,7 +74,7 @@ public struct TaskTarget{
 			sceneID=cts[0];
 		}	
 		// Coordinates are parsed without length checks; a target needs sceneID^x^y^z or it throws.
-		targetPos=new UnityEngine.Vector3(float.Parse(cts[1]),float.Parse(cts[2]),float.Parse(cts[3]));
+		targetPos=new UnityEngine.Vector3(float.Parse(cts[1], CultureInfo.InvariantCulture),float.Parse(cts[2], CultureInfo.InvariantCulture),float.Parse(cts[3], CultureInfo.InvariantCulture));
 	}
 	public string sceneID{get;private set;}
 	public UnityEngine.Vector3 targetPos{get;private set;}

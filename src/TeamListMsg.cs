@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -52,7 +53,7 @@ public class TeamListMsg : IMsg
                     string[] pos = fields[7].Split('*');
                     if (pos.Length >= 3)
                     {
-                        info.teamMatePos = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
+                        info.teamMatePos = new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture));
                     }
                 }
                 teamList.Add(info);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -161,9 +162,8 @@ public class TeamManagerViewMsg : IMsg
                 }
                 if (contents1.Length > 4 && !string.IsNullOrEmpty(contents1[4]))
                 {
-                    // float.Parse follows the current culture, so the decimal separator the server
-                    // sends must match the device's locale.
-                    hpPercent = float.Parse(contents1[4]);
+                    // Parsed with the invariant culture's decimal separator, which the server sends.
+                    hpPercent = float.Parse(contents1[4], CultureInfo.InvariantCulture);
                 }
                 if (contents1.Length > 5 && !string.IsNullOrEmpty(contents1[5]))
                 {
@@ -192,7 +192,7 @@ public class TeamManagerViewMsg : IMsg
                     // keeps its default of Vector3.zero.
                     string[] tempString1 = contents1[7].Split('*');
                     if (tempString1.Length >= 3)
-                        teamMatePos = new Vector3(float.Parse(tempString1[0]), float.Parse(tempString1[1]), float.Parse(tempString1[2]));
+                        teamMatePos = new Vector3(float.Parse(tempString1[0], CultureInfo.InvariantCulture), float.Parse(tempString1[1], CultureInfo.InvariantCulture), float.Parse(tempString1[2], CultureInfo.InvariantCulture));
                 }
             }
         }
