@@ -161,7 +161,7 @@ public class EquipDetailView2 : MVCBehavior
         ResourceUtil.AsynLoadObject(this, msg.compareEquipMsg.iconPath, texture =>
         {
             Texture2D texture2D = texture as Texture2D;
-            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
             this.iconImage2.sprite = s;
             this.iconImage2.enabled = true;
         });
@@ -170,7 +170,7 @@ public class EquipDetailView2 : MVCBehavior
         ResourceUtil.AsynLoadObject(this, msg.compareEquipMsg.gradIconPath, texture =>
         {
             Texture2D texture2D = texture as Texture2D;
-            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
             this.gradeImage2.sprite = s;
             this.gradeImage2.enabled = true;
         });
@@ -239,7 +239,7 @@ public class EquipDetailView2 : MVCBehavior
             ResourceUtil.AsynLoadObject(this, msg.mainEquipMsg.iconPath, texture =>
             {
                 Texture2D texture2D = texture as Texture2D;
-                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 this.iconImage.sprite = s;
                 this.iconImage.enabled = true;
             });
@@ -250,7 +250,7 @@ public class EquipDetailView2 : MVCBehavior
             ResourceUtil.AsynLoadObject(this, msg.mainEquipMsg.gradIconPath, texture =>
             {
                 Texture2D texture2D = texture as Texture2D;
-                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 this.gradeImage.sprite = s;
                 this.gradeImage.enabled = true;
             });
@@ -328,7 +328,7 @@ public class EquipDetailView2 : MVCBehavior
         ResourceUtil.AsynLoadObject(this, msg.compareEquipMsg.iconPath, texture =>
         {
             Texture2D texture2D = texture as Texture2D;
-            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
             this.iconImage2.sprite = s;
             this.iconImage2.enabled = true;
         });
@@ -337,7 +337,7 @@ public class EquipDetailView2 : MVCBehavior
         ResourceUtil.AsynLoadObject(this, msg.compareEquipMsg.gradIconPath, texture =>
         {
             Texture2D texture2D = texture as Texture2D;
-            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
             this.gradeImage2.sprite = s;
             this.gradeImage2.enabled = true;
         });
@@ -419,7 +419,7 @@ public class EquipDetailView2 : MVCBehavior
             ResourceUtil.AsynLoadObject(this, msg.mainEquipMsg.iconPath, texture =>
             {
                 Texture2D texture2D = texture as Texture2D;
-                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 this.iconImage.sprite = s;
                 this.iconImage.enabled = true;
             });
@@ -431,7 +431,7 @@ public class EquipDetailView2 : MVCBehavior
             ResourceUtil.AsynLoadObject(this, msg.mainEquipMsg.gradIconPath, texture =>
             {
                 Texture2D texture2D = texture as Texture2D;
-                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 this.gradeImage.sprite = s;
                 this.gradeImage.enabled = true;
             });
@@ -527,7 +527,7 @@ public class EquipDetailView2 : MVCBehavior
             // Each button is centred in an equal slice. With a width of 600 and 3 commands the
             // step is 200, so the centres fall at 100, 300 and 500. These positions assume a
             // left-edge pivot or anchor.
-            float buttonWidthStep = this.bottomTran.rect.width / (float)i;
+            float buttonWidthStep = this.bottomTran.rect.width / i;
             // An empty command list gives a step of Infinity, but the loop body never runs, so no
             // buttons are made.
             for (int k = 0; k < i; k++)
@@ -535,7 +535,7 @@ public class EquipDetailView2 : MVCBehavior
                 GameObject buttonItem = GameObject.Instantiate<GameObject>(item);
                 UIManager.Instance.ResetUILocalPosition(buttonItem, this.bottomTran);
                 RectTransform buttonRect = buttonItem.transform as RectTransform;
-                buttonRect.anchoredPosition = new Vector2(((float)k + 0.5f) * buttonWidthStep, 0f);
+                buttonRect.anchoredPosition = new Vector2((k + 0.5f) * buttonWidthStep, 0f);
                 buttonItem.GetComponent<OperateButton>().Init(this.predetailMsg.cmdList[k]);
             }
         }
@@ -543,13 +543,13 @@ public class EquipDetailView2 : MVCBehavior
         {
             GameObject item = ResourceUtil.SyncLoadObject("Prefabs/Package/OperateButton") as GameObject;
             int i = this.detailMsg.cmdList.Count;
-            float buttonWidthStep = this.bottomTran.rect.width / (float)i;
+            float buttonWidthStep = this.bottomTran.rect.width / i;
             for (int k = 0; k < i; k++)
             {
                 GameObject buttonItem = GameObject.Instantiate<GameObject>(item);
                 UIManager.Instance.ResetUILocalPosition(buttonItem, this.bottomTran);
                 RectTransform buttonRect = buttonItem.transform as RectTransform;
-                buttonRect.anchoredPosition = new Vector2(((float)k + 0.5f) * buttonWidthStep, 0f);
+                buttonRect.anchoredPosition = new Vector2((k + 0.5f) * buttonWidthStep, 0f);
                 buttonItem.GetComponent<OperateButton>().Init(this.detailMsg.cmdList[k]);
             }
         }
@@ -572,7 +572,7 @@ public class EquipDetailView2 : MVCBehavior
             ResourceUtil.AsynLoadObject(this, edata.gemIcon, texture =>
             {
                 Texture2D texture2D = texture as Texture2D;
-                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 image.sprite = s;
                 image.enabled = true;
             });

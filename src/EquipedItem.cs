@@ -100,7 +100,7 @@ public class EquipedItem : MonoBehaviour
             ResourceUtil.AsynLoadObject(this, info.gradeIcon, texture =>
             {
                 Texture2D texture2D = texture as Texture2D;
-                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 this.gradeImage.sprite = s;
                 this.gradeImage.enabled = true;
             });
@@ -108,7 +108,7 @@ public class EquipedItem : MonoBehaviour
             ResourceUtil.AsynLoadObject(this, info.iconPath, texture =>
             {
                 Texture2D texture2D = texture as Texture2D;
-                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 this.equipIcon.sprite = s;
                 this.equipIcon.enabled = true;
                 // The placeholder background is hidden only once a real icon is ready, so an empty
@@ -130,7 +130,7 @@ public class EquipedItem : MonoBehaviour
                         ResourceUtil.AsynLoadObject(this, gdata.gemIcon, texture =>
                         {
                             Texture2D texture2D = texture as Texture2D;
-                            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                            Sprite s = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                             this.gems[(int)gdata.colorType].sprite = s;
                             this.gems[(int)gdata.colorType].enabled = true;
                         });

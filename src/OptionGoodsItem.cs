@@ -52,7 +52,7 @@ public class OptionGoodsItem : UIMultiScrollIndex
         ResourceUtil.AsynLoadObject(this, this.optionInfo.iconPath, delegate (UnityEngine.Object texture)
         {
             Texture2D texture2D = texture as Texture2D;
-            Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+            Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
             this.iconImage.sprite = sprite;
             this.iconImage.enabled = true;
         });

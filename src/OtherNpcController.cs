@@ -450,7 +450,7 @@ public class OtherNpcController : MVCBehavior
                 // Attacks by CityPlayer cycle through three animations, ATTACK_11 + 1 to 3.
                 // actionID is shared by every CityPlayer.
                 if (actionID > 3) { actionID = 1; }
-                target.PlayAction((ActionParamEnum)(ActionParamEnum.ATTACK_11 + actionID));
+                target.PlayAction(ActionParamEnum.ATTACK_11 + actionID);
                 actionID++;
             }
             else

@@ -144,13 +144,13 @@ public class ShopEquipDetailView : MVCBehavior
 		// Buttons split the bottom bar width evenly and sit at the centre of each slot; with width
 		// 600 and 3 commands they land at 100, 300, 500. An empty cmdList makes the width divide
 		// by zero, but the loop then creates nothing.
-		float num = bottomTran.sizeDelta.x / (float)count;
+		float num = bottomTran.sizeDelta.x / count;
 		for (int i = 0; i < count; i++)
 		{
 			GameObject gameObject2 = Object.Instantiate(gameObject);
 			UIManager.Instance.ResetUILocalPosition(gameObject2, bottomTran);
 			RectTransform rectTransform = gameObject2.transform as RectTransform;
-			rectTransform.anchoredPosition = new Vector2(((float)i + 0.5f) * num, 0f);
+			rectTransform.anchoredPosition = new Vector2((i + 0.5f) * num, 0f);
 			gameObject2.GetComponent<OperateButton>().Init(detailMsg.cmdList[i]);
 		}
 	}

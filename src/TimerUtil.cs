@@ -82,9 +82,9 @@ public class TimerUtil {
 		int surplusSecond = SurplusSeconds(key);
 		// For example, 3725 s gives "01:02:05". Under an hour the result is "MM:SS", and zero, or
 		// a missing key, gives "00:00".
-		int hour = (int)(surplusSecond / 60 / 60);
-		int minute = (int)((surplusSecond / 60) % 60);
-		int second = (int)(surplusSecond % 60);
+		int hour = surplusSecond / 60 / 60;
+		int minute = (surplusSecond / 60) % 60;
+		int second = surplusSecond % 60;
 		if(hour == 0 && minute == 0 && second == 0)
 		{
 			return "00:00";
