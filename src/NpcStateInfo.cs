@@ -37,7 +37,6 @@ public class NpcStateInfo  {
 
         if(ctStringArray.Length > 2 && !string.IsNullOrEmpty(ctStringArray[2]))
         {
-             string[] strArray = ctStringArray[2].Split(new char[]{'*'});
             nameText = NumberStringTranslateUtil.SetPrefixName(ctStringArray[2],grade);
         }
         else
