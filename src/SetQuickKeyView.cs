@@ -100,8 +100,6 @@ public class SetQuickKeyView : MonoBehaviour
         optionsScroller.DataCount = msg.options.Count;
         optionsScroller.Init ();
         optionsScroller.UpdateListItem(msg.options);
-        // This new instance is overwritten at once by GetItemBykeyID.
-        quickOptionInfo = new QuickOptionInfo();
         quickOptionInfo = GetItemBykeyID(msg);
         goodsDesc.SetActive(true);
         optionTitleText.text = quickOptionInfo.name;
