@@ -4,8 +4,7 @@ using System.Collections.Generic;
 public class GoodStateView : MVCBehavior {
 
     RectTransform myRectTran;
-    Dictionary<string, NpcFuncButton> goodStateDic = new Dictionary<string, NpcFuncButton>();
-    Dictionary<string, List<NpcFuncButton>> extraGoodStateDic = new Dictionary<string, List<NpcFuncButton>>();
+    Dictionary<string, List<NpcFuncButton>> goodStateDic = new Dictionary<string, List<NpcFuncButton>>();
 
     public override bool HandleEvent(GameEventType eventtype, object data)
     {
@@ -53,21 +52,12 @@ public class GoodStateView : MVCBehavior {
                     NpcFuncButton npcFuncBtn = go.GetComponent<NpcFuncButton>();
                     npcFuncBtn.Init(info, 1);
 
-                    // The last button made for an id is stored here; earlier ones are kept in
-                    // extraGoodStateDic so HiddenGoodState destroys them all.
+                    // Every button made for an id is stored, so HiddenGoodState destroys them all.
                     if (!goodStateDic.ContainsKey(stateInfo.uniqueID))
                     {
-                        goodStateDic.Add(stateInfo.uniqueID, npcFuncBtn);
+                        goodStateDic.Add(stateInfo.uniqueID, new List<NpcFuncButton>());
                     }
-                    else
-                    {
-                        if (!extraGoodStateDic.ContainsKey(stateInfo.uniqueID))
-                        {
-                            extraGoodStateDic.Add(stateInfo.uniqueID, new List<NpcFuncButton>());
-                        }
-                        extraGoodStateDic[stateInfo.uniqueID].Add(goodStateDic[stateInfo.uniqueID]);
-                        goodStateDic[stateInfo.uniqueID] = npcFuncBtn;
-                    }
+                    goodStateDic[stateInfo.uniqueID].Add(npcFuncBtn);
                 }
             }
         }
@@ -79,23 +69,14 @@ public class GoodStateView : MVCBehavior {
         if (goodStateDic.ContainsKey(id))
         {
             // A button destroyed elsewhere compares as null. The entry is removed either way.
-            if (goodStateDic[id] != null)
+            foreach (NpcFuncButton btn in goodStateDic[id])
             {
-                Destroy(goodStateDic[id].gameObject);
+                if (btn != null)
+                {
+                    Destroy(btn.gameObject);
+                }
             }
             goodStateDic.Remove(id);
-            List<NpcFuncButton> extras;
-            if (extraGoodStateDic.TryGetValue(id, out extras))
-            {
-                foreach (NpcFuncButton btn in extras)
-                {
-                    if (btn != null)
-                    {
-                        Destroy(btn.gameObject);
-                    }
-                }
-                extraGoodStateDic.Remove(id);
-            }
         }
     }
 }
