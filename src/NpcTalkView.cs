@@ -30,7 +30,6 @@ public class NpcTalkView : MonoBehaviour
     public UIMultiScroller multiScroller;
 
     string markIconPath;
-    NpcTalkMsg nMsg;
     string talkNpcId;
 
     void Awake()
@@ -49,7 +48,6 @@ public class NpcTalkView : MonoBehaviour
 
     public void Refresh(NpcTalkMsg msg)
     {
-        nMsg = msg;
         talkNpcId = msg.tNpcInfo.npcID;
         normalTalk.SetActive(true);
         taskTalk.SetActive(false);
