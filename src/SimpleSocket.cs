@@ -243,13 +243,11 @@ public class SimpleSocket
     /// </summary>
     private void RetriveMessage(byte[] rebytes, int count)
     {
-        byte[] ss = new byte[count];
-        Array.Copy(rebytes, ss, count);
-        Debug.Log(string.Format("本次接收的数据:  {0}", Encoding.UTF8.GetString(ss)));
+        // The decoder keeps the first bytes of a character that the read split, for the next read.
+        char[] chars = new char[utf8Decoder.GetCharCount(rebytes, 0, count)];
+        string received = new string(chars, 0, utf8Decoder.GetChars(rebytes, 0, count, chars, 0));
+        Debug.Log(string.Format("本次接收的数据:  {0}", received));
         // Any partial frame left from the previous read is put in front of the new data.
-        char[] chars = new char[utf8Decoder.GetCharCount(ss, 0, count)];
-        int charLen = utf8Decoder.GetChars(ss, 0, count, chars, 0);
-        string received = new string(chars, 0, charLen);
         string content = string.IsNullOrEmpty(lastContent) ? received : string.Format("{0}{1}", lastContent, received);
         int tempLen = 0;
         while (!string.IsNullOrEmpty(content))
