@@ -301,7 +301,7 @@ public class AccountManager : MonoBehaviour
     public void GameLogin(string username, string password, Action<string> GameLogincallback)
     {
         Debug.LogWarning("\"");
-        string url = string.Format("http://game-server.example:6060/api/user/passwd?username={0}&password={1}", username, password);
+        string url = string.Format("http://game-server.example:6060/api/user/passwd?username={0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
 
         Dictionary<string, string> mapParam = new Dictionary<string, string>();
         mapParam.Add("username", username);

@@ -190,7 +190,7 @@ public class ChooseAccountView : MonoBehaviour
         try
         {
             JsonData slf = JsonMapper.ToObject(savedData);
-            string URL = string.Format("http://login.example:6060/api/user/wechat?openid={0}", slf[openidKey]);
+            string URL = string.Format("http://login.example:6060/api/user/wechat?openid={0}", Uri.EscapeDataString(slf[openidKey].ToString()));
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("openid", slf[openidKey].ToString());
 
