@@ -189,10 +189,10 @@ public class AuctionCompanyView : MVCBehavior
 		if (mPackageMsg != null)
 		{
 			mPackageMsg.currentCount--;
+			// The count is clamped so it never shows below zero.
+			if (mPackageMsg.currentCount < 0) mPackageMsg.currentCount = 0;
+			describe.text = mPackageMsg.currentCount + "/" + mPackageMsg.totalCount;
 		}
-		// The count is clamped so it never shows below zero.
-		if (mPackageMsg.currentCount < 0) mPackageMsg.currentCount = 0;
-		describe.text = mPackageMsg.currentCount + "/" + mPackageMsg.totalCount;
 
 		if (auctionView != null)
 		{
