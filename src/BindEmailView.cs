@@ -28,8 +28,8 @@ public class BindEmailView : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(inpuText.text))
         {
-            // The command string is fixed; the typed text is not included in it.
-            ProxyManager.Instance.RetrieveProxy<SembleNotifyProxy>().RequestCommond("bdem 1");
+            // The typed address goes with the command.
+            ProxyManager.Instance.RetrieveProxy<SembleNotifyProxy>().RequestCommond(string.Format("bdem {0}", inpuText.text));
             UIManager.Instance.Enqueue(PrefabPath, this.gameObject);
         }
         else

@@ -32,8 +32,8 @@ public class ResetPassword : MonoBehaviour
     {
          if (!string.IsNullOrEmpty(inpuText.text))
         {
-            // The command text is fixed and does not carry the typed value.
-            string cmd = "czpw 1";
+            // The command carries the typed password.
+            string cmd = string.Format("czpw {0}", inpuText.text);
             ProxyManager.Instance.RetrieveProxy<SembleNotifyProxy>().RequestCommond(cmd);
             
             // Reads the result flag right after the request, so it sees whatever state the flag
