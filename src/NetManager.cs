@@ -197,8 +197,12 @@ public class NetManager : MonoBehaviour
         {
             for (int i = 0; i < businessSocket.packageList.Count; i++)
             {
-                string str = businessSocket.packageList[i];
-                businessSocket.packageList.RemoveAt(i);
+                string str;
+                lock (businessSocket.packageList)
+                {
+                    str = businessSocket.packageList[i];
+                    businessSocket.packageList.RemoveAt(i);
+                }
                 i--;
                 IMsg msg = DeserializeMsg.Deserialize(str);
                 EventCenter.HandleNetEvent(msg);
@@ -209,8 +213,12 @@ public class NetManager : MonoBehaviour
         {
             for (int i = 0; i < walkSocket.packageList.Count; i++)
             {
-                string str = walkSocket.packageList[i];
-                walkSocket.packageList.RemoveAt(i);
+                string str;
+                lock (walkSocket.packageList)
+                {
+                    str = walkSocket.packageList[i];
+                    walkSocket.packageList.RemoveAt(i);
+                }
                 i--;
                 IMsg msg = DeserializeMsg.Deserialize(str);
                 EventCenter.HandleNetEvent(msg);
@@ -274,6 +282,7 @@ public class NetManager : MonoBehaviour
         {
             res = (HttpWebResponse)wx.Response;
         }
+        if (NoResponse(res)) yield break;
         StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8);
         string content = sr.ReadToEnd();
         sr.Close();
@@ -316,19 +325,20 @@ public class NetManager : MonoBehaviour
         request.ContentType = "application/json";
         string jsonstring = JsonMapper.ToJson(Dic);
         byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(jsonstring);
-        Stream postStream = request.GetRequestStream();
-        postStream.Write(jsonbyte, 0, jsonbyte.Length);
-        postStream.Close();
         yield return null;
         HttpWebResponse res;
         try
         {
+            Stream postStream = request.GetRequestStream();
+            postStream.Write(jsonbyte, 0, jsonbyte.Length);
+            postStream.Close();
             res = request.GetResponse() as HttpWebResponse;
         }
         catch (WebException wx)
         {
             res = (HttpWebResponse)wx.Response;
         }
+        if (NoResponse(res)) yield break;
         StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8);
         string content = sr.ReadToEnd();
         sr.Close();
@@ -346,20 +356,21 @@ public class NetManager : MonoBehaviour
         request.ContentType = "application/xml";
         string jsonstring = JsonMapper.ToJson(Dic);
         byte[] jsonbyte = System.Text.Encoding.UTF8.GetBytes(jsonstring);
-        Stream postStream = request.GetRequestStream();
-        postStream.Write(jsonbyte, 0, jsonbyte.Length);
-        postStream.Close();
         yield return null;
 
         HttpWebResponse res;
         try
         {
+            Stream postStream = request.GetRequestStream();
+            postStream.Write(jsonbyte, 0, jsonbyte.Length);
+            postStream.Close();
             res = request.GetResponse() as HttpWebResponse;
         }
         catch (WebException wx)
         {
             res = (HttpWebResponse)wx.Response;
         }
+        if (NoResponse(res)) yield break;
         StreamReader sr = new StreamReader(res.GetResponseStream(), Encoding.UTF8);
         string content = sr.ReadToEnd();
         sr.Close();
@@ -379,6 +390,30 @@ public class NetManager : MonoBehaviour
         postStream.Close();
 
         yield return null;
+        // The request goes out only when its response is asked for; nothing waits for it.
+        try
+        {
+            request.GetResponse().Close();
+        }
+        catch (WebException wx)
+        {
+            if (wx.Response != null) wx.Response.Close();
+        }
+    }
+
+    /// <summary>
+    /// A request that got no answer at all (no connection, a time-out) hides the waiting view and
+    /// shows the network failure tip, as HttpNet does; its callback is not called.
+    /// </summary>
+    static bool NoResponse(HttpWebResponse res)
+    {
+        if (res != null)
+        {
+            return false;
+        }
+        ViewUtil.HiddenHttpWaitingView();
+        ViewUtil.ShowFloatTip(Localization.Instance["floatText6"]);
+        return true;
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class BusinessSocket : SimpleSocket
         Debug.Log("business connectSuccess");
         // Queues a "0|1|succ" entry in the same id|flag|text form as server payloads, so the
         // consumer learns of the connect through packageList.
-        packageList.Add(string.Format("{0}|1|{1}", 0, "succ"));
+        lock (packageList) packageList.Add(string.Format("{0}|1|{1}", 0, "succ"));
     }
 }
 /// <summary>
@@ -92,7 +92,7 @@ public class JFPackage
 }
 /// <summary>
 /// TCP client. Received frames are appended as strings to packageList from the receive thread and
-/// the connect callback, and the consumer reads that list.
+/// the connect callback, and the consumer reads that list; each of them locks the list first.
 /// </summary>
 public class SimpleSocket
 {
@@ -173,7 +173,7 @@ public class SimpleSocket
             socketThread.Start();
             HandleConnectSuc();
             // Every successful connect queues "2|1|succ" after the subclass's own entry.
-            packageList.Add(string.Format("{0}|1|{1}", 2, "succ"));
+            lock (packageList) packageList.Add(string.Format("{0}|1|{1}", 2, "succ"));
         }
         else
         {
@@ -186,7 +186,7 @@ public class SimpleSocket
                 Debug.LogError("业务服务器连接失败");
             }
             // A failure queues "4|0|succ". The flag 0 marks the failure; the text stays "succ".
-            packageList.Add(string.Format("{0}|0|{1}", 4, "succ"));
+            lock (packageList) packageList.Add(string.Format("{0}|0|{1}", 4, "succ"));
         }
     }
     protected virtual void HandleConnectSuc()
@@ -266,7 +266,7 @@ public class SimpleSocket
                     tempContent = tempContent.Replace("\t", string.Empty);
                     tempContent = tempContent.TrimEnd(' ');
                     tempContent = tempContent.TrimStart(' ');
-                    packageList.Add(tempContent);
+                    lock (packageList) packageList.Add(tempContent);
                     tempLen = len;
                     int index = content.Length - tempLen;
                     content = content.Substring(tempLen, index);
@@ -378,6 +378,6 @@ public class WalkSocket : SimpleSocket
     {
         Debug.Log("walk connectSuccess");
         // Queues a "49|1|succ" entry for the consumer.
-        packageList.Add(string.Format("{0}|1|{1}", 49, "succ"));
+        lock (packageList) packageList.Add(string.Format("{0}|1|{1}", 49, "succ"));
     }
 }
