@@ -246,7 +246,12 @@ public class OperateIcon : MonoBehaviour
             skillData = DataManager.Instance.RetriveSkillByID(oInfo.keyID);
         }
 
-        // skillData stays null for key types other than NORMAL_KEY and SKILL_KEY.
+        // skillData stays null for key types other than NORMAL_KEY and SKILL_KEY, and for a skill
+        // that the table does not hold; such a tap is ignored.
+        if (skillData == null)
+        {
+            return;
+        }
         if (skillData.isBuffSkill)
         {
             // Targets the player itself so a buff skill is not used on a monster.
@@ -314,7 +319,7 @@ public class OperateIcon : MonoBehaviour
             if (Time.time - lastIsDownTime > delay) //长按操作
             {
                 Debug.Log("长按");
-                if(!string.IsNullOrEmpty(oInfo.Index))
+                if(oInfo != null && !string.IsNullOrEmpty(oInfo.Index))
                     EventCenter.HandleGameEvent(GameEventType.GAME_SHOW_QUICK_KEY_VIEW_EVENT, oInfo);
                 lastIsDownTime = Time.time;
                 isDown = false;
