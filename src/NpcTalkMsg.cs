@@ -28,9 +28,10 @@ public class NpcTalkMsg:IMsg
 		{
 			tNpcInfo=new NpcTalkInfo(cts[3]);
 		}	
+		// An empty command field leaves the list empty.
+		cmdList =new List<CommandInfo>();
 		if(cts.Length>4 && !string.IsNullOrEmpty(cts[4]))
 		{
-			cmdList =new List<CommandInfo>();
 			string[] cmds=cts[4].Split('^');
 			for(int i=0; i<cmds.Length; ++i)
 			{

@@ -52,9 +52,9 @@ public class NpcTaskTalkMsg : IMsg
             System.Array.Copy(cts, 4, taskInfoArr, 0, System.Math.Min(5, cts.Length - 4));
             taskInfo = new TaskInfo(taskInfoArr);
         }
+        // cmdList stays empty when field 9 is absent.
+        cmdList = new List<CommandInfo>();
         if (cts.Length > 9 && !string.IsNullOrEmpty(cts[9])){
-            // cmdList stays null when field 9 is absent.
-            cmdList = new List<CommandInfo>();
             string[] teachct = cts[9].Split('^');
             for (int i = 0; i < teachct.Length; i++)
             {
