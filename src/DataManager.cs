@@ -50,6 +50,7 @@ public class DataManager
                 instance.InitVersion();
                 instance.RandomName();
                 instance.MapDvalueDataInfo();       // 关卡难度
+                instance.InitMainTaskData();        // main quests sent without a name
             }
             return instance;
         }
