@@ -151,6 +151,10 @@ public class CharacterTests
             Assert.Equal("100", view.detail.goldText.text);
             Assert.False(view.detail.abandonButton.gameObject.activeSelf);
             Assert.Empty(Engine.Exceptions);
+
+            // A main quest comes without its name, which the quest table gives.
+            TaskDetailMsg main = (TaskDetailMsg)DeserializeMsg.Deserialize("20042|1||1001|50^100|||0");
+            Assert.Equal("The Wolf Pack", main.detailInfo.TaskName);
         }
     }
 
@@ -303,6 +307,21 @@ public class CharacterTests
             Assert.Equal(0.5f, SoundManager.Instance.GetComponent<AudioSource>().volume);
             Assert.Equal("50%", music.music.Value.text);
             Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void EmailToBindAndNewPasswordAreSentAsTyped()
+    {
+        using (GameServerProcess server = Connect())
+        {
+            BindEmailView bind = Play.Open<BindEmailView>(BindEmailView.PrefabPath);
+            bind.inpuText.Type("ann@mail.example");
+            Play.Click(PathOf(bind.sureButton));
+            ResetPassword reset = Play.Open<ResetPassword>(ResetPassword.PrefabPath);
+            reset.inpuText.Type("n3wpass");
+            Play.Click(PathOf(reset.sureButton));
+            Wait(server, () => server.Printed("< bdem ann@mail.example") && server.Printed("< czpw n3wpass"));
         }
     }
 

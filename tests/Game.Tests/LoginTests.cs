@@ -118,13 +118,30 @@ public class LoginTests
     [Fact]
     public void RefusedPasswordShowsTheServersMessage()
     {
-        using (new GameServerProcess(Notice, "PUT /api/user/passwd 401 Wrong account or password"))
+        using (var server = new GameServerProcess(Notice, "PUT /api/user/passwd 401 Wrong account or password"))
         {
             StartLogin();
-            LogIn("bad");
+            LogIn("bad&1");
             Play.Until(() => TipText().Contains("Wrong account or password"));
             Assert.Null(Find<ExitUserView>());
+            Assert.True(server.Printed("passwd?username=tester&password=bad%261"));
         }
+    }
+
+    [Fact]
+    public void LoginThatReachesNoServerShowsTheNetworkError()
+    {
+        GameServerProcess server = new GameServerProcess(Notice);
+        StartLogin();
+        server.Dispose();
+        // A tip of an earlier game in this process would hide the same text.
+        ViewUtil.ClearFloatResc();
+        // The server went down: its port refuses the game's requests.
+        System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + server.HttpPort);
+        LogIn("secret");
+        Play.Until(() => TipText() == "Network error, please try again");
+        Assert.Empty(Engine.Exceptions);
+        System.Net.WebRequest.DefaultWebProxy = null;
     }
 
     [Fact]

@@ -169,6 +169,8 @@ public class PackageTests
         {
             NpcFunction("15~pmh~Auction~0");
             Play.Until(() => Play.Find(company + "myAuctionBtn") != null);
+            // A cancel that comes before the own listings were opened has no count to give back.
+            EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("123|1|||s8~2~5~axe~~1~0~1~1~0~~lk~0|s8&1"));
             Play.Click(company + "myAuctionBtn");
             Play.Until(() => Play.Find(mine + "itemCell0") != null);
             Assert.Equal("1/10", Text(company + "describe"));

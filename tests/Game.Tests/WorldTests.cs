@@ -64,6 +64,8 @@ public class WorldTests
             Receive("19|1||4");
             Assert.Equal("4", head.levelText.text);
             Assert.True(head.twinkle.activeSelf);
+            // The role's new level is told to the account server too.
+            Play.Until(() => server.Printed("< PUT http://game-server.example:6060/api/role?role_id=0&level=4"));
 
             Receive("20|1||150^600");
             Assert.Equal(0.25f, head.hpImage.fillAmount);
@@ -189,6 +191,11 @@ public class WorldTests
             Play.Until(() => Object.FindObjectOfType<PlayerHeadView>().nameText.text == "Rex");
             // The name over the player's own unit, too.
             Assert.Equal("Rex", Play.Find("HeroTopViews/血条:" + UserData.Instance.UserUniqueID).GetComponent<ModelNameView>().modelNameText.text);
+
+            // A talk with no commands shows its words and no buttons.
+            Receive("20021|1||n1^Elder^VillageGuard^Farewell|");
+            Assert.Equal("Farewell", talk.descText.text);
+            Assert.Equal(0, talk.multiScroller.DataCount);
         }
     }
 
@@ -280,10 +287,13 @@ public class WorldTests
     {
         Play.Start("login");
         FightOperatesView view = Object.Instantiate(Resources.Load<GameObject>(FightOperatesView.PrefabPath)).GetComponent<FightOperatesView>();
-        QueryFightOperateMsg bar = (QueryFightOperateMsg)DeserializeMsg.Deserialize("70|1||2~shengdianzhanshi1~1~s1~0~0~jn^2~mofashi1~2~s2~0~0~jn^^");
+        QueryFightOperateMsg bar = (QueryFightOperateMsg)DeserializeMsg.Deserialize("70|1||2~shengdianzhanshi1~1~s1~0~0~jn^2~mofashi1~2~s2~0~0~jn^2~lost~3~s3~0~0~jn^");
         view.RefreshOperates(bar);
         UserData.Instance.currentQuickKey = bar.operates[0];
         Play.Frames(1);
+        // A key whose skill the table does not hold does nothing when tapped.
+        UnityEngine.EventSystems.ExecuteEvents.Click(view.skillOperateIcon[2].touchButton.gameObject);
+        Assert.Empty(Engine.Exceptions);
 
         EventCenter.HandleNetEvent(DeserializeMsg.Deserialize("93|1||shengdianzhanshi1|0.5"));
         Play.Frames(1);
